@@ -1,0 +1,97 @@
+using Microsoft.EntityFrameworkCore;
+using System.Runtime.CompilerServices;
+using Melnolin.DoseVision2.Application.Models;
+using Melnolin.DoseVision2.DataAccessLayer;
+using Melnolin.DoseVision2.Devices.DataBlocks;
+
+namespace Melnolin.DoseVision2.Application.Services
+{
+    public class DoseVisionLocalDataService : IDataService
+    {
+        private readonly IDoseVisionDbContextFactory _doseVisionDbContextFactory;
+
+        public DoseVisionLocalDataService(IDoseVisionDbContextFactory doseVisionDbContextFactory)
+        {
+            _doseVisionDbContextFactory = doseVisionDbContextFactory;
+        }
+
+        public async IAsyncEnumerable<DoseBlockRecordExportDetails> GetDoseBlockRecordsForDataExportAsync(
+            List<DataBlockExportReference> dataBlockExportReferences,
+            [EnumeratorCancellation] CancellationToken cancellationToken = default)
+        {
+            foreach (var dataBlockExportReference in dataBlockExportReferences)
+            {
+                // A fresh buffer per reference keeps the records of one block separate from the
+                // next.
+                List<DoseBlockRecordExportDetails> doseBlockRecordsExportDetailsAsync = new();
+                switch (dataBlockExportReference.DataBlockType)
+                {
+                    case DataBlockType.Ring:
+                    case DataBlockType.PED:
+                        // Each block is read fully into a list before any record is yielded. This
+                        // means the database context is disposed before the caller sees the
+                        // records, and the token is only checked while the list is filled.
+                        doseBlockRecordsExportDetailsAsync.AddRange(await FetchPersonalDoseBlockRecordsForDataExportAsync(dataBlockExportReference).ToListAsync(cancellationToken));
+                        break;
+                    case DataBlockType.Survey:
+                        // Survey blocks currently yield no records.
+                        doseBlockRecordsExportDetailsAsync.AddRange(await FetchSurveyDoseBlockRecordsExportDetailsAsync(dataBlockExportReference).ToListAsync(cancellationToken));
+                        break;
+                    // Block types that are not listed contribute nothing and raise no error.
+                    default:
+                        break;
+                }
+
+
+                foreach (DoseBlockRecordExportDetails doseBlockRecordsExportDetail in doseBlockRecordsExportDetailsAsync)
+                {
+                    yield return doseBlockRecordsExportDetail;
+                }
+            }
+        }
+
+        private async IAsyncEnumerable<DoseBlockRecordExportDetails> FetchSurveyDoseBlockRecordsExportDetailsAsync(
+                       DataBlockExportReference dataBlockExportReference)
+        {
+            yield break;
+        }
+
+        private async IAsyncEnumerable<DoseBlockRecordExportDetails> FetchPersonalDoseBlockRecordsForDataExportAsync(
+            DataBlockExportReference dataBlockExportReference)
+        {
+            // The context lives only as long as this enumeration. Callers must finish iterating
+            // before it is disposed.
+            await using (var dbContext = _doseVisionDbContextFactory.Create())
+            {
+                var records = dbContext
+                        .DoseSessions
+                        .AsQueryable()
+                        .Include(x => x.Records)
+                        .ThenInclude(x => x.DoseSession)
+                        .Where(x => x.SerialNumber == dataBlockExportReference.PedSerialNumber)
+                        .SelectMany(x => x.Records)
+                        .OrderBy(x => x.Timestamp);
+
+                foreach (var item in records)
+                {
+                    var doseBlockRecordExportDetails = new DoseBlockRecordExportDetails
+                        (
+                            Name: string.Empty,
+                            SerialNumber: item.DoseSession.SerialNumber,
+                            DataBlockType: DataBlockType.Ring,
+                            UploadedSessionId: null,
+                            Timestamp: new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(item.Timestamp),
+                            UtcOffset: Devices.Enums.UtcOffset.Zero,
+                            Dose: item.Dose,
+                            DoseUnit: Devices.Enums.DoseUnit.Microsievert,
+                            DoseRate: item.DoseRate,
+                            DoseRateUnit: Devices.Enums.DoseRateUnit.MicrosievertsPerHour,
+                            Altitude: null,
+                            Speed: null
+                        );
+                    yield return doseBlockRecordExportDetails;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+
+namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.PowerInfo;
+
+/// <summary>
+/// Command 0x3A that queries the device's power source information.
+/// </summary>
+public sealed record PowerInfoCommand
+    : CommandMessage<PowerInfoRequest, PowerInfoResponse>
+{
+    public PowerInfoCommand() : base(0x3A)
+    {
+    }
+
+    private PowerInfoCommand(PowerInfoCommand original) : base(original)
+    {
+    }
+}

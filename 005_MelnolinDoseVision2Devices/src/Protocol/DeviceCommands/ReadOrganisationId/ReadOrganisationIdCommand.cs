@@ -1,0 +1,10 @@
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+
+namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadOrganisationId
+{
+    /// <summary>
+    /// Command code 0x3D identifies the organisation identifier read on the wire.
+    /// </summary>
+    public sealed record ReadOrganisationIdCommand()
+    : CommandMessage<ReadOrganisationIdRequest, ReadOrganisationIdResponse>((byte)0x3D) { }
+}

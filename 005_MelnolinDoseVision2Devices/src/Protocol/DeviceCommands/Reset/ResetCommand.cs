@@ -1,0 +1,16 @@
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceResponses.Common;
+
+namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Reset
+{
+    public sealed record ResetCommand : CommandMessage<ResetRequest, ResetResponse>
+    {
+        /// <summary>
+        /// The protocol code 0x30 must match what the device expects for a reset request.
+        /// </summary>
+        public ResetCommand()
+            : base(0x30)
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.ExtensionMethods;
+
+namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteCalibrationDueDate;
+
+public sealed record WriteCalibrationDueDateRequest : Message
+{
+    /// <summary>
+    /// Carries the due date. It defaults to the local current time until Read or the caller
+    /// replaces it.
+    /// </summary>
+    public DateTime CalibrationDate { get; set; } = DateTime.Now;
+    
+    public override void Read(Stream stream)
+    {
+        CalibrationDate = stream.ReadDateTime();
+    }
+
+    public override void Write(Stream stream)
+    {
+        stream.WriteDateTime(CalibrationDate);
+    }
+}

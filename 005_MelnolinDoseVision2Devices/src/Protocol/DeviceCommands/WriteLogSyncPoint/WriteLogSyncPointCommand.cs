@@ -1,0 +1,16 @@
+using System.Text;
+using Melnolin.DoseVision2.Devices.Protocol.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+
+namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteLogSyncPoint
+{
+    public sealed record WriteLogSyncPointCommand : CommandMessage<WriteLogSyncPointRequest, WriteLogSyncPointResponse>
+    {
+        /// <summary>
+        /// Command code 30 identifies this message on the wire and must stay unique among commands.
+        /// </summary>
+        public WriteLogSyncPointCommand() : base((byte)30) { }
+
+        protected override bool PrintMembers(StringBuilder builder) => base.PrintMembers(builder);
+    }
+}

@@ -1,0 +1,16 @@
+namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.ReadDataBlockBytes;
+
+using System;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+
+[Obsolete]
+public sealed record ReadDataBlockBytesCommand : CommandMessage<ReadDataBlockBytesRequest, ReadDataBlockBytesResponse>
+{
+    /// <summary>
+    /// Message type code 11 is fixed by the protocol; it must not collide with other command codes.
+    /// </summary>
+    public ReadDataBlockBytesCommand()
+        : base(11)
+    {
+    }
+}

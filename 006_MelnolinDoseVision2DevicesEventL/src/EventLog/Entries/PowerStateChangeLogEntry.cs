@@ -1,0 +1,22 @@
+using System.Text;
+
+namespace Melnolin.DoseVision2.Devices.EventLogs.EventLog.Entries;
+
+public sealed record PowerStateChangeLogEntry(EventLogEntryPointer Pointer, EventTimestamp Timestamp, PowerStateChangeLogEntryType EventType) : EventLogEntry(Pointer, Timestamp)
+{
+    public override string ToString()
+    {
+        var timestamp = new StringBuilder();
+        var dateTime = Timestamp.ToDateTime();
+        timestamp.Append(nameof(PowerStateChangeLogEntry));
+        timestamp.Append(' ');
+        // Time and date use the same layout as the other kinds so that log lines read alike.
+        timestamp.AppendFormat($"{dateTime.Hour:D2}:{dateTime.Minute:D2}:{dateTime.Second:D2}");
+        timestamp.Append(' ');
+        timestamp.AppendFormat($"{dateTime.Day:D2}/{dateTime.Month:D2}/{dateTime.Year:D2}");
+        timestamp.Append(' ');
+        // Prints the enum member's name, or its number when the value has no named member.
+        timestamp.Append(EventType);
+        return timestamp.ToString();
+    }
+}
