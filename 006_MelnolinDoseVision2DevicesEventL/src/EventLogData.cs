@@ -6,8 +6,8 @@ namespace Melnolin.DoseVision2.Devices.EventLogs;
 /// </summary>
 public sealed record EventLogData
 {
-    public EventLogEntryPointer RequestedDataPointer { get; init; } = new EventLogEntryPointer(index: 0, subIndex: 0);
-    public EventLogEntryPointer NextDataPointer { get; init; } = new EventLogEntryPointer(index: 0, subIndex: 0);
+    public EventLogEntryPointer RequestedDataPointer { get; init; } = new EventLogEntryPointer(Revision: 0, Index: 0);
+    public EventLogEntryPointer NextDataPointer { get; init; } = new EventLogEntryPointer(Revision: 0, Index: 0);
     public byte[] Data { get; init; } = Array.Empty<byte>();
 
     public bool HasMoreData()

@@ -1,6 +1,4 @@
 using System.Text;
-using Melnolin.DoseVision2.Devices.EventLogs.EventLog.Entries.Abstract;
-using Melnolin.DoseVision2.Devices.EventLogs.EventLog.Entries.Timestamps;
 
 namespace Melnolin.DoseVision2.Devices.EventLogs.EventLog.Entries;
 
