@@ -3,7 +3,7 @@ using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Ping;
 
 namespace Melnolin.DoseVision2.Devices
 {
-    public sealed class DeviceConnectionPingEventArgs : EventArgs
+    public sealed class DeviceConnectionPingEventArgs : System.EventArgs
     {
         /// <summary>
         /// A null response means the device did not answer the ping or was skipped.

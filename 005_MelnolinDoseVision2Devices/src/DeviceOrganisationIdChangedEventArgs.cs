@@ -2,7 +2,7 @@ using System;
 
 namespace Melnolin.DoseVision2.Devices
 {
-    public sealed class DeviceOrganisationIdChangedEventArgs : EventArgs
+    public sealed class DeviceOrganisationIdChangedEventArgs : System.EventArgs
     {
         public DeviceOrganisationIdChangedEventArgs(Guid? organisationId)
         {

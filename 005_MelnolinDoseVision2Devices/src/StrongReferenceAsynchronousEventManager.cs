@@ -15,14 +15,14 @@ namespace Melnolin.DoseVision2.Devices
         private readonly Dictionary<Type, List<object>> _subscriptions = new();
         private readonly object _subscriptionLock = new();
 
-        public void Raise<TEventArgs>(object sender, TEventArgs eventArgs) where TEventArgs : EventArgs
+        public void Raise<TEventArgs>(object sender, TEventArgs eventArgs) where TEventArgs : System.EventArgs
         {
             // Fire-and-forget: the caller never waits, and any exception from a handler ends up in
             // the discarded task rather than reaching the caller.
             Task.Run(() => Publish(sender, eventArgs, CancellationToken.None));
         }
 
-        public Task Publish<TEventArgs>(object sender, TEventArgs eventArgs, CancellationToken cancellationToken = default) where TEventArgs : EventArgs
+        public Task Publish<TEventArgs>(object sender, TEventArgs eventArgs, CancellationToken cancellationToken = default) where TEventArgs : System.EventArgs
         {
             IReadOnlyCollection<object> subscriptions;
 
@@ -57,7 +57,7 @@ namespace Melnolin.DoseVision2.Devices
             return Task.WhenAll(tasks);
         }
 
-        public void Subscribe<TEventArgs>(AsynchronousEventSubscription<TEventArgs> subscription) where TEventArgs : EventArgs
+        public void Subscribe<TEventArgs>(AsynchronousEventSubscription<TEventArgs> subscription) where TEventArgs : System.EventArgs
         {
             lock (_subscriptionLock)
             {
@@ -77,7 +77,7 @@ namespace Melnolin.DoseVision2.Devices
             }
         }
 
-        public void Unsubscribe<TEventArgs>(AsynchronousEventSubscription<TEventArgs> subscription) where TEventArgs : EventArgs
+        public void Unsubscribe<TEventArgs>(AsynchronousEventSubscription<TEventArgs> subscription) where TEventArgs : System.EventArgs
         {
             lock (_subscriptionLock)
             {

@@ -31,7 +31,7 @@ public class USBSerialDeviceProvider : ISerialDeviceProvider
         _lastEventTickCount = Environment.TickCount - EVENT_DEBOUNCE_INTERVAL - 1;
     }
 
-    private void HandleEvent(object? sender, EventArgs e)
+    private void HandleEvent(object? sender, System.EventArgs e)
     {
         int tickCount = Environment.TickCount;
 

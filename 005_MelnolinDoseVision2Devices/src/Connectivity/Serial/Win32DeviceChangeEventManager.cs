@@ -48,6 +48,6 @@ public sealed class Win32DeviceChangeEventManager : IWin32DeviceChangeEventManag
 
     private void OnDeviceChangeEvent()
     {
-        DeviceChangeEvent?.Invoke(this, EventArgs.Empty);
+        DeviceChangeEvent?.Invoke(this, System.EventArgs.Empty);
     }
 }

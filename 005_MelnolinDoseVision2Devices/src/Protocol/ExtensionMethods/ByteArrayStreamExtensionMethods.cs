@@ -53,11 +53,19 @@ public static class ByteArrayStreamExtensionMethods
         // Logic from https://docs.microsoft.com/en-us/windows/win32/fileio/reading-and-writing-to-a-communications-resource
         var totalBytesRead = 0;
         // Stream.Read may return fewer bytes than asked, so keep reading into the remaining space
-        // until length bytes are filled.
+        // until length bytes are filled. A read of 0 means the stream has ended (e.g. a closed
+        // pipe), so the rest can never come.
         while (totalBytesRead < length)
         {
-            totalBytesRead += stream.Read(data,
+            var bytesRead = stream.Read(data,
                offset: totalBytesRead, count: length - totalBytesRead);
+
+            if (bytesRead == 0)
+            {
+                throw new EndOfStreamException($"The stream ended after {totalBytesRead} of {length} bytes.");
+            }
+
+            totalBytesRead += bytesRead;
         }
 
         return data;

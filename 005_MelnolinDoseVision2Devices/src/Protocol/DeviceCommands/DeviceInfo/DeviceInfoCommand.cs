@@ -1,4 +1,3 @@
-using Melnolin.DoseVision2.Devices.Protocol.CommunicationLayer.Transfer;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.DeviceInfo;
@@ -12,7 +11,7 @@ public sealed record DeviceInfoCommand :
     /// <summary>
     /// The command code is cast to a byte because the base message takes the code as one byte.
     /// </summary>
-    public DeviceInfoCommand() : base((byte) DeviceCommand.DeviceInfo)
+    public DeviceInfoCommand() : base((byte) DeviceCommandType.DeviceInfo)
     {
     }
 }

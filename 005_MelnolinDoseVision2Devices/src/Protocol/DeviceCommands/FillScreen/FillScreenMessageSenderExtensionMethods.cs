@@ -13,6 +13,6 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.FillScreen
         /// task carries no response value.
         /// </summary>
         public static Task FillScreen(this IMessageSender messageSender, Color color, CancellationToken cancellationToken = default) =>
-            messageSender.Send(CommandMessages.FillScreen, new(color.R, color.G, color.B), cancellationToken);
+            messageSender.Send(CommandMessages.FillScreen, new FillScreenRequest(color.R, color.G, color.B), cancellationToken);
     }
 }

@@ -47,9 +47,9 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadDeviceSetting
 
         public static async Task<OperatingModes> ReadOperatingMode(this IMessageSender connection, CancellationToken cancellationToken = default)
         {
-            // Reads OperatingFeatures, while WriteOperationMode writes OperatingMode, a different
-            // setting.
-            var operatingMode = await connection.ReadDeviceSetting(DeviceSetting.OperatingFeatures, cancellationToken);
+            // Reads OperatingMode, the setting WriteOperationMode writes, so a written mode reads
+            // back.
+            var operatingMode = await connection.ReadDeviceSetting(DeviceSetting.OperatingMode, cancellationToken);
 
             // Zero is mapped explicitly to the combined dosimeter/survey mode; every other value
             // is cast unchanged.

@@ -5,7 +5,6 @@ using Microsoft.Extensions.Logging;
 
 using Melnolin.DoseVision2.Devices.Connectivity;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
-using Melnolin.DoseVision2.Devices.Protocol.DeviceResponses.Common;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Reset
 {

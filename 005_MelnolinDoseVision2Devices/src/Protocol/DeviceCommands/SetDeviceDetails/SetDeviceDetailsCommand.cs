@@ -1,5 +1,4 @@
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
-using Melnolin.DoseVision2.Devices.Protocol.DeviceResponses.Common;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.SetDeviceDetails
 {

@@ -1,5 +1,4 @@
 using System.Text;
-using Melnolin.DoseVision2.Devices.Protocol.Common;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteLogSyncPoint

@@ -1,6 +1,5 @@
 using System.Text;
 
-using Melnolin.DoseVision2.Devices.Protocol.Common;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WritePeakDoseRateResetBehavior

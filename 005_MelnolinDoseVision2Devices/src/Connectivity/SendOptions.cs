@@ -1,0 +1,27 @@
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+
+namespace Melnolin.DoseVision2.Devices.Connectivity;
+
+/// <summary>
+/// The settings of one send; unset values are the defaults of <see cref="DeviceConnection"/>.
+/// </summary>
+public sealed record SendOptions
+{
+    public int Retries { get; init; } = 2;
+    public bool FlushAfterTransmit { get; init; } = true;
+    public int RetryDelay { get; init; } = 50;
+    public int Timeout { get; init; } = 500;
+    public int TransmitReceiveDelay { get; init; }
+}
+
+public sealed class RequestCompletedEventArgs : System.EventArgs
+{
+    public RequestCompletedEventArgs(IMessage? request, IMessage? response)
+    {
+        Request = request;
+        Response = response;
+    }
+
+    public IMessage? Request { get; }
+    public IMessage? Response { get; }
+}

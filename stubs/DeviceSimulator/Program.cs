@@ -1,0 +1,12 @@
+// Starts the simulated PED (PedSimulator) on a pty pair and keeps it answering until Ctrl+C.
+// Usage: dotnet run --project stubs/DeviceSimulator -- [port link, default /tmp/ped-simulator]
+using Melnolin.Stubs.DeviceSimulator;
+
+var hostPort = args.FirstOrDefault() ?? "/tmp/ped-simulator";
+using var pty = new PtyPair(hostPort);
+using var simulator = PedSimulator.Start(pty.DevicePort);
+Console.WriteLine($"Simulated PED {simulator.Variant} serial {simulator.SerialNumber} on {pty.HostPort} (Ctrl+C stops)");
+
+var stop = new TaskCompletionSource();
+Console.CancelKeyPress += (_, e) => { e.Cancel = true; stop.TrySetResult(); };
+await stop.Task;
