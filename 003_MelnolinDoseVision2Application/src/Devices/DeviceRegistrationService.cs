@@ -72,7 +72,7 @@ public class DeviceRegistrationService : IDeviceRegistrationService
     /// <summary>
     /// Occurs when [board registration state changed].
     /// </summary>
-    public event EventHandler<Services.EventArgs.RegistrationStatusChangedEventArgs>? RegistrationStatusChanged;
+    public event EventHandler<Application.Services.EventArgs.RegistrationStatusChangedEventArgs>? RegistrationStatusChanged;
 
     #endregion
 
@@ -137,7 +137,7 @@ public class DeviceRegistrationService : IDeviceRegistrationService
     }
 
     /// <summary>
-    /// Returns true for every result except ErrorWritingRegistration, including a device that is
+    /// Returns true for every result except Error, including a device that is
     /// not connected and so was left as it was.
     /// </summary>
     public async Task<bool> DeRegisterDeviceAsync(
@@ -168,7 +168,7 @@ public class DeviceRegistrationService : IDeviceRegistrationService
         {
             var result = await DeRegister(device, cancellationToken);
 
-            if (result != DeviceRegistrationErrorCode.ErrorWritingRegistration)
+            if (result != DeviceRegistrationErrorCode.Error)
             {
                 response = true;
 
@@ -211,7 +211,7 @@ public class DeviceRegistrationService : IDeviceRegistrationService
     {
         // Marks the device busy for the whole operation; the finally block always ends it, on the
         // early returns too.
-        device.StartTask(PedConnectionStatus.PairingInProgress);
+        device.StartTask(PedConnectionStatus.WritingRegistrationInfo);
 
         var response = DeviceRegistrationErrorCode.Success;
 
@@ -225,22 +225,22 @@ public class DeviceRegistrationService : IDeviceRegistrationService
                 // is not used here.
                 if (_userManager?.CurrentUser?.Organisation.Id == null)
                 {
-                    return DeviceRegistrationErrorCode.ErrorWritingRegistration;
+                    return DeviceRegistrationErrorCode.Error;
                 }
 
                 await device.ClearDeviceRegistration(cancellationToken).ConfigureAwait(false);
 
                 // Raised only after the device write has finished. SerialNumber is assumed
                 // non-null here.
-                RegistrationStatusChanged?.Invoke(this, new Services.EventArgs.RegistrationStatusChangedEventArgs(device.SerialNumber!, Services.Enums.RegistrationStatus.NotRegistered));
+                RegistrationStatusChanged?.Invoke(this, new Application.Services.EventArgs.RegistrationStatusChangedEventArgs(device.SerialNumber!, Application.Services.Enums.RegistrationStatus.NotRegistered));
             }
         }
         catch (Exception ex)
         {
-            // Failures are logged only at debug level and come back as ErrorWritingRegistration.
+            // Failures are logged only at debug level and come back as Error.
             _logger.LogDebug(ex, $"DeRegister Exception");
 
-            return DeviceRegistrationErrorCode.ErrorWritingRegistration;
+            return DeviceRegistrationErrorCode.Error;
         }
         finally
         {
@@ -263,7 +263,7 @@ public class DeviceRegistrationService : IDeviceRegistrationService
     {
         // Unlike DeRegister, this does not check IsConnected; a disconnected device fails through
         // the write and returns an error code.
-        device.StartTask(PedConnectionStatus.PairingInProgress);
+        device.StartTask(PedConnectionStatus.WritingRegistrationInfo);
 
         var response = DeviceRegistrationErrorCode.Success;
 
@@ -273,7 +273,7 @@ public class DeviceRegistrationService : IDeviceRegistrationService
             // device.
             if (_userManager?.CurrentUser?.Organisation.Id == null)
             {
-                return DeviceRegistrationErrorCode.ErrorWritingRegistration;
+                return DeviceRegistrationErrorCode.Error;
             }
 
             var organisationId = _userManager.CurrentUser.Organisation.Id;
@@ -289,13 +289,13 @@ public class DeviceRegistrationService : IDeviceRegistrationService
                 .ConfigureAwait(false);
 
             // Raised only when the write completed without throwing.
-            RegistrationStatusChanged?.Invoke(this, new Services.EventArgs.RegistrationStatusChangedEventArgs(device.SerialNumber!, Services.Enums.RegistrationStatus.Registered));
+            RegistrationStatusChanged?.Invoke(this, new Application.Services.EventArgs.RegistrationStatusChangedEventArgs(device.SerialNumber!, Application.Services.Enums.RegistrationStatus.Registered));
         }
         catch (Exception ex)
         {
             _logger.LogDebug(ex, $"Register Exception");
 
-            return DeviceRegistrationErrorCode.ErrorWritingRegistration;
+            return DeviceRegistrationErrorCode.Error;
         }
         finally
         {

@@ -11,6 +11,10 @@ namespace Melnolin.DoseVision2.Application.Services
         /// <summary>
         /// Set when no check has been run, which is different from Unknown.
         /// </summary>
-        NotChecked = 3
+        NotChecked = 3,
+        /// <summary>
+        /// The server answered, but not with success.
+        /// </summary>
+        Unauthorized = 4
     }
 }

@@ -76,18 +76,18 @@ namespace Melnolin.DoseVision2.Application.Services
                 {
                     var doseBlockRecordExportDetails = new DoseBlockRecordExportDetails
                         (
-                            Name: string.Empty,
-                            SerialNumber: item.DoseSession.SerialNumber,
+                            UserName: string.Empty,
+                            PedSerialNumber: item.DoseSession.SerialNumber,
                             DataBlockType: DataBlockType.Ring,
-                            UploadedSessionId: null,
-                            Timestamp: new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(item.Timestamp),
-                            UtcOffset: Devices.Enums.UtcOffset.Zero,
+                            TaskName: null,
+                            TimeStampUtc: new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(item.Timestamp),
+                            UtcOffset: Melnolin.DoseVision2.Devices.Enums.UtcOffset.UTC,
                             Dose: item.Dose,
-                            DoseUnit: Devices.Enums.DoseUnit.Microsievert,
-                            DoseRate: item.DoseRate,
-                            DoseRateUnit: Devices.Enums.DoseRateUnit.MicrosievertsPerHour,
-                            Altitude: null,
-                            Speed: null
+                            DoseUnit: Melnolin.DoseVision2.Devices.Enums.DoseUnit.MICROSIEVERT,
+                            PeakDoseRate: item.DoseRate,
+                            DoseRateUnit: Melnolin.DoseVision2.Devices.Enums.DoseRateUnit.MICROSIEVERTS_PER_HOUR,
+                            Latitude: null,
+                            Longitude: null
                         );
                     yield return doseBlockRecordExportDetails;
                 }

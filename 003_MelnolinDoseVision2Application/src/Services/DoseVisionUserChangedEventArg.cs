@@ -5,7 +5,7 @@ namespace Melnolin.DoseVision2.Application.Services;
 /// <summary>
 /// Raised by the user manager whenever the current user changes, including to or from no user.
 /// </summary>
-public sealed class DoseVisionUserChangedEventArg : EventArgs
+public sealed class DoseVisionUserChangedEventArg : System.EventArgs
 {
     public DoseVisionUserChangedEventArg(UserProfile previousUser, UserProfile currentUser)
     {

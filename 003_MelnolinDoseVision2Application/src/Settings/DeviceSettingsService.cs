@@ -43,7 +43,7 @@ public class DeviceSettingsService : IDeviceSettingsService
         _logger.LogTrace("Writing device settings to {DeviceSerialNumber}", device.SerialNumber);
         // Paired with StopTask in the finally block, so the connection status is cleared on
         // success, failure and cancellation alike.
-        device.StartTask(PedConnectionStatus.Writing);
+        device.StartTask(PedConnectionStatus.WritingSettings);
 
         try
         {
@@ -52,10 +52,10 @@ public class DeviceSettingsService : IDeviceSettingsService
             await WriteDoseUnitsAsync(device, settings, cancellationToken);
 
             // Workaround: Not all variants support all operation modes, so we are skipping these settings for now
-            if (device.Variant == DeviceVariant.PedPlus)
+            if (device.Variant == PedDeviceVariant.PED2_PLUS)
             {
-                // This is an exact match on PedPlus, unlike the IsPlusVariant() checks that gate
-                // pop-up messages. A variant that passes IsPlusVariant() but is not PedPlus gets
+                // This is an exact match on PED2_PLUS, unlike the IsPlusVariant() checks that gate
+                // pop-up messages. A variant that passes IsPlusVariant() but is not PED2_PLUS gets
                 // its messages written but keeps its current operating mode.
                 await WriteOperatingModeAsync(device, settings, cancellationToken);
             }
@@ -75,11 +75,11 @@ public class DeviceSettingsService : IDeviceSettingsService
             // through WritePeakDoseRateResetBehavior. All three writes must succeed before the new
             // settings are recorded.
             await device.Connection
-                .WriteDeviceSetting(DeviceSetting.PeakDoseRateBehaviour, (uint)settings.PeakDoseRateResetBehavior, cancellationToken)
+                .WriteDeviceSetting(DeviceSetting.ResetAccDoseAndPeakDoseRateBehaviour, (uint)settings.PeakDoseRateResetBehavior, cancellationToken)
                 .ConfigureAwait(false);
 
             await device.Connection
-                .WriteDeviceSetting(DeviceSetting.CanResetPeakDoseRate, settings.CanResetPeakDoseRateOnDevice ? 1u : 0u, cancellationToken)
+                .WriteDeviceSetting(DeviceSetting.CanResetAccumulatedDoseAndPeakDoseRateOnDevice, settings.CanResetPeakDoseRateOnDevice ? 1u : 0u, cancellationToken)
                 .ConfigureAwait(false);
 
             await device.Connection.WritePeakDoseRateResetBehavior(
@@ -120,7 +120,7 @@ public class DeviceSettingsService : IDeviceSettingsService
     public async Task<DeviceSettings> ReadSettings(PedDevice device, CancellationToken cancellationToken = new())
     {
         _logger.LogTrace("Reading device settings from {DeviceSerialNumber}", device.SerialNumber);
-        device.StartTask(PedConnectionStatus.Reading);
+        device.StartTask(PedConnectionStatus.ReadingSettings);
 
         try
         {
@@ -137,10 +137,10 @@ public class DeviceSettingsService : IDeviceSettingsService
             // The raw value is cast without a range check, so a number with no named member is
             // stored as is.
             settings.PeakDoseRateResetBehavior = (PeakDoseRateResetBehavior)await
-                device.Connection.ReadDeviceSetting(DeviceSetting.PeakDoseRateBehaviour, cancellationToken).ConfigureAwait(false);
+                device.Connection.ReadDeviceSetting(DeviceSetting.ResetAccDoseAndPeakDoseRateBehaviour, cancellationToken).ConfigureAwait(false);
 
             var canResetPeakDose = await
-                device.Connection.ReadDeviceSetting(DeviceSetting.CanResetPeakDoseRate, cancellationToken).ConfigureAwait(false);
+                device.Connection.ReadDeviceSetting(DeviceSetting.CanResetAccumulatedDoseAndPeakDoseRateOnDevice, cancellationToken).ConfigureAwait(false);
 
             // Any nonzero value means resetting is allowed.
             device.Settings.CanResetPeakDoseRateOnDevice = (canResetPeakDose != 0);
@@ -218,13 +218,13 @@ public class DeviceSettingsService : IDeviceSettingsService
             var isPlusVariant = pedDevice.Variant.IsPlusVariant();
             var alarmLevel1 = doseAlarms.AlarmLevel1.GetAsUnit(isPlusVariant);
 
-            await deviceConnection.WriteDeviceSetting(DeviceSetting.Alarm1DoseLimit, alarmLevel1, cancellationToken);
+            await deviceConnection.WriteDeviceSetting(DeviceSetting.AccumulatedDoseAlarmLevel1, alarmLevel1, cancellationToken);
 
             if (isPlusVariant)
             {
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm1PopupMsgLine1, doseAlarms.AlarmLevel1.PopUpMessage.Line1, cancellationToken);
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm1PopupMsgLine2, doseAlarms.AlarmLevel1.PopUpMessage.Line2, cancellationToken);
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm1PopupMsgLine3, doseAlarms.AlarmLevel1.PopUpMessage.Line3, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel1PopUpMessageLine1, doseAlarms.AlarmLevel1.PopUpMessage.Line1, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel1PopUpMessageLine2, doseAlarms.AlarmLevel1.PopUpMessage.Line2, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel1PopUpMessageLine3, doseAlarms.AlarmLevel1.PopUpMessage.Line3, cancellationToken);
             }
 
             pedDevice.Settings.DoseAlarms.AlarmLevel1.CopyFrom(doseAlarms.AlarmLevel1);
@@ -251,13 +251,13 @@ public class DeviceSettingsService : IDeviceSettingsService
             var isPlusVariant = pedDevice.Variant.IsPlusVariant();
             var alarmLevel2 = doseAlarms.AlarmLevel2.GetAsUnit(isPlusVariant);
 
-            await deviceConnection.WriteDeviceSetting(DeviceSetting.Alarm2DoseLimit, alarmLevel2, cancellationToken);
+            await deviceConnection.WriteDeviceSetting(DeviceSetting.AccumulatedDoseAlarmLevel2, alarmLevel2, cancellationToken);
 
             if (isPlusVariant)
             {
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm2PopupMsgLine1, doseAlarms.AlarmLevel2.PopUpMessage.Line1, cancellationToken);
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm2PopupMsgLine2, doseAlarms.AlarmLevel2.PopUpMessage.Line2, cancellationToken);
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm2PopupMsgLine3, doseAlarms.AlarmLevel2.PopUpMessage.Line3, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel2PopUpMessageLine1, doseAlarms.AlarmLevel2.PopUpMessage.Line1, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel2PopUpMessageLine2, doseAlarms.AlarmLevel2.PopUpMessage.Line2, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel2PopUpMessageLine3, doseAlarms.AlarmLevel2.PopUpMessage.Line3, cancellationToken);
             }
 
             pedDevice.Settings.DoseAlarms.AlarmLevel2.CopyFrom(doseAlarms.AlarmLevel2);
@@ -282,13 +282,13 @@ public class DeviceSettingsService : IDeviceSettingsService
             var isPlusVariant = pedDevice.Variant.IsPlusVariant();
             var alarmLevel3 = doseAlarms.AlarmLevel3.GetAsUnit(isPlusVariant);
 
-            await deviceConnection.WriteDeviceSetting(DeviceSetting.Alarm3DoseLimit, alarmLevel3, cancellationToken);
+            await deviceConnection.WriteDeviceSetting(DeviceSetting.AccumulatedDoseAlarmLevel3, alarmLevel3, cancellationToken);
 
             if (isPlusVariant)
             {
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm3PopupMsgLine1, doseAlarms.AlarmLevel3.PopUpMessage.Line1, cancellationToken);
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm3PopupMsgLine2, doseAlarms.AlarmLevel3.PopUpMessage.Line2, cancellationToken);
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm3PopupMsgLine3, doseAlarms.AlarmLevel3.PopUpMessage.Line3, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel3PopUpMessageLine1, doseAlarms.AlarmLevel3.PopUpMessage.Line1, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel3PopUpMessageLine2, doseAlarms.AlarmLevel3.PopUpMessage.Line2, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel3PopUpMessageLine3, doseAlarms.AlarmLevel3.PopUpMessage.Line3, cancellationToken);
             }
 
             pedDevice.Settings.DoseAlarms.AlarmLevel3.CopyFrom(doseAlarms.AlarmLevel3);
@@ -314,13 +314,13 @@ public class DeviceSettingsService : IDeviceSettingsService
             var isPlusVariant = pedDevice.Variant.IsPlusVariant();
             var alarmLevel4 = doseAlarms.AlarmLevel4.GetAsUnit(isPlusVariant);
 
-            await deviceConnection.WriteDeviceSetting(DeviceSetting.Alarm4DoseLimit, alarmLevel4, cancellationToken);
+            await deviceConnection.WriteDeviceSetting(DeviceSetting.AccumulatedDoseAlarmLevel4, alarmLevel4, cancellationToken);
 
             if (isPlusVariant)
             {
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm4PopupMsgLine1, doseAlarms.AlarmLevel4.PopUpMessage.Line1, cancellationToken);
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm4PopupMsgLine2, doseAlarms.AlarmLevel4.PopUpMessage.Line2, cancellationToken);
-                await deviceConnection.WriteStringData(StringIdentifier.Alarm4PopupMsgLine3, doseAlarms.AlarmLevel4.PopUpMessage.Line3, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel4PopUpMessageLine1, doseAlarms.AlarmLevel4.PopUpMessage.Line1, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel4PopUpMessageLine2, doseAlarms.AlarmLevel4.PopUpMessage.Line2, cancellationToken);
+                await deviceConnection.WriteStringData(StringIdentifier.DoseAlarmLevel4PopUpMessageLine3, doseAlarms.AlarmLevel4.PopUpMessage.Line3, cancellationToken);
             }
 
             pedDevice.Settings.DoseAlarms.AlarmLevel4.CopyFrom(doseAlarms.AlarmLevel4);
@@ -367,13 +367,13 @@ public class DeviceSettingsService : IDeviceSettingsService
             var isPlusVariant = pedDevice.Variant.IsPlusVariant();
             var alarmLevel1 = doseRateAlarms.AlarmLevel1.GetAsUnit(isPlusVariant);
 
-            await pedConnection.WriteDeviceSetting(DeviceSetting.Alarm1DoseRateLimit, alarmLevel1, cancellationToken);
+            await pedConnection.WriteDeviceSetting(DeviceSetting.DoseRateAlarmLevel1, alarmLevel1, cancellationToken);
 
             if (isPlusVariant)
             {
-                await pedConnection.WriteStringData(StringIdentifier.Alarm1DoseRatePopupMsgLine1, doseRateAlarms.AlarmLevel1.PopUpMessage.Line1, cancellationToken);
-                await pedConnection.WriteStringData(StringIdentifier.Alarm1DoseRatePopupMsgLine2, doseRateAlarms.AlarmLevel1.PopUpMessage.Line2, cancellationToken);
-                await pedConnection.WriteStringData(StringIdentifier.Alarm1DoseRatePopupMsgLine3, doseRateAlarms.AlarmLevel1.PopUpMessage.Line3, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateLowLowAlarmMessageLine1, doseRateAlarms.AlarmLevel1.PopUpMessage.Line1, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateLowLowAlarmMessageLine2, doseRateAlarms.AlarmLevel1.PopUpMessage.Line2, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateLowLowAlarmMessageLine3, doseRateAlarms.AlarmLevel1.PopUpMessage.Line3, cancellationToken);
             }
 
             pedDevice.Settings.DoseRateAlarms.AlarmLevel1.CopyFrom(doseRateAlarms.AlarmLevel1);
@@ -395,13 +395,13 @@ public class DeviceSettingsService : IDeviceSettingsService
             var isPlusVariant = pedDevice.Variant.IsPlusVariant();
             var alarmLevel2 = doseRateAlarms.AlarmLevel2.GetAsUnit(isPlusVariant);
 
-            await pedConnection.WriteDeviceSetting(DeviceSetting.Alarm2DoseRateLimit, alarmLevel2, cancellationToken);
+            await pedConnection.WriteDeviceSetting(DeviceSetting.DoseRateAlarmLevel2, alarmLevel2, cancellationToken);
 
             if (isPlusVariant)
             {
-                await pedConnection.WriteStringData(StringIdentifier.Alarm2DoseRatePopupMsgLine1, doseRateAlarms.AlarmLevel2.PopUpMessage.Line1, cancellationToken);
-                await pedConnection.WriteStringData(StringIdentifier.Alarm2DoseRatePopupMsgLine2, doseRateAlarms.AlarmLevel2.PopUpMessage.Line2, cancellationToken);
-                await pedConnection.WriteStringData(StringIdentifier.Alarm2DoseRatePopupMsgLine3, doseRateAlarms.AlarmLevel2.PopUpMessage.Line3, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateLowAlarmMessageLine1, doseRateAlarms.AlarmLevel2.PopUpMessage.Line1, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateLowAlarmMessageLine2, doseRateAlarms.AlarmLevel2.PopUpMessage.Line2, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateLowAlarmMessageLine3, doseRateAlarms.AlarmLevel2.PopUpMessage.Line3, cancellationToken);
             }
 
             pedDevice.Settings.DoseRateAlarms.AlarmLevel2.CopyFrom(doseRateAlarms.AlarmLevel2);
@@ -423,13 +423,13 @@ public class DeviceSettingsService : IDeviceSettingsService
             var isPlusVariant = pedDevice.Variant.IsPlusVariant();
             var alarmLevel3 = doseRateAlarms.AlarmLevel3.GetAsUnit(isPlusVariant);
 
-            await pedConnection.WriteDeviceSetting(DeviceSetting.Alarm3DoseRateLimit, alarmLevel3, cancellationToken);
+            await pedConnection.WriteDeviceSetting(DeviceSetting.DoseRateAlarmLevel3, alarmLevel3, cancellationToken);
 
             if (isPlusVariant)
             {
-                await pedConnection.WriteStringData(StringIdentifier.Alarm3DoseRatePopupMsgLine1, doseRateAlarms.AlarmLevel3.PopUpMessage.Line1, cancellationToken);
-                await pedConnection.WriteStringData(StringIdentifier.Alarm3DoseRatePopupMsgLine2, doseRateAlarms.AlarmLevel3.PopUpMessage.Line2, cancellationToken);
-                await pedConnection.WriteStringData(StringIdentifier.Alarm3DoseRatePopupMsgLine3, doseRateAlarms.AlarmLevel3.PopUpMessage.Line3, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateHighAlarmMessageLine1, doseRateAlarms.AlarmLevel3.PopUpMessage.Line1, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateHighAlarmMessageLine2, doseRateAlarms.AlarmLevel3.PopUpMessage.Line2, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateHighAlarmMessageLine3, doseRateAlarms.AlarmLevel3.PopUpMessage.Line3, cancellationToken);
             }
 
             pedDevice.Settings.DoseRateAlarms.AlarmLevel3.CopyFrom(doseRateAlarms.AlarmLevel3);
@@ -450,13 +450,13 @@ public class DeviceSettingsService : IDeviceSettingsService
 
             var isPlusVariant = pedDevice.Variant.IsPlusVariant();
             var alarmLevel4 = doseRateAlarms.AlarmLevel4.GetAsUnit(isPlusVariant);
-            await pedConnection.WriteDeviceSetting(DeviceSetting.Alarm4DoseRateLimit, alarmLevel4, cancellationToken);
+            await pedConnection.WriteDeviceSetting(DeviceSetting.DoseRateAlarmLevel4, alarmLevel4, cancellationToken);
 
             if (isPlusVariant)
             {
-                await pedConnection.WriteStringData(StringIdentifier.Alarm4DoseRatePopupMsgLine1, doseRateAlarms.AlarmLevel4.PopUpMessage.Line1, cancellationToken);
-                await pedConnection.WriteStringData(StringIdentifier.Alarm4DoseRatePopupMsgLine2, doseRateAlarms.AlarmLevel4.PopUpMessage.Line2, cancellationToken);
-                await pedConnection.WriteStringData(StringIdentifier.Alarm4DoseRatePopupMsgLine3, doseRateAlarms.AlarmLevel4.PopUpMessage.Line3);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateHighHighAlarmMessageLine1, doseRateAlarms.AlarmLevel4.PopUpMessage.Line1, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateHighHighAlarmMessageLine2, doseRateAlarms.AlarmLevel4.PopUpMessage.Line2, cancellationToken);
+                await pedConnection.WriteStringData(StringIdentifier.DoseRateHighHighAlarmMessageLine3, doseRateAlarms.AlarmLevel4.PopUpMessage.Line3);
             }
 
             pedDevice.Settings.DoseRateAlarms.AlarmLevel4.CopyFrom(doseRateAlarms.AlarmLevel4);
@@ -499,7 +499,7 @@ public class DeviceSettingsService : IDeviceSettingsService
         // Any nonzero DoseUnitBase is sent as 1 and zero as 0. For example, a value of 2 goes out
         // as 1 while device.Settings keeps 2.
         var de = (uint)(deviceDoseUnit != 0 ? 1 : 0);
-        await pedDevice.Connection.WriteDeviceSetting(DeviceSetting.DoseRateUnits, de, cancellationToken);
+        await pedDevice.Connection.WriteDeviceSetting(DeviceSetting.DoseDisplayUnit, de, cancellationToken);
         // Recorded before the verbose flag is written, so a failure on that write leaves the unit
         // updated but the flag at its old value.
         pedDevice.Settings.DoseUnitBase = deviceDoseUnit;
@@ -507,7 +507,7 @@ public class DeviceSettingsService : IDeviceSettingsService
         var verboseUnits = settings.VerboseDisplayUnits;
         var vu = (uint)(verboseUnits ? 1 : 0);
         await pedDevice.Connection
-            .WriteDeviceSetting(DeviceSetting.VerboseUnitsFlag, vu, cancellationToken)
+            .WriteDeviceSetting(DeviceSetting.VerboseUnits, vu, cancellationToken)
             .ConfigureAwait(false);
         pedDevice.Settings.VerboseDisplayUnits = verboseUnits;
     }
@@ -526,7 +526,7 @@ public class DeviceSettingsService : IDeviceSettingsService
         // The flags value is cast directly, so every bit set in OperatingFeatures goes to the
         // device.
         var ot = (uint)settings.OperatingFeatures;
-        await pedDevice.Connection.WriteDeviceSetting(DeviceSetting.OperationalFeatures, ot, cancellationToken);
+        await pedDevice.Connection.WriteDeviceSetting(DeviceSetting.OperatingFeatures, ot, cancellationToken);
         pedDevice.Settings.OperatingFeatures = settings.OperatingFeatures;
     }
 
@@ -555,10 +555,10 @@ public class DeviceSettingsService : IDeviceSettingsService
 
         if (pedDevice.Variant.IsPlusVariant())
         {
-            await ReadPopUpAlarmMessage(pedConnection, doseAlarms.AlarmLevel1.PopUpMessage, StringIdentifier.Alarm1PopupMsgLine1, StringIdentifier.Alarm1PopupMsgLine2, StringIdentifier.Alarm1PopupMsgLine3).ConfigureAwait(false);
-            await ReadPopUpAlarmMessage(pedConnection, doseAlarms.AlarmLevel2.PopUpMessage, StringIdentifier.Alarm2PopupMsgLine1, StringIdentifier.Alarm2PopupMsgLine2, StringIdentifier.Alarm2PopupMsgLine3).ConfigureAwait(false);
-            await ReadPopUpAlarmMessage(pedConnection, doseAlarms.AlarmLevel3.PopUpMessage, StringIdentifier.Alarm3PopupMsgLine1, StringIdentifier.Alarm3PopupMsgLine2, StringIdentifier.Alarm3PopupMsgLine3).ConfigureAwait(false);
-            await ReadPopUpAlarmMessage(pedConnection, doseAlarms.AlarmLevel4.PopUpMessage, StringIdentifier.Alarm4PopupMsgLine1, StringIdentifier.Alarm4PopupMsgLine2, StringIdentifier.Alarm4PopupMsgLine3).ConfigureAwait(false);
+            await ReadPopUpAlarmMessage(pedConnection, doseAlarms.AlarmLevel1.PopUpMessage, StringIdentifier.DoseAlarmLevel1PopUpMessageLine1, StringIdentifier.DoseAlarmLevel1PopUpMessageLine2, StringIdentifier.DoseAlarmLevel1PopUpMessageLine3).ConfigureAwait(false);
+            await ReadPopUpAlarmMessage(pedConnection, doseAlarms.AlarmLevel2.PopUpMessage, StringIdentifier.DoseAlarmLevel2PopUpMessageLine1, StringIdentifier.DoseAlarmLevel2PopUpMessageLine2, StringIdentifier.DoseAlarmLevel2PopUpMessageLine3).ConfigureAwait(false);
+            await ReadPopUpAlarmMessage(pedConnection, doseAlarms.AlarmLevel3.PopUpMessage, StringIdentifier.DoseAlarmLevel3PopUpMessageLine1, StringIdentifier.DoseAlarmLevel3PopUpMessageLine2, StringIdentifier.DoseAlarmLevel3PopUpMessageLine3).ConfigureAwait(false);
+            await ReadPopUpAlarmMessage(pedConnection, doseAlarms.AlarmLevel4.PopUpMessage, StringIdentifier.DoseAlarmLevel4PopUpMessageLine1, StringIdentifier.DoseAlarmLevel4PopUpMessageLine2, StringIdentifier.DoseAlarmLevel4PopUpMessageLine3).ConfigureAwait(false);
         }
     }
 
@@ -577,10 +577,10 @@ public class DeviceSettingsService : IDeviceSettingsService
     {
         var pedConnection = pedDevice.Connection;
 
-        var alarmLevel1 = await pedConnection.ReadDeviceSetting(DeviceSetting.Alarm1DoseRateLimit, cancellationToken);
-        var alarmLevel2 = await pedConnection.ReadDeviceSetting(DeviceSetting.Alarm2DoseRateLimit, cancellationToken);
-        var alarmLevel3 = await pedConnection.ReadDeviceSetting(DeviceSetting.Alarm3DoseRateLimit, cancellationToken);
-        var alarmLevel4 = await pedConnection.ReadDeviceSetting(DeviceSetting.Alarm4DoseRateLimit, cancellationToken);
+        var alarmLevel1 = await pedConnection.ReadDeviceSetting(DeviceSetting.DoseRateAlarmLevel1, cancellationToken);
+        var alarmLevel2 = await pedConnection.ReadDeviceSetting(DeviceSetting.DoseRateAlarmLevel2, cancellationToken);
+        var alarmLevel3 = await pedConnection.ReadDeviceSetting(DeviceSetting.DoseRateAlarmLevel3, cancellationToken);
+        var alarmLevel4 = await pedConnection.ReadDeviceSetting(DeviceSetting.DoseRateAlarmLevel4, cancellationToken);
 
         pedDevice.Settings.DoseRateAlarms.AlarmLevel1.SetFromUint(alarmLevel1);
         pedDevice.Settings.DoseRateAlarms.AlarmLevel2.SetFromUint(alarmLevel2);
@@ -589,10 +589,10 @@ public class DeviceSettingsService : IDeviceSettingsService
 
         if (pedDevice.Variant.IsPlusVariant())
         {
-            await ReadPopUpAlarmMessage(pedConnection, pedDevice.Settings.DoseRateAlarms.AlarmLevel1.PopUpMessage, StringIdentifier.Alarm1DoseRatePopupMsgLine1, StringIdentifier.Alarm1DoseRatePopupMsgLine2, StringIdentifier.Alarm1DoseRatePopupMsgLine3);
-            await ReadPopUpAlarmMessage(pedConnection, pedDevice.Settings.DoseRateAlarms.AlarmLevel2.PopUpMessage, StringIdentifier.Alarm2DoseRatePopupMsgLine1, StringIdentifier.Alarm2DoseRatePopupMsgLine2, StringIdentifier.Alarm2DoseRatePopupMsgLine3);
-            await ReadPopUpAlarmMessage(pedConnection, pedDevice.Settings.DoseRateAlarms.AlarmLevel3.PopUpMessage, StringIdentifier.Alarm3DoseRatePopupMsgLine1, StringIdentifier.Alarm3DoseRatePopupMsgLine2, StringIdentifier.Alarm3DoseRatePopupMsgLine3);
-            await ReadPopUpAlarmMessage(pedConnection, pedDevice.Settings.DoseRateAlarms.AlarmLevel4.PopUpMessage, StringIdentifier.Alarm4DoseRatePopupMsgLine1, StringIdentifier.Alarm4DoseRatePopupMsgLine2, StringIdentifier.Alarm4DoseRatePopupMsgLine3);
+            await ReadPopUpAlarmMessage(pedConnection, pedDevice.Settings.DoseRateAlarms.AlarmLevel1.PopUpMessage, StringIdentifier.DoseRateLowLowAlarmMessageLine1, StringIdentifier.DoseRateLowLowAlarmMessageLine2, StringIdentifier.DoseRateLowLowAlarmMessageLine3);
+            await ReadPopUpAlarmMessage(pedConnection, pedDevice.Settings.DoseRateAlarms.AlarmLevel2.PopUpMessage, StringIdentifier.DoseRateLowAlarmMessageLine1, StringIdentifier.DoseRateLowAlarmMessageLine2, StringIdentifier.DoseRateLowAlarmMessageLine3);
+            await ReadPopUpAlarmMessage(pedConnection, pedDevice.Settings.DoseRateAlarms.AlarmLevel3.PopUpMessage, StringIdentifier.DoseRateHighAlarmMessageLine1, StringIdentifier.DoseRateHighAlarmMessageLine2, StringIdentifier.DoseRateHighAlarmMessageLine3);
+            await ReadPopUpAlarmMessage(pedConnection, pedDevice.Settings.DoseRateAlarms.AlarmLevel4.PopUpMessage, StringIdentifier.DoseRateHighHighAlarmMessageLine1, StringIdentifier.DoseRateHighHighAlarmMessageLine2, StringIdentifier.DoseRateHighHighAlarmMessageLine3);
         }
     }
 
@@ -604,7 +604,7 @@ public class DeviceSettingsService : IDeviceSettingsService
             .ReadDoseUnitBase(cancellationToken).ConfigureAwait(false);
 
         var du = await pedDevice.Connection
-            .ReadDeviceSetting(DeviceSetting.VerboseUnitsFlag, cancellationToken);
+            .ReadDeviceSetting(DeviceSetting.VerboseUnits, cancellationToken);
 
         // Any nonzero value means verbose units.
         pedDevice.Settings.VerboseDisplayUnits = (du != 0);
@@ -624,7 +624,7 @@ public class DeviceSettingsService : IDeviceSettingsService
         var pedConnection = pedDevice.Connection;
         var settings = pedDevice.Settings;
             
-        var operatingFeatures = await pedConnection.ReadDeviceSetting(DeviceSetting.OperationalFeatures, cancellationToken);
+        var operatingFeatures = await pedConnection.ReadDeviceSetting(DeviceSetting.OperatingFeatures, cancellationToken);
 
         // The cast does not validate, so bits with no named flag are kept unchanged.
         settings.OperatingFeatures = (OperatingFeatures)operatingFeatures;

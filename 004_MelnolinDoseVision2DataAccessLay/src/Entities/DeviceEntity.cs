@@ -42,7 +42,7 @@ public sealed class DeviceEntity
 	}
 	public Guid? OrganisationIdAtLastSynchronisation { get; set; }
 	public Guid? OrganisationIdAtFirstConnection { get; set; }
-	public CalibrationInformationEntity CalibrationInformation { get; set; } = null!;
+	public CalibrationInformationEntity? CalibrationInformation { get; set; }
 	public DateTimeOffset CalibrationInformationLastChanged { get; set; }
 	public DateTimeOffset CalibrationInformationLastSynchronised { get; set; }
 	public Guid UserId { get; private set; }

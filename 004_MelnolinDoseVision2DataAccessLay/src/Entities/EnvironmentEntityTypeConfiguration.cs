@@ -30,7 +30,7 @@ public sealed class EnvironmentEntityTypeConfiguration : IEntityTypeConfiguratio
             Id = Guid.Parse("feb8c6e4-3015-4560-9596-2fedfcd11f43"),
             Name = "Production",
             Active = true,
-            Url = "https://app-api-prod.example/",
+            Url = "https://api-prod.example/",
             Colour = "#FFFFFF"
         };
 
@@ -39,7 +39,7 @@ public sealed class EnvironmentEntityTypeConfiguration : IEntityTypeConfiguratio
             Id = Guid.Parse("9e6c4665-69c6-4583-93d8-ab6e53154408"),
             Name = "UAT",
             Active = false,
-            Url = "https://app-api-uat.example/",
+            Url = "https://api-uat.example/",
             Colour = "#FFFFFF"
         };
 
@@ -48,7 +48,7 @@ public sealed class EnvironmentEntityTypeConfiguration : IEntityTypeConfiguratio
             Id = Guid.Parse("189adeb7-3d06-4346-8874-27af0d25ab74"),
             Name = "Development",
             Active = false,
-            Url = "https://app-api-dev.example/",
+            Url = "https://api-dev.example/",
             Colour = "#54BBAB"
         };
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Microsoft.Toolkit.Mvvm.Messaging;
+using CommunityToolkit.Mvvm.Messaging;
 using Melnolin.DoseVision2.Application.DataBlocks.Messages.DeviceDataBlocksChanged;
 using Melnolin.DoseVision2.Application.DataBlocks.Queries.Common;
 using Melnolin.DoseVision2.Application.Models;

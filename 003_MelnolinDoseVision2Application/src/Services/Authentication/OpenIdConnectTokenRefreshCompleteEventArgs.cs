@@ -6,7 +6,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
     /// Represents the event arguments that are passed for an
     /// <see cref="IOpenIdConnectTokenRefreshService.TokenRefreshComplete"/> event.
     /// </summary>
-    public sealed class OpenIdConnectTokenRefreshCompleteEventArgs : EventArgs
+    public sealed class OpenIdConnectTokenRefreshCompleteEventArgs : System.EventArgs
     {
         /// <summary>
         /// Represents the <see cref="OpenIdConnectToken"/> for the event arguments.

@@ -47,7 +47,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
                 CachedOn = _openIdConnectClock.Now,
             };
 
-            _ = await _authenticationStateStore.Set(authState, cancellationToken)
+            await _authenticationStateStore.Set(authState, cancellationToken)
                 .ConfigureAwait(false);
         }
 
@@ -64,7 +64,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
 
             authState.OpenIdConnectToken = null;
 
-            _ = await _authenticationStateStore.Set(authState, cancellationToken)
+            await _authenticationStateStore.Set(authState, cancellationToken)
                 .ConfigureAwait(false);
         }
     }

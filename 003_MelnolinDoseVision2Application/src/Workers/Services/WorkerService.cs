@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Melnolin.DoseVision2.DataAccessLayer;
-using Melnolin.DoseVision2.Application.Models.Abstract.Services;
 using Melnolin.DoseVision2.DataAccessLayer.Entities;
 
 namespace Melnolin.DoseVision2.Application.Workers.Services

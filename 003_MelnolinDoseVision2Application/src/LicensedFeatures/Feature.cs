@@ -1,0 +1,7 @@
+namespace Melnolin.DoseVision2.Application.LicensedFeatures;
+
+public enum Feature
+{
+    PaidLicense,
+    Calibration
+}

@@ -1,0 +1,13 @@
+namespace Melnolin.DoseVision2.Application.Models
+{
+    public enum FirmwareUpdaterStatus
+    {
+        Starting,
+        SendingFirmwareParameters,
+        SendingFirmwareFileStarted,
+        SendingFirmwareFileComplete,
+        ApplyingFirmware,
+        UpdateComplete,
+        Error
+    }
+}

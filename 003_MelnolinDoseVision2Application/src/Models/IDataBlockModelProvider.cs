@@ -1,0 +1,6 @@
+namespace Melnolin.DoseVision2.Application.Models;
+
+public interface IDataBlockModelProvider
+{
+    DataBlockModel GetDataBlockModel();
+}

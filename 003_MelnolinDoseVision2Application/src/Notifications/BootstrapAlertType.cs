@@ -1,0 +1,7 @@
+namespace Melnolin.DoseVision2.Application.Notifications;
+
+public enum BootstrapAlertType
+{
+    Info,
+    Danger
+}

@@ -1,0 +1,8 @@
+namespace Melnolin.DoseVision2.Application.Notifications;
+
+public enum NotificationId
+{
+    FeedbackPrompt,
+    FeebackItemSuccessfullySubmitted,
+    FeebackItemFailed
+}

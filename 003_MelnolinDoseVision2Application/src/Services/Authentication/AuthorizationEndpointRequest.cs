@@ -1,0 +1,4 @@
+namespace Melnolin.DoseVision2.Application.Services.Authentication
+{
+    public sealed record AuthorizationEndpointRequest;
+}

@@ -1,0 +1,7 @@
+namespace Melnolin.DoseVision2.Application.Settings;
+
+public enum DeviceOperationResult
+{
+    Successful,
+    Failed
+}
