@@ -18,7 +18,7 @@ namespace Melnolin.ApplicationFeedback.ClientCore
 
         public IApplicationFeedbackSdk CreateAppliationFeedbackClient()
         {
-            return ApplicationFeedback.CreateSdkInstance(options.ApplicationId, options.ApplicationSecret, options.ApiEndPoint);
+            return Sdk.ApplicationFeedback.CreateSdkInstance(options.ApplicationId, options.ApplicationSecret, options.ApiEndPoint);
         }
     }
 }

@@ -15,10 +15,13 @@ namespace Melnolin.ApplicationFeedback.Sdk
     {
 
         /// <summary>
-        /// One client is shared by every instance built without an explicit client, so all of them
-        /// reuse its connections and headers rather than each opening their own.
+        /// One handler is shared by every instance built without an explicit client, so all of them
+        /// reuse its connections rather than each opening their own; each gets its own client over
+        /// it, since a client's base address cannot change once it has sent a request.
         /// </summary>
-        static HttpClient DefaultHttpClient { get; } = new HttpClient();
+        static HttpMessageHandler DefaultHttpHandler { get; } = new HttpClientHandler();
+
+        static HttpClient DefaultHttpClient => new HttpClient(DefaultHttpHandler, false);
 
         /// <summary>
         /// Creates an instance of <see cref="IApplicationFeedbackSdk"/> using the provided application id and secret to connect to all of Melnolins public endpoint for this product.
@@ -36,8 +39,8 @@ namespace Melnolin.ApplicationFeedback.Sdk
             if (apiEndpointBase == null)
                 apiEndpointBase = MelnolinApplicationFeedbackApiEndPoints.ProductionEndpointUri;
 
-            // Because the shared client is passed on, its base address is overwritten on each
-            // call, so every instance on it ends up addressing the most recent endpoint.
+            // Each call gets a new client over the shared handler, so every instance keeps its own
+            // endpoint.
             var instance = CreateSdkInstance(applicationId, applicationSecret, apiEndpointBase, DefaultHttpClient);
             return instance;
         }
