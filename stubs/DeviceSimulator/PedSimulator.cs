@@ -363,6 +363,10 @@ public sealed partial class PedSimulator : IDisposable
             case WriteLogSyncPointRequest r:
                 UserSyncPoint = new EventLogEntryPointer(r.UserBlockRevision, r.UserEntryIndex);
                 return null;
+            case ResetRequest { Type: 1 }:
+                // Answers first, then restarts into the bootloader.
+                InBootloader = true;
+                return null;
             case ReadDeviceEventLogEntriesRequest r:
                 return EventLogPage(new EventLogEntryPointer(r.Revision, r.Index));
             default:

@@ -5,8 +5,10 @@ using Melnolin.Stubs.DeviceSimulator;
 var hostPort = args.FirstOrDefault() ?? "/tmp/ped-simulator";
 using var pty = new PtyPair(hostPort);
 using var simulator = PedSimulator.Start(pty.DevicePort);
-Console.WriteLine($"Simulated PED {simulator.Variant} serial {simulator.SerialNumber} on {pty.HostPort} (Ctrl+C stops)");
+Console.WriteLine($"Simulated PED {simulator.Variant} serial {simulator.SerialNumber} on {pty.HostPort} (Ctrl+C or SIGTERM stops)");
 
 var stop = new TaskCompletionSource();
 Console.CancelKeyPress += (_, e) => { e.Cancel = true; stop.TrySetResult(); };
+using var terminate = System.Runtime.InteropServices.PosixSignalRegistration.Create(
+    System.Runtime.InteropServices.PosixSignal.SIGTERM, context => { context.Cancel = true; stop.TrySetResult(); });
 await stop.Task;

@@ -13,7 +13,7 @@ public static class LengthPrefixedAsciiStringStreamExtensionMethods
         var stringBytes = stream.Read(maxLength);
         var value = Encoding.ASCII.GetString(stringBytes);
 
-        return value.Trim();
+        return value.TrimEnd('\0').Trim();
     }
 
     public static void WriteFixedLengthAsciiString(this Stream stream, string value, int maxLength)
