@@ -308,11 +308,11 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                     }
                     else
                     {
+                        progress.Report(new DeviceFirmwareUpdaterProgress() { Message = $"ERROR!!!!!!  {i + 1} of {frames}" });
+
                         // Stepping the index back makes the loop resend the same block; there is
                         // no retry limit, so a block that keeps failing repeats forever.
                         i -= 1;
-
-                        progress.Report(new DeviceFirmwareUpdaterProgress() { Message = $"ERROR!!!!!!  {i + 1} of {frames}" });
                     }
                 }
                 progress.Report(new DeviceFirmwareUpdaterProgress() { Message = $"Done..." });

@@ -1,5 +1,4 @@
 using System.IO.Ports;
-using Melnolin.DoseVision2.Devices.CalibrationShim;
 
 namespace Melnolin.DoseVision2.FirmwareUpdater;
 

@@ -11,8 +11,6 @@ using System.Windows.Input;
 using Microsoft.Win32;
 using Melnolin.DoseVision2.Devices.Connectivity;
 using Melnolin.DoseVision2.Devices.Connectivity.Serial;
-using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Block;
-using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Firmware;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Ping;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.SetDeviceDetails;
 using Melnolin.DoseVision2.Devices.Protocol.Enums;
@@ -103,21 +101,23 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
             };
         }
 
-        private async Task ExecuteReadDeviceInfo()
+        private async Task<bool> ExecuteReadDeviceInfo()
         {
             try
             {
                 // On any failure the identity fields keep their previous values, which start at
-                // revision 1, year 23 and serial 2300001.
+                // revision 1, year 23 and serial 2300001, and false is returned.
                 var response = await _deviceConnection!.Ping();
                 Variant = response.Variant;
                 YearOfManufacture = response.YearOfManufacture;
                 HardwareRevision = response.HardwareRevision;
                 SerialNumber = response.SerialNumber;
+                return true;
             }
             catch
             {
                 // fail silently
+                return false;
             }
         }
 
@@ -144,9 +144,10 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
         private async Task ExecuteUpdate(object? arg)
         {
             var writeInfo = true;
+            IsExecuting = true;
             try
             {
-                await ExecuteReadDeviceInfo();
+                writeInfo = await ExecuteReadDeviceInfo();
             }
             catch
             {
@@ -184,6 +185,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
             {
                 // fail silently
             }
+            IsExecuting = false;
         }
 
         private async Task WaitForBoot()

@@ -1,5 +1,7 @@
 using System.Windows;
+using Microsoft.Extensions.DependencyInjection;
 using Melnolin.Styles.Controls;
+using Melnolin.Styles.DependencyInjection;
 
 namespace Melnolin.DoseVision2.FirmwareUpdater
 {
@@ -9,11 +11,13 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
     public partial class MainWindow : MelnolinWindow
     {
         /// <summary>
-        /// Only loads the layout defined in XAML; this class adds no behaviour of its own.
+        /// Loads the layout defined in XAML and binds it to the MainViewModel that App.OnStartup's
+        /// service provider registers.
         /// </summary>
         public MainWindow()
         {
             InitializeComponent();
+            DataContext = DefaultServiceProvider.Current.GetRequiredService<MainViewModel>();
         }
     }
 }

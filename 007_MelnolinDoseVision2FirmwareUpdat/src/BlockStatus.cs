@@ -1,0 +1,8 @@
+namespace Melnolin.DoseVision2.FirmwareUpdater;
+
+public enum BlockStatus
+{
+    NotProgrammed,
+    Programming,
+    Complete
+}

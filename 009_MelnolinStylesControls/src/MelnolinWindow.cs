@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Melnolin.Styles.Controls
+{
+    public class MelnolinWindow : Window
+    {
+    }
+}

@@ -1,0 +1,60 @@
+using Melnolin.DoseVision2.FirmwareUpdater;
+using Melnolin.Tests.Devices;
+
+namespace Melnolin.Tests.FirmwareUpdater;
+
+public class DeviceFirmwareUpdaterTests
+{
+    [Theory]
+    [InlineData(16384, 2)]
+    [InlineData(20000, 3)]
+    public void CalculateBlocks_RoundsUpToWhole8192ByteBlocks(int size, int blocks)
+    {
+        var file = Path.GetTempFileName();
+        try
+        {
+            File.WriteAllBytes(file, new byte[size]);
+            Assert.Equal(blocks, DeviceFirmwareUpdater.CalculateBlocks(file));
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public async Task UpdateFlashesTheImageAndResendsARejectedBlock(bool startInBootloader)
+    {
+        var ped = new PedFixture();
+        await ped.InitializeAsync();
+        ped.Simulator.InBootloader = startInBootloader;
+        ped.Simulator.RejectBlockOnce = 1;
+        var image = new byte[20000];
+        new Random(7).NextBytes(image);
+        var file = Path.GetTempFileName();
+        var reports = new List<DeviceFirmwareUpdaterProgress>();
+        try
+        {
+            await File.WriteAllBytesAsync(file, image);
+
+            await DeviceFirmwareUpdater.Update(ped.Connection, file, new SynchronousProgress(reports.Add));
+
+            Assert.Equal(image, ped.Simulator.FirmwareImage);
+            Assert.False(ped.Simulator.InBootloader);
+            Assert.Contains(reports, r => r.Message!.StartsWith("ERROR") && r.Message.EndsWith("2 of 3"));
+            Assert.Equal(new int?[] { 0, 1, 2 }, reports.Where(r => r.BlockStatus == BlockStatus.Complete).Select(r => r.BlockIndex));
+        }
+        finally
+        {
+            await ped.DisposeAsync();
+            File.Delete(file);
+        }
+    }
+
+    private sealed class SynchronousProgress(Action<DeviceFirmwareUpdaterProgress> report) : IProgress<DeviceFirmwareUpdaterProgress>
+    {
+        public void Report(DeviceFirmwareUpdaterProgress value) => report(value);
+    }
+}
