@@ -10,8 +10,9 @@ public static class Program
             case "eventlog": return await EventLogExample.Run(args[1..]);
             case "device": return await DeviceExample.Run(args[1..]);
             case "feedback": return await FeedbackExample.Run(args[1..]);
+            case "app": return await ApplicationExample.Run(args[1..]);
             default:
-                Console.Error.WriteLine("usage: eventlog <log file> | device <serial port> | feedback <api endpoint url> <app id> <secret> <submitter> <subject> <text> [rating]");
+                Console.Error.WriteLine("usage: eventlog <log file> | device <serial port> | feedback <api endpoint url> <app id> <secret> <submitter> <subject> <text> [rating] | app <job> <api url> <serial port> <data folder> [job arguments]");
                 return 2;
         }
     }

@@ -229,6 +229,7 @@ public class DeviceRegistrationService : IDeviceRegistrationService
                 }
 
                 await device.ClearDeviceRegistration(cancellationToken).ConfigureAwait(false);
+                await _deviceRepository.RemoveDeviceRegistrationAsync(device.SerialNumber, device.Variant, cancellationToken).ConfigureAwait(false);
 
                 // Raised only after the device write has finished. SerialNumber is assumed
                 // non-null here.
@@ -287,6 +288,7 @@ public class DeviceRegistrationService : IDeviceRegistrationService
                     },
                     cancellationToken)
                 .ConfigureAwait(false);
+            await _deviceRepository.SetOrganisationIdAsync(device.SerialNumber, device.Variant, organisationId, cancellationToken).ConfigureAwait(false);
 
             // Raised only when the write completed without throwing.
             RegistrationStatusChanged?.Invoke(this, new Application.Services.EventArgs.RegistrationStatusChangedEventArgs(device.SerialNumber!, Application.Services.Enums.RegistrationStatus.Registered));

@@ -1,12 +1,75 @@
+using Microsoft.EntityFrameworkCore;
+using Newtonsoft.Json;
+
 namespace Melnolin.DoseVision2.Application.OpenApi
 {
     public sealed partial class CloudSyncService
     {
         /// <summary>
-        /// The data-block step of the sync. Not written yet: until it is, a sync run reports this
-        /// step as an error after all the other steps.
+        /// Session times count seconds since 2020-01-01 UTC.
         /// </summary>
-        private Task SynchroniseDataBlocks(CancellationToken cancellationToken = default)
-            => throw new NotSupportedException("Data-block synchronisation is not written yet.");
+        private static readonly DateTimeOffset DoseSessionEpoch = new(2020, 1, 1, 0, 0, 0, TimeSpan.Zero);
+
+        /// <summary>
+        /// For each device the cloud knows, a dose session not yet in the cloud is added as a data block and keeps
+        /// its cloud id; a session with an id whose records are not uploaded gets them uploaded (JSON) and is marked.
+        /// A failing session is reported and tried again on the next run.
+        /// </summary>
+        private async Task SynchroniseDataBlocks(CancellationToken cancellationToken = default)
+        {
+            try
+            {
+                var dbContext = _doseVisionDbContextFactory.Create();
+                var client = _openApiClientFactory.Create();
+
+                foreach (var device in await dbContext.Devices.Where(x => x.CloudStorageId != null).ToListAsync(cancellationToken).ConfigureAwait(false))
+                {
+                    var doseSessions = await dbContext.DoseSessions
+                        .Where(x => x.SerialNumber == device.SerialNumber && x.Variant == device.Variant)
+                        .Where(x => x.CloudStorageId == null || !x.RawDataUploaded)
+                        .Include(x => x.Records)
+                        .OrderBy(x => x.StartTimestamp)
+                        .ToListAsync(cancellationToken).ConfigureAwait(false);
+
+                    AddMessage($"Synchronising {doseSessions.Count} data blocks of `{device.SerialNumber} - {device.Variant}`");
+
+                    foreach (var doseSession in doseSessions)
+                    {
+                        try
+                        {
+                            doseSession.CloudStorageId ??= await client.SyncClientAddDataBlockAsync(new AddDataBlockRequest
+                            {
+                                DeviceId = device.CloudStorageId!.Value,
+                                UserId = doseSession.UserId,
+                                Start = DoseSessionEpoch.AddSeconds(doseSession.StartTimestamp),
+                                End = DoseSessionEpoch.AddSeconds(doseSession.EndTimestamp),
+                                AccumulatedDose = (double)doseSession.AccumulatedDose,
+                                PeakDoseRate = (double)doseSession.PeakDoseRate
+                            }, cancellationToken).ConfigureAwait(false);
+                            await dbContext.SaveChangesAsync(cancellationToken).ConfigureAwait(false);
+
+                            var records = doseSession.Records.OrderBy(x => x.Timestamp)
+                                .Select(x => new { Timestamp = DoseSessionEpoch.AddSeconds(x.Timestamp), x.Dose, x.DoseRate });
+                            using var data = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(records)));
+                            await client.SyncClientUploadDataBlockDataAsync(device.CloudStorageId!.Value, doseSession.CloudStorageId.Value,
+                                new FileParameter(data, $"{doseSession.CloudStorageId:N}.json", "application/json"), cancellationToken).ConfigureAwait(false);
+
+                            doseSession.RawDataUploaded = true;
+                            await dbContext.SaveChangesAsync(cancellationToken).ConfigureAwait(false);
+                        }
+                        catch (Exception e)
+                        {
+                            AddMessage($"Failed to synchronise data block `{doseSession.Id}`: {e.Message}");
+                        }
+                    }
+
+                    await UpdateLastSynchronised($"{device.SerialNumber}", cancellationToken).ConfigureAwait(false);
+                }
+            }
+            catch (Exception e)
+            {
+                AddMessage($"Error synchronising data blocks: {e.Message}");
+            }
+        }
     }
 }

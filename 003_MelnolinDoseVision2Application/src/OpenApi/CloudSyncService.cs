@@ -200,6 +200,11 @@ namespace Melnolin.DoseVision2.Application.OpenApi
             }
 
             var user = await _doseVisionUserManager.Refresh(cancellationToken).ConfigureAwait(false);
+            if (user is null)
+            {
+                return false;
+            }
+
             if (user.Organisation.SubscriptionStatus != SubscriptionStatus.Active)
             {
                 AddMessage($"License status: {user.Organisation.SubscriptionStatus}");
@@ -439,7 +444,7 @@ namespace Melnolin.DoseVision2.Application.OpenApi
                         {
                             await client.SyncClientDeregisterDeviceAsync(new DeviceDeregistrationRequest()
                             {
-                                SerialNumber = $"{deviceRegistration.SerialNumber:D6}",
+                                SerialNumber = $"{deviceRegistration.SerialNumber:D7}",
                                 Type = ConvertToDeviceType(deviceRegistration.Variant)
                             }, cancellationToken).ConfigureAwait(false);
 
@@ -514,18 +519,18 @@ namespace Melnolin.DoseVision2.Application.OpenApi
                     }
                     catch (Exception e)
                     {
-                        AddMessage($"Failed to deregister device: {e.Message}");
+                        AddMessage($"Failed to assign device user: {e.Message}");
                     }
 
                     await dbContext.SaveChangesAsync(cancellationToken);
                 }
 
 
-                AddMessage("Done updating device registry");
+                AddMessage("Done updating device user registry");
             }
             catch (Exception e)
             {
-                AddMessage($"Error updating device registry: {e.Message}");
+                AddMessage($"Error updating device user registry: {e.Message}");
             }
         }
 

@@ -8,8 +8,8 @@ namespace Melnolin.DoseVision2.Application.OpenApi
     public interface IOpenApiClientFactory
     {
         /// <summary>
-        /// With disableAuth set, the client sends no token; fixedAuthToken, when given, is used
-        /// instead of the current sign-in token.
+        /// Create() sends the stored sign-in token, read at each request; with disableAuth set the
+        /// stored token is not sent, so Create(true) sends none and Create(true, token) sends that token.
         /// </summary>
         IOpenApiClient Create(bool disableAuth = false, string fixedAuthToken = null);
         /// <summary>

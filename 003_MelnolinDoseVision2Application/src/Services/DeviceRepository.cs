@@ -32,7 +32,7 @@ namespace Melnolin.DoseVision2.Application.Services
             {
                 try
                 {
-                    await DeRegisterDeviceAsync(serialNumber, variant, cancellationToken);
+                    await DeRegisterDeviceAsync(dbContext, serialNumber, variant, cancellationToken);
 
                     await dbContext.SaveChangesAsync(cancellationToken);
 
@@ -63,10 +63,38 @@ namespace Melnolin.DoseVision2.Application.Services
 
         public async Task AssignWorkerAsync(uint deviceSerialNumber, Guid workerId, string displayName, CancellationToken cancellationToken = default)
         {
+            await SetWorkerAsync(deviceSerialNumber, workerId, displayName, cancellationToken).ConfigureAwait(false);
         }
 
         public async Task UnassignWorkerAsync(uint deviceSerialNumber, CancellationToken cancellationToken = default)
         {
+            await SetWorkerAsync(deviceSerialNumber, Guid.Empty, null, cancellationToken).ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// Sets the user of every stored device with this serial number; a worker not yet in the local
+        /// user table is added with the given name under the device's organisation, so it can be looked up.
+        /// </summary>
+        private async Task SetWorkerAsync(uint deviceSerialNumber, Guid workerId, string? displayName, CancellationToken cancellationToken)
+        {
+            await _semaphoreSlim.WaitAsync(CancellationToken.None).ConfigureAwait(false);
+            try
+            {
+                await using var dbContext = _dbFactory.Create();
+                var deviceEntities = await dbContext.Devices.Where(x => x.SerialNumber == deviceSerialNumber).ToListAsync(cancellationToken).ConfigureAwait(false);
+                deviceEntities.ForEach(x => x.SetUserId(workerId));
+
+                if (displayName is not null && deviceEntities.Count > 0 && !await dbContext.Users.AnyAsync(x => x.Id == workerId, cancellationToken).ConfigureAwait(false))
+                {
+                    dbContext.Users.Add(new UserEntity { OrganisationId = deviceEntities[0].OrganisationId, Id = workerId, DisplayName = displayName, IsActive = true });
+                }
+
+                await dbContext.SaveChangesAsync(cancellationToken).ConfigureAwait(false);
+            }
+            finally
+            {
+                _semaphoreSlim.Release();
+            }
         }
 
         /// <summary>
@@ -274,9 +302,38 @@ namespace Melnolin.DoseVision2.Application.Services
 
         }
 
-        private async Task DeRegisterDeviceAsync(uint serialNumber, PedDeviceVariant variant, CancellationToken cancellationToken = default)
+        /// <summary>
+        /// Clears the organisation of the stored device in the given context; the caller saves. The next cloud sync
+        /// deregisters it there.
+        /// </summary>
+        private async Task DeRegisterDeviceAsync(DoseVisionDbContext dbContext, uint serialNumber, PedDeviceVariant variant, CancellationToken cancellationToken = default)
         {
-            await IsKnowDevice(serialNumber, variant, cancellationToken);
+            var deviceEntity = await dbContext.Devices.Where(x => x.SerialNumber == serialNumber).Where(x => x.Variant == variant).FirstOrDefaultAsync(cancellationToken).ConfigureAwait(false);
+
+            deviceEntity?.SetOrganisationId(Guid.Empty);
+        }
+
+        /// <summary>
+        /// Stores the organisation a device was registered to; an unknown serial number and variant pair is ignored.
+        /// The next cloud sync registers it there.
+        /// </summary>
+        public async Task SetOrganisationIdAsync(uint serialNumber, PedDeviceVariant variant, Guid organisationId, CancellationToken cancellationToken = default)
+        {
+            await _semaphoreSlim.WaitAsync(CancellationToken.None).ConfigureAwait(false);
+            try
+            {
+                await using var dbContext = _dbFactory.Create();
+                var deviceEntity = await dbContext.Devices.Where(x => x.SerialNumber == serialNumber).Where(x => x.Variant == variant).FirstOrDefaultAsync(cancellationToken).ConfigureAwait(false);
+
+                if (deviceEntity?.SetOrganisationId(organisationId) == true)
+                {
+                    await dbContext.SaveChangesAsync(cancellationToken).ConfigureAwait(false);
+                }
+            }
+            finally
+            {
+                _semaphoreSlim.Release();
+            }
         }
     }
 }

@@ -68,7 +68,7 @@ namespace Melnolin.DoseVision2.Application.Services
                         .AsQueryable()
                         .Include(x => x.Records)
                         .ThenInclude(x => x.DoseSession)
-                        .Where(x => x.SerialNumber == dataBlockExportReference.PedSerialNumber)
+                        .Where(x => x.SerialNumber == dataBlockExportReference.PedSerialNumber && x.Id == dataBlockExportReference.DataBlockId)
                         .SelectMany(x => x.Records)
                         .OrderBy(x => x.Timestamp);
 

@@ -23,5 +23,7 @@ namespace Melnolin.DoseVision2.Application.Services
         Task AddOrUpdateLastConnectedDate(uint serialNumber, PedDeviceVariant variant, CancellationToken cancellationToken = default);
 
         Task TryUpdateUserId(uint serialNumber, PedDeviceVariant variant, Guid userId, CancellationToken cancellationToken = default);
+
+        Task SetOrganisationIdAsync(uint serialNumber, PedDeviceVariant variant, Guid organisationId, CancellationToken cancellationToken = default);
     }
 }

@@ -20,10 +20,10 @@ public sealed class AuthenticationCallbackHttpResponseGenerator : IAuthenticatio
 
     private async Task SendRedirect(Stream stream, string location, CancellationToken cancellationToken = default)
     {
-        // The header block has no closing blank line; the HTML response written afterwards follows
+        // The header block ends with its blank line; the HTML response written afterwards follows
         // on the same stream.
         var data = Encoding.UTF8.GetBytes("HTTP/1.1 302 Found\r\n" +
-                                        $"Location: {location}");
+                                        $"Location: {location}\r\n\r\n");
         await stream.WriteAsync(data, cancellationToken).ConfigureAwait(false);
         await stream.FlushAsync(cancellationToken).ConfigureAwait(false);
     }

@@ -1,0 +1,103 @@
+using Melnolin.DoseVision2.Application.Feedback;
+using Melnolin.DoseVision2.Application.LicensedFeatures;
+using Melnolin.DoseVision2.Application.Models;
+using Melnolin.DoseVision2.Application.OpenApi;
+using Melnolin.DoseVision2.Application.Services;
+using Melnolin.DoseVision2.Application.Services.Abstractions;
+using Melnolin.DoseVision2.Application.Services.Authentication;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Melnolin.Examples;
+
+/// <summary>
+/// The cloud side of the start: the API client, sign-in and its state, the user, cloud sync, licensed features,
+/// the sign-on connectivity check and feedback; and the jobs sign-in, sync and feedback.
+/// </summary>
+public static partial class ApplicationExample
+{
+    static partial void AddCloudServices(IServiceCollection services, string apiUrl)
+    {
+        // The API address is the active environment's (IDoseVisionApi), set as the Custom one at start.
+        services
+            .AddSingleton<IDoseVisionApi, DoseVisionApi>()
+            .AddSingleton<IOpenApiClientFactory, OpenApiClientFactory>()
+            .AddSingleton<IOpenIdConnectClock, OpenIdConnectClock>()
+            .AddSingleton<IOpenIdConnectAuthenticationStateStore, OpenIdConnectAuthenticationStateStore>()
+            .AddSingleton<IOpenIdConnectTokenStore, OpenIdConnectTokenStore>()
+            .AddSingleton<IOpenIdConnectClientConfigurationCache, OpenIdConnectClientConfigurationCache>()
+            .AddSingleton<IOpenIdConnectConfigurationCache, OpenIdConnectConfigurationCache>()
+            .AddSingleton<IOpenIdConnectClientConfigurationProvider, OpenIdConnectClientConfigurationProvider>()
+            .AddSingleton<IOpenIdConnectConfigurationProvider, OpenIdConnectConfigurationProvider>()
+            .AddSingleton<IAuthenticationCallbackHttpResponseGenerator, AuthenticationCallbackHttpResponseGenerator>()
+            .AddSingleton<IOpenIdConnectCallbackHandlerFactory, TcpListenerOpenIdConnectCallbackHandlerFactory>()
+            .AddSingleton<IOpenIdConnectTokenEndpoint, HttpOpenIdConnectTokenEndpoint>()
+            .AddSingleton<IOpenIdConnectUserInfoEndpoint, HttpOpenIdConnectUserInfoEndpoint>()
+            .AddSingleton<IOpenIdConnectAuthenticationCodeFlow, OpenIdConnectAuthenticationCodeFlow>()
+            .AddSingleton<IOpenIdConnectRefreshTokenFlow, OpenIdConnectRefreshTokenFlow>()
+            .AddSingleton<IOpenIdConnectTokenRefreshService, OpenIdConnectTokenRefreshService>()
+            .AddSingleton<IOpenIdConnectAuthenticationManager, OpenIdConnectAuthenticationManager>()
+            .AddSingleton<IDoseVisionUserStore, DoseVisionDoseVisionUserStore>()
+            .AddSingleton<IDoseVisionUserEndpoint, HttpDoseVisionUserEndpoint>()
+            .AddSingleton<IDoseVisionUserManager, DoseVisionUserManager>()
+            .AddSingleton<ICloudSyncService, CloudSyncService>()
+            .AddSingleton<IHttpClientAbstraction, HttpClientAbstraction>()
+            .AddSingleton<IMelnolinSingleSignOnConnectivityService, MelnolinSingleSignOnConnectivityService>()
+            .AddSingleton<ILicensedFeatureStore, LicensedFeatureStore>()
+            .AddSingleton<IFeatureManagement, FeatureManagement>()
+            .AddSingleton<IFeedbackService, FeedbackService>();
+    }
+
+    static partial void AddCloudJobs(IDictionary<string, Func<IServiceProvider, string[], Task<int>>> jobs)
+    {
+        jobs["sign-in"] = SignInJob;
+        jobs["sync"] = SyncJob;
+        jobs["feedback"] = FeedbackJob;
+    }
+
+    /// <summary>Signs in through the browser unless the session was restored; "out" signs out at the end.</summary>
+    private static async Task<int> SignInJob(IServiceProvider services, string[] args)
+    {
+        var userManager = services.GetRequiredService<IDoseVisionUserManager>();
+        var features = services.GetRequiredService<IFeatureManagement>();
+        Console.WriteLine(userManager.CurrentUser is null ? "Signing in through the browser..." : "Session restored; refreshing...");
+        var user = userManager.CurrentUser is null ? await userManager.SignIn() : await userManager.Refresh();
+        if (user is null)
+        {
+            Console.WriteLine("Sign-in failed");
+            return 1;
+        }
+
+        Console.WriteLine($"Signed in: {user.DisplayName} [{user.Id}], organisation {user.Organisation.Id}, subscription {user.Organisation.SubscriptionStatus}, permissions [{string.Join(", ", user.Permissions)}]");
+        Console.WriteLine($"Token expires on {(await services.GetRequiredService<IOpenIdConnectTokenStore>().Get())?.ExpiresOn:u}");
+        Console.WriteLine($"Licensed: paid licence {features.HasPaidLicense()}, calibration {features.IsEnabled(Feature.Calibration)}");
+        Console.WriteLine($"Single sign-on: {await ((MelnolinSingleSignOnConnectivityService)services.GetRequiredService<IMelnolinSingleSignOnConnectivityService>()).CheckIfMelnolinSingleSignOnIsAvailable()}");
+        if (args.Contains("out"))
+        {
+            await userManager.SignOut();
+            Console.WriteLine($"Signed out; user {userManager.CurrentUser?.DisplayName ?? "none"}");
+        }
+
+        return 0;
+    }
+
+    private static async Task<int> SyncJob(IServiceProvider services, string[] args)
+    {
+        var cloudSync = services.GetRequiredService<ICloudSyncService>();
+        cloudSync.ClearMessages();
+        await cloudSync.Run();
+        foreach (var message in cloudSync.Messages)
+            Console.WriteLine(message);
+        return cloudSync.Messages.Any(x => x.Contains("can't sync")) ? 1 : 0;
+    }
+
+    /// <summary>Arguments: name, email, subject, details.</summary>
+    private static async Task<int> FeedbackJob(IServiceProvider services, string[] args)
+    {
+        var sent = await services.GetRequiredService<IFeedbackService>().Submit(new FeedbackItem
+        {
+            Name = args.ElementAtOrDefault(0), Email = args.ElementAtOrDefault(1), Subject = args.ElementAtOrDefault(2), Details = args.ElementAtOrDefault(3)
+        });
+        Console.WriteLine($"Feedback sent: {sent}");
+        return sent ? 0 : 1;
+    }
+}
