@@ -34,5 +34,8 @@ public sealed class PtyPair : IDisposable
             _socat.Kill();
         _socat.WaitForExit();
         _socat.Dispose();
+        // Killed, socat leaves its links behind.
+        File.Delete(HostPort);
+        File.Delete(DevicePort);
     }
 }

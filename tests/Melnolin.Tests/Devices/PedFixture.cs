@@ -30,7 +30,5 @@ public sealed class PedFixture : IAsyncLifetime
         await Connection.DisposeAsync();
         Simulator.Dispose();
         Pty.Dispose();
-        File.Delete(Pty.HostPort);
-        File.Delete(Pty.DevicePort);
     }
 }
