@@ -19,7 +19,7 @@ namespace Melnolin.DoseVision2.Application.OpenApi
         {
             try
             {
-                var dbContext = _doseVisionDbContextFactory.Create();
+                await using var dbContext = _doseVisionDbContextFactory.Create();
                 var client = _openApiClientFactory.Create();
 
                 foreach (var device in await dbContext.Devices.Where(x => x.CloudStorageId != null).ToListAsync(cancellationToken).ConfigureAwait(false))

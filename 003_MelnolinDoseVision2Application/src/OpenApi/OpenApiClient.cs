@@ -23,7 +23,7 @@ namespace Melnolin.DoseVision2.Application.OpenApi
             _bearerToken = bearerToken;
         }
 
-        private async Task<HttpResponseMessage> Send(HttpMethod method, string route, object? body, CancellationToken cancellationToken)
+        private async Task<string> Send(HttpMethod method, string route, object? body, CancellationToken cancellationToken)
         {
             using var request = new HttpRequestMessage(method, $"{_baseUrl.TrimEnd('/')}/api/{route}")
             {
@@ -31,15 +31,13 @@ namespace Melnolin.DoseVision2.Application.OpenApi
             };
             var token = await _bearerToken(cancellationToken).ConfigureAwait(false);
             if (token is not null) request.UseBearerAuthentication(token);
-            var response = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return response.EnsureSuccessStatusCode();
+            using var response = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
+            response.EnsureSuccessStatusCode();
+            return await response.Content.ReadAsStringAsync(cancellationToken).ConfigureAwait(false);
         }
 
-        private async Task<T> Send<T>(HttpMethod method, string route, object? body, CancellationToken cancellationToken)
-        {
-            using var response = await Send(method, route, body, cancellationToken).ConfigureAwait(false);
-            return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync(cancellationToken).ConfigureAwait(false))!;
-        }
+        private async Task<T> Send<T>(HttpMethod method, string route, object? body, CancellationToken cancellationToken) =>
+            JsonConvert.DeserializeObject<T>(await Send(method, route, body, cancellationToken).ConfigureAwait(false))!;
 
         public Task<OpenIdClientConfiguration> GetOpenidClientConfigurationAsync() => GetOpenidClientConfigurationAsync(CancellationToken.None);
         public Task<OpenIdClientConfiguration> GetOpenidClientConfigurationAsync(CancellationToken cancellationToken) => Send<OpenIdClientConfiguration>(HttpMethod.Get, "openid-client-configuration", null, cancellationToken);

@@ -16,7 +16,7 @@ namespace Melnolin.DoseVision2.Application.Services
                 csvWriter.WriteRecords(items);
             }
 
-            var lines = writer.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries).ToList();
+            var lines = writer.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
             File.WriteAllLines(filePath, lines);
             return lines;
         }

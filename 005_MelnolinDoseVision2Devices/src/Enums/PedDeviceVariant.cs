@@ -9,27 +9,27 @@ public enum PedDeviceVariant
 {
     Unknown = 0,
 
-    [DoseUnitBase(DoseUnitBase.SIEVERT, NumberOfDecimalPlaces = 2)]
+    [DoseUnitBase(DoseUnitBase.SIEVERT)]
     PED2 = 1,
 
-    [DoseUnitBase(DoseUnitBase.SIEVERT, NumberOfDecimalPlaces = 2)]
+    [DoseUnitBase(DoseUnitBase.SIEVERT)]
     PED2_PLUS = 2,
 
-    [DoseUnitBase(DoseUnitBase.SIEVERT, NumberOfDecimalPlaces = 2)]
+    [DoseUnitBase(DoseUnitBase.SIEVERT)]
     PED2_IS = 3,
 
-    [DoseUnitBase(DoseUnitBase.SIEVERT, NumberOfDecimalPlaces = 2)]
+    [DoseUnitBase(DoseUnitBase.SIEVERT)]
     PED2_PLUS_IS = 4,
 
-    [DoseUnitBase(DoseUnitBase.SIEVERT, NumberOfDecimalPlaces = 2)]
+    [DoseUnitBase(DoseUnitBase.SIEVERT)]
     Ped6001 = PED2,
 
-    [DoseUnitBase(DoseUnitBase.SIEVERT, NumberOfDecimalPlaces = 2)]
+    [DoseUnitBase(DoseUnitBase.SIEVERT)]
     Ped60001 = PED2_PLUS,
 
-    [DoseUnitBase(DoseUnitBase.SIEVERT, NumberOfDecimalPlaces = 2)]
+    [DoseUnitBase(DoseUnitBase.SIEVERT)]
     Ped7001 = PED2_IS,
 
-    [DoseUnitBase(DoseUnitBase.SIEVERT, NumberOfDecimalPlaces = 2)]
+    [DoseUnitBase(DoseUnitBase.SIEVERT)]
     Ped70001 = PED2_PLUS_IS
 }

@@ -20,7 +20,15 @@ public sealed class NamedPipe
     public static async Task<NamedPipe> ConnectAsync(string name, int timeout, CancellationToken cancellationToken)
     {
         var stream = new NamedPipeClientStream(".", name, PipeDirection.InOut, PipeOptions.Asynchronous);
-        await stream.ConnectAsync(timeout, cancellationToken).ConfigureAwait(false);
+        try
+        {
+            await stream.ConnectAsync(timeout, cancellationToken).ConfigureAwait(false);
+        }
+        catch
+        {
+            await stream.DisposeAsync().ConfigureAwait(false);
+            throw;
+        }
 
         return new NamedPipe(stream);
     }
