@@ -1,4 +1,4 @@
-// Starts the simulated PED (PedSimulator) on a pty pair and keeps it answering until Ctrl+C.
+// Stand-in for the PED dosimeter (see PedSimulator.cs): starts it on a pty pair and keeps it answering until Ctrl+C.
 // Usage: dotnet run --project stubs/DeviceSimulator -- [port link, default /tmp/ped-simulator]
 using Melnolin.Stubs.DeviceSimulator;
 

@@ -20,7 +20,11 @@ public sealed class PtyPair : IDisposable
         while (!(File.Exists(HostPort) && File.Exists(DevicePort)))
         {
             if (_socat.HasExited || waited.Elapsed > TimeSpan.FromSeconds(10))
+            {
+                if (!_socat.HasExited)
+                    _socat.Kill();
                 throw new InvalidOperationException("socat made no pty pair: " + _socat.StandardError.ReadToEnd());
+            }
             Thread.Sleep(20);
         }
     }

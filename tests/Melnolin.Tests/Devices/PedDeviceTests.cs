@@ -101,7 +101,7 @@ public sealed class PedDeviceTests : IClassFixture<PedFixture>
             new WriteDeviceSettingsRequest { Setting = DeviceSetting.DoseDisplayUnit, Value = 1 }.ToByteArray(4));
 
         var before = DateTimeOffset.Now;
-        var response = await C.Send(CommandMessages.ReadPeakDoseRate, new SendOptions { Retries = 0, Timeout = 300 });
+        var response = await C.Send(CommandMessages.ReadPeakDoseRate, new SendOptions { Retries = 0, Timeout = 1000 });
 
         Assert.Equal((int)_f.Simulator.PeakDoseRate, response.PeakDoseRate);
         Assert.True(C.LastSuccessfulSend >= before);

@@ -6,7 +6,7 @@ using Microsoft.Extensions.Logging.Abstractions;
 namespace Melnolin.Tests.Devices;
 
 /// <summary>A simulated PED on its own pty pair, and the library's serial connection to it.</summary>
-public sealed class PedFixture : IAsyncLifetime
+public sealed class PedFixture : IAsyncLifetime, IAsyncDisposable
 {
     public PedFixture()
     {
@@ -24,6 +24,8 @@ public sealed class PedFixture : IAsyncLifetime
     public ConcurrentQueue<(int Transaction, int Attempt)> Attempts { get; } = new();
 
     public Task InitializeAsync() => Connection.ConnectAsync();
+
+    ValueTask IAsyncDisposable.DisposeAsync() => new(DisposeAsync());
 
     public async Task DisposeAsync()
     {

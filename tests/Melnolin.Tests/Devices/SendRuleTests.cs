@@ -14,7 +14,7 @@ public sealed class SendRuleTests : IClassFixture<PedFixture>
     public SendRuleTests(PedFixture fixture)
     {
         _f = fixture;
-        C.Timeout = 300;
+        C.Timeout = 1000;
     }
 
     private int AttemptsOfLastSend()

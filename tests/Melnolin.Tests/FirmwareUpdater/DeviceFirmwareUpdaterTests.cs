@@ -27,7 +27,7 @@ public class DeviceFirmwareUpdaterTests
     [InlineData(true)]
     public async Task UpdateFlashesTheImageAndResendsARejectedBlock(bool startInBootloader)
     {
-        var ped = new PedFixture();
+        await using var ped = new PedFixture();
         await ped.InitializeAsync();
         ped.Simulator.InBootloader = startInBootloader;
         ped.Simulator.RejectBlockOnce = 1;
@@ -39,7 +39,7 @@ public class DeviceFirmwareUpdaterTests
         {
             await File.WriteAllBytesAsync(file, image);
 
-            await DeviceFirmwareUpdater.Update(ped.Connection, file, new SynchronousProgress(reports.Add));
+            await DeviceFirmwareUpdater.Update(ped.Connection, file, new SynchronousProgress(reports.Add)).WaitAsync(TimeSpan.FromSeconds(60));
 
             Assert.Equal(image, ped.Simulator.FirmwareImage);
             Assert.False(ped.Simulator.InBootloader);
@@ -48,7 +48,6 @@ public class DeviceFirmwareUpdaterTests
         }
         finally
         {
-            await ped.DisposeAsync();
             File.Delete(file);
         }
     }

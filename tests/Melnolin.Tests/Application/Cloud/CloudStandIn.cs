@@ -68,7 +68,7 @@ public sealed class CloudStandIn : IAsyncDisposable, INotificationService
     /// </summary>
     public static Task<string[]> Sync(ICloudSyncService sync) => Until(async () =>
     {
-        while (sync.Running) await Task.Delay(20);
+        if (sync.Running) return null;
         sync.ClearMessages();
         await sync.Run();
         var messages = sync.Messages.ToArray();
