@@ -153,6 +153,19 @@ public static partial class ApplicationExample
         }
     }
 
+    /// <summary>The service refreshes its list itself on each connect and removal, and a newer refresh cancels an older one: a refresh cancelled so runs again.</summary>
+    public static async Task RefreshDeviceList(IDeviceService deviceService)
+    {
+        try
+        {
+            await deviceService.RefreshList();
+        }
+        catch (TaskCanceledException)
+        {
+            await deviceService.RefreshList();
+        }
+    }
+
     private static async Task<PedDevice> SynchronisedDevice(IServiceProvider services)
     {
         var serialNumber = await _deviceSynchronised!;
@@ -163,7 +176,7 @@ public static partial class ApplicationExample
     {
         var device = await SynchronisedDevice(services);
         var deviceService = services.GetRequiredService<IDeviceService>();
-        await deviceService.RefreshList();
+        await RefreshDeviceList(deviceService);
         foreach (var known in deviceService.List)
             Console.WriteLine($"Device {known.SerialNumber} {known.Variant} firmware {known.FirmwareVersion} on {known.Connection}, connected: {known.IsConnected}");
 
@@ -177,7 +190,7 @@ public static partial class ApplicationExample
             deviceService.DeviceRemoved += (_, _) => removed.TrySetResult();
             Console.WriteLine($"Waiting {args[0]} s for the device to be unplugged...");
             await removed.Task.WaitAsync(TimeSpan.FromSeconds(int.Parse(args[0])));
-            await deviceService.RefreshList();
+            await RefreshDeviceList(deviceService);
             Console.WriteLine($"Device {device.SerialNumber} removed; devices listed: {deviceService.List.Count}");
         }
 

@@ -34,7 +34,7 @@ public sealed class DeviceJobsTests
         await using var app = new AppFixture();
         var device = await app.StartAsync();
         var deviceService = app.Get<IDeviceService>();
-        await deviceService.RefreshList();
+        await ApplicationExample.RefreshDeviceList(deviceService);
         Assert.Equal((app.Simulator.SerialNumber, PedDeviceVariant.PED2_PLUS), (device.SerialNumber, device.Variant));
         Assert.Same(device, Assert.Single(deviceService.List));
         await using (var db = app.Get<IDoseVisionDbContextFactory>().Create())
@@ -48,7 +48,7 @@ public sealed class DeviceJobsTests
         Assert.Same(device, deviceService.SelectedItem);
 
         Assert.Same(device, (await Removed(deviceService, () => File.Delete(app.Pty.HostPort))).Device);
-        await deviceService.RefreshList();
+        await ApplicationExample.RefreshDeviceList(deviceService);
         Assert.Empty(deviceService.List);
     }
 
