@@ -396,7 +396,7 @@ public sealed partial class PedSimulator : IDisposable
         byte[] Entry(DeviceEventLogEntryType type, uint timestamp, params byte[] payload) =>
             new[] { (byte)((byte)type | 0x80) }.Concat(BitConverter.GetBytes(timestamp)).Concat(payload).ToArray();
 
-        var start = (uint)(new DateTime(2024, 6, 3, 8, 0, 0, DateTimeKind.Utc) - new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+        var start = new DateTime(2024, 6, 3, 8, 0, 0, DateTimeKind.Utc).ToTimestamp();
         EventLog.Add(Entry(DeviceEventLogEntryType.ChangeUser, start, Guid.Parse("0f8fad5b-d9cb-469f-a165-70867728950e").ToByteArray()));
         for (uint minute = 0; minute < 10; minute++)
         {

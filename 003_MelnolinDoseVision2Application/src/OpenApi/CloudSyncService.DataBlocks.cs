@@ -1,15 +1,11 @@
 using Microsoft.EntityFrameworkCore;
+using Melnolin.DoseVision2.Devices.Protocol.ExtensionMethods;
 using Newtonsoft.Json;
 
 namespace Melnolin.DoseVision2.Application.OpenApi
 {
     public sealed partial class CloudSyncService
     {
-        /// <summary>
-        /// Session times count seconds since 2020-01-01 UTC.
-        /// </summary>
-        private static readonly DateTimeOffset DoseSessionEpoch = new(2020, 1, 1, 0, 0, 0, TimeSpan.Zero);
-
         /// <summary>
         /// For each device the cloud knows, a dose session not yet in the cloud is added as a data block and keeps
         /// its cloud id; a session with an id whose records are not uploaded gets them uploaded (JSON) and is marked.
@@ -41,15 +37,15 @@ namespace Melnolin.DoseVision2.Application.OpenApi
                             {
                                 DeviceId = device.CloudStorageId!.Value,
                                 UserId = doseSession.UserId,
-                                Start = DoseSessionEpoch.AddSeconds(doseSession.StartTimestamp),
-                                End = DoseSessionEpoch.AddSeconds(doseSession.EndTimestamp),
+                                Start = doseSession.StartTimestamp.ToDateTime(),
+                                End = doseSession.EndTimestamp.ToDateTime(),
                                 AccumulatedDose = (double)doseSession.AccumulatedDose,
                                 PeakDoseRate = (double)doseSession.PeakDoseRate
                             }, cancellationToken).ConfigureAwait(false);
                             await dbContext.SaveChangesAsync(cancellationToken).ConfigureAwait(false);
 
                             var records = doseSession.Records.OrderBy(x => x.Timestamp)
-                                .Select(x => new { Timestamp = DoseSessionEpoch.AddSeconds(x.Timestamp), x.Dose, x.DoseRate });
+                                .Select(x => new { Timestamp = new DateTimeOffset(x.Timestamp.ToDateTime()), x.Dose, x.DoseRate });
                             using var data = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(records)));
                             await client.SyncClientUploadDataBlockDataAsync(device.CloudStorageId!.Value, doseSession.CloudStorageId.Value,
                                 new FileParameter(data, $"{doseSession.CloudStorageId:N}.json", "application/json"), cancellationToken).ConfigureAwait(false);

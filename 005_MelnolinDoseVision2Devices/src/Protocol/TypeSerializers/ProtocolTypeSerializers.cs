@@ -14,14 +14,11 @@ namespace Melnolin.DoseVision2.Devices.Protocol.TypeSerializers
         public void SerializeValue(float value, Stream stream) => stream.Write(BitConverter.GetBytes(value));
     }
 
-    /// <summary>
-    /// One byte, 1 for true; any non-zero byte reads as true.
-    /// </summary>
     public sealed class BooleanProtocolTypeSerializer : IProtocolTypeSerializer<bool>
     {
-        public bool DeserializeValue(Stream stream) => stream.ReadUInt8() != 0;
+        public bool DeserializeValue(Stream stream) => stream.ReadBool();
 
-        public void SerializeValue(bool value, Stream stream) => stream.WriteUInt8(value ? (byte)1 : (byte)0);
+        public void SerializeValue(bool value, Stream stream) => stream.WriteBool(value);
     }
 
     public sealed class ByteProtocolTypeSerializer : IProtocolTypeSerializer<byte>
