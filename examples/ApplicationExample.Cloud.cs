@@ -54,13 +54,18 @@ public static partial class ApplicationExample
         jobs["feedback"] = FeedbackJob;
     }
 
-    /// <summary>Signs in through the browser unless the session was restored; "out" signs out at the end.</summary>
+    /// <summary>
+    /// Signs in through the browser unless the session was restored and can be refreshed; "out" signs out at the end.
+    /// </summary>
     private static async Task<int> SignInJob(IServiceProvider services, string[] args)
     {
         var userManager = services.GetRequiredService<IDoseVisionUserManager>();
         var features = services.GetRequiredService<IFeatureManagement>();
-        Console.WriteLine(userManager.CurrentUser is null ? "Signing in through the browser..." : "Session restored; refreshing...");
-        var user = userManager.CurrentUser is null ? await userManager.SignIn() : await userManager.Refresh();
+        var restored = userManager.CurrentUser is not null;
+        Console.WriteLine(restored ? "Session restored; refreshing..." : "Signing in through the browser...");
+        var user = restored ? await userManager.Refresh() : null;
+        if (restored && user is null) Console.WriteLine("The session could not be refreshed; signing in through the browser...");
+        user ??= await userManager.SignIn();
         if (user is null)
         {
             Console.WriteLine("Sign-in failed");
@@ -80,11 +85,18 @@ public static partial class ApplicationExample
         return 0;
     }
 
+    /// <summary>
+    /// Prints the sync log since start: the services sync at start, and a run while another sync runs is skipped,
+    /// so it runs once the other has ended.
+    /// </summary>
     private static async Task<int> SyncJob(IServiceProvider services, string[] args)
     {
         var cloudSync = services.GetRequiredService<ICloudSyncService>();
-        cloudSync.ClearMessages();
-        await cloudSync.Run();
+        do
+        {
+            while (cloudSync.Running) await Task.Delay(100);
+            await cloudSync.Run();
+        } while (cloudSync.Running);
         foreach (var message in cloudSync.Messages)
             Console.WriteLine(message);
         return cloudSync.Messages.Any(x => x.Contains("can't sync")) ? 1 : 0;

@@ -1,6 +1,6 @@
-// Stand-in for the PED's bootloader (see PedSimulator.cs and PROTOCOL.md, "Bootloader"): entered on Reset(1),
-// silent to application frames; it answers sync, the info frame and each firmware block, checking their 16-bit
-// sums, and goes back to the application after the last block with the received image kept in FirmwareImage.
+// Stand-in for the PED's bootloader (see PedSimulator.cs): entered on Reset(1), silent to application frames; it
+// answers sync, the info frame and each firmware block, checking their 16-bit sums, and goes back to the application
+// after the last block with the received image kept in FirmwareImage.
 using System.Buffers.Binary;
 using Melnolin.DoseVision2.Devices.Protocol.ExtensionMethods;
 

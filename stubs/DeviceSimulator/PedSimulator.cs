@@ -1,7 +1,7 @@
-// Stand-in for the PED dosimeter itself (a device is not rebuilt here): it answers the wire protocol of
-// ../../shared/PROTOCOL.md on the device end of a pty pair, reading each request and writing each response with
-// the library's own request and response classes, so the layouts cannot drift. It answers from the state below:
-// what a write command sets, the matching read returns.
+// Stand-in for the PED dosimeter itself (a device is not rebuilt here): it answers the device's wire protocol on the
+// device end of a pty pair, reading each request and writing each response with the library's own request and
+// response classes, so the layouts cannot drift. It answers from the state below: what a write command sets, the
+// matching read returns.
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ClearAllMemory;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.DeviceInfo;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.DrawPixels;
@@ -22,7 +22,6 @@ using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadMeasurement;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadOrganisationId;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadPeakDoseRate;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadPeakDoseRateResetBehavior;
-using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadPreciseBatterySocWithTrustedness;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadSensors;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadStatus;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadStringData;
@@ -37,15 +36,11 @@ using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.SetDeviceDetails;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.SetPowerState;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.SetSimulation;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.StartCharging;
-using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.StartChargingLogic;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.StopCharging;
-using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.StopChargingLogic;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.TestAudio;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.TestHaptic;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.TestLed;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteAccumulateDoseResetBehavior;
-using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteBatteryStateOfCharge;
-using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteBatteryStateOfChargeTrustedness;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteCalibrationData;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteCalibrationDueDate;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteDeviceSettings;
@@ -117,7 +112,6 @@ public sealed partial class PedSimulator : IDisposable
     public bool Ptb { get; set; }
     public uint BatteryCapacity_uAh { get; set; } = 1200000;
     public ulong StateOfCharge { get; set; } = 900000;
-    public bool StateOfChargeTrusted { get; set; } = true;
     public bool Charging { get; set; }
     public byte PowerState { get; set; }
 
@@ -320,20 +314,12 @@ public sealed partial class PedSimulator : IDisposable
                 return null;
             case GpsInfoRequest:
                 return new GpsInfoResponse { GpsState = 1, Latitude_mArcSec = 186_000_000, Longitude_mArcSec = -7_200_000, Satellites = 7 };
-            case StartChargingRequest or StartChargingLogicRequest:
+            case StartChargingRequest:
                 Charging = true;
-                return request is StartChargingLogicRequest ? new StartChargingLogicResponse { Success = true } : null;
-            case StopChargingRequest or StopChargingLogicRequest:
+                return null;
+            case StopChargingRequest:
                 Charging = false;
-                return request is StopChargingLogicRequest ? new StopChargingLogicResponse { Success = true } : null;
-            case WriteBatteryStateOfChargeRequest r:
-                StateOfCharge = r.StateOfCharge_µAms;
                 return null;
-            case WriteBatteryStateOfChargeTrustednessRequest r:
-                StateOfChargeTrusted = r.IsTrusted;
-                return null;
-            case ReadPreciseBatterySocWithTrustednessRequest:
-                return new ReadPreciseBatterySocWithTrustednessResponse { StateOfCharge_µAms = StateOfCharge, IsTrusted = StateOfChargeTrusted };
             case SetPowerStateRequest r:
                 PowerState = (byte)r.Mode;
                 return new SetPowerStateResponse { Mode = PowerState };

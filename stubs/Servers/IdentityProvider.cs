@@ -1,8 +1,8 @@
 // Stands in for the OpenID Connect identity provider the application signs in with: discovery, authorize (the one
 // person at the browser, IdentityProvider:Subject, default "ann", is signed in and sent back to the app's loopback
-// redirect_uri with code and state), token (authorization code checked against its PKCE verifier, and refresh token;
-// access, refresh and id tokens live IdentityProvider:ExpiresIn seconds, default 3600) and userinfo. Over HTTPS it uses
-// a self-signed certificate for the hosts of --urls, created on first use and then loaded
+// redirect_uri with code and state), token (authorization code checked against its PKCE verifier, and refresh token,
+// usable again until it expires; access, refresh and id tokens live IdentityProvider:ExpiresIn seconds, default 3600)
+// and userinfo. Over HTTPS it uses a self-signed certificate for the hosts of --urls, created on first use and then loaded
 // (IdentityProvider:CertificateFile, default $TMPDIR/melnolin-stand-ins/certs/stand-in.pem, and IdentityProvider:KeyFile);
 // clients trust it through SSL_CERT_DIR naming that certs folder.
 using System.Collections.Concurrent;
@@ -59,7 +59,7 @@ public static class IdentityProvider
         var key = RandomNumberGenerator.GetBytes(32);
         var codes = new ConcurrentDictionary<string, Grant>();
         var accessTokens = new ConcurrentDictionary<string, Session>();
-        var refreshTokens = new ConcurrentDictionary<string, string>();
+        var refreshTokens = new ConcurrentDictionary<string, Session>();
         string NewToken() => Base64Url.EncodeToString(RandomNumberGenerator.GetBytes(32));
         string Root(HttpRequest request) => $"{request.Scheme}://{request.Host}";
         string Part(object value) => Base64Url.EncodeToString(JsonSerializer.SerializeToUtf8Bytes(value));
@@ -93,13 +93,15 @@ public static class IdentityProvider
                 && grant.RedirectUri == form["redirect_uri"]
                 && grant.Challenge == Base64Url.EncodeToString(SHA256.HashData(System.Text.Encoding.ASCII.GetBytes(form["code_verifier"].ToString()))))
                 signedIn = grant.Subject;
-            if (form["client_id"] == ClientId && form["grant_type"] == "refresh_token")
-                refreshTokens.TryRemove(form["refresh_token"].ToString(), out signedIn);
+            // A refresh token stays valid until it expires: the application may refresh with it more than once at a time.
+            if (form["client_id"] == ClientId && form["grant_type"] == "refresh_token"
+                && refreshTokens.TryGetValue(form["refresh_token"].ToString(), out var refreshed) && refreshed.ExpiresOn > DateTimeOffset.UtcNow)
+                signedIn = refreshed.Subject;
             if (signedIn is null) return Results.BadRequest(new { error = "invalid_grant" });
 
             var (accessToken, refreshToken, now) = (NewToken(), NewToken(), DateTimeOffset.UtcNow);
             accessTokens[accessToken] = new Session(signedIn, now.AddSeconds(expiresIn));
-            refreshTokens[refreshToken] = signedIn;
+            refreshTokens[refreshToken] = new Session(signedIn, now.AddSeconds(expiresIn));
             var idToken = Part(new { alg = "HS256", typ = "JWT" }) + "." + Part(new
             {
                 iss = Root(request), aud = ClientId, sub = signedIn, name = signedIn,

@@ -9,6 +9,7 @@ namespace Melnolin.DoseVision2.Application.OpenApi
         /// <summary>
         /// For each device the cloud knows, a dose session not yet in the cloud is added as a data block and keeps
         /// its cloud id; a session with an id whose records are not uploaded gets them uploaded (JSON) and is marked.
+        /// The session keeps the device's counts (10 nSv, 10 nSv/h); its totals are sent in µSv and µSv/h, as its records.
         /// A failing session is reported and tried again on the next run.
         /// </summary>
         private async Task SynchroniseDataBlocks(CancellationToken cancellationToken = default)
@@ -39,8 +40,8 @@ namespace Melnolin.DoseVision2.Application.OpenApi
                                 UserId = doseSession.UserId,
                                 Start = doseSession.StartTimestamp.ToDateTime(),
                                 End = doseSession.EndTimestamp.ToDateTime(),
-                                AccumulatedDose = (double)doseSession.AccumulatedDose,
-                                PeakDoseRate = (double)doseSession.PeakDoseRate
+                                AccumulatedDose = (double)(doseSession.AccumulatedDose / 100m),
+                                PeakDoseRate = (double)(doseSession.PeakDoseRate / 100m)
                             }, cancellationToken).ConfigureAwait(false);
                             await dbContext.SaveChangesAsync(cancellationToken).ConfigureAwait(false);
 

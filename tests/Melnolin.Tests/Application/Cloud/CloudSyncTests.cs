@@ -40,7 +40,7 @@ public sealed class CloudSyncTests
         {
             dbContext.DoseSessions.Add(new DoseSessionEntity
             {
-                Id = Guid.NewGuid(), SerialNumber = Serial, Variant = Variant, AccumulatedDose = 12.5m, PeakDoseRate = 3, UserId = bob,
+                Id = Guid.NewGuid(), SerialNumber = Serial, Variant = Variant, AccumulatedDose = 1250, PeakDoseRate = 300, UserId = bob,
                 StartTimestamp = 1000, EndTimestamp = 1060, LogEventDataFilePath = "",
                 Records = { new DoseRecordEntity { Timestamp = 1000, Dose = 1, DoseRate = 2 }, new DoseRecordEntity { Timestamp = 1060, Dose = 12.5m, DoseRate = 3 } }
             });
@@ -61,7 +61,7 @@ public sealed class CloudSyncTests
         Assert.Equal(allowed, device.GetProperty("Calibration").ValueKind == System.Text.Json.JsonValueKind.Object);
         Assert.Equal(!allowed, messages.Any(x => x.Contains("Current user cannot update device user registry")));
         var dataBlock = state.GetProperty("DataBlocks").EnumerateArray().Single();
-        Assert.Equal(12.5, dataBlock.GetProperty("AccumulatedDose").GetDouble());
+        Assert.Equal((12.5, 3.0), (dataBlock.GetProperty("AccumulatedDose").GetDouble(), dataBlock.GetProperty("PeakDoseRate").GetDouble()));
         Assert.Equal(2, System.Text.Json.JsonDocument.Parse(dataBlock.GetProperty("Data").GetString()!).RootElement.GetArrayLength());
         var doseSession = await after.DoseSessions.SingleAsync();
         Assert.True(doseSession.RawDataUploaded);
