@@ -200,11 +200,6 @@ namespace Melnolin.DoseVision2.Application.OpenApi
             }
 
             var user = await _doseVisionUserManager.Refresh(cancellationToken).ConfigureAwait(false);
-            if (user is null)
-            {
-                return false;
-            }
-
             if (user.Organisation.SubscriptionStatus != SubscriptionStatus.Active)
             {
                 AddMessage($"License status: {user.Organisation.SubscriptionStatus}");
@@ -519,18 +514,18 @@ namespace Melnolin.DoseVision2.Application.OpenApi
                     }
                     catch (Exception e)
                     {
-                        AddMessage($"Failed to assign device user: {e.Message}");
+                        AddMessage($"Failed to deregister device: {e.Message}");
                     }
 
                     await dbContext.SaveChangesAsync(cancellationToken);
                 }
 
 
-                AddMessage("Done updating device user registry");
+                AddMessage("Done updating device registry");
             }
             catch (Exception e)
             {
-                AddMessage($"Error updating device user registry: {e.Message}");
+                AddMessage($"Error updating device registry: {e.Message}");
             }
         }
 

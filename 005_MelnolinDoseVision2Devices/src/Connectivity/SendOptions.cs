@@ -1,5 +1,3 @@
-using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
-
 namespace Melnolin.DoseVision2.Devices.Connectivity;
 
 /// <summary>
@@ -12,16 +10,4 @@ public sealed record SendOptions
     public int RetryDelay { get; init; } = 50;
     public int Timeout { get; init; } = 500;
     public int TransmitReceiveDelay { get; init; }
-}
-
-public sealed class RequestCompletedEventArgs : System.EventArgs
-{
-    public RequestCompletedEventArgs(IMessage? request, IMessage? response)
-    {
-        Request = request;
-        Response = response;
-    }
-
-    public IMessage? Request { get; }
-    public IMessage? Response { get; }
 }

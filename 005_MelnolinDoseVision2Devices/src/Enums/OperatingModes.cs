@@ -9,14 +9,3 @@ public enum OperatingModes
     SurveyMode = 2,
     DosimeterOrSurveyMode = 3
 }
-
-/// <summary>
-/// The bits of the OperatingFeatures setting.
-/// </summary>
-[Flags]
-public enum OperatingFeatures
-{
-    None = 0,
-    AllowDiscreteMode = 0x01,
-    EnableCalibrationReminders = 0x02
-}

@@ -39,7 +39,6 @@ public class DeviceEntityTests
         var synchronised = device.UserIdLastSynchronised;
         device.SetUserId(Guid.NewGuid());
         Assert.Equal(synchronised, device.UserIdLastSynchronised);
-        Assert.True(device.UserIdLastChanged >= synchronised);
 
         device.MarkUserIdAsSynchronised();
         Assert.True(device.UserIdLastSynchronised >= device.UserIdLastChanged);

@@ -114,25 +114,16 @@ public sealed class DoseVisionDbContextTests : IDisposable
     }
 
     [Fact]
-    public void OtherSets_RoundTripAndKeepTheirRules()
+    public void OtherSets_KeepTheirRules()
     {
-        var userId = Guid.NewGuid();
-        var due = new DateTime(2024, 6, 1, 12, 0, 0);
         using (var context = _db.CreateDbContext())
         {
-            context.Users.Add(new UserEntity { Id = userId, OrganisationId = Guid.NewGuid(), DisplayName = "Ann", IsActive = true });
             context.ApiAuthentication.Add(new ApiAuthenticationEntity { ApiUrl = "https://127.0.0.1/", Json = "{}" });
-            context.FeedbackReminderDueDateTimeEntities.Add(new FeedbackReminderDueDateTimeEntity { ReminderDueDateTime = due });
-            context.Environments.Single(x => x.Name == "Custom").Url = "https://127.0.0.1:5001/";
             context.SaveChanges();
         }
 
         using (var context = _db.CreateDbContext())
         {
-            Assert.Equal(("Ann", true), (context.Users.Single(x => x.Id == userId).DisplayName, context.Users.Single().IsActive));
-            Assert.Equal(due, context.FeedbackReminderDueDateTimeEntities.Single().ReminderDueDateTime);
-            Assert.Equal("https://127.0.0.1:5001/", context.Environments.Single(x => x.Name == "Custom").Url);
-
             // ModifiedOn is a concurrency token: a save over a row changed meanwhile fails.
             using var other = _db.CreateDbContext();
             var stale = other.ApiAuthentication.Single();

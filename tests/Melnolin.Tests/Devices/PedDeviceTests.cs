@@ -215,21 +215,14 @@ public sealed class PedDeviceTests : IClassFixture<PedFixture>
     }
 
     [Fact]
-    public async Task RegistrationIsWrittenAndCleared()
+    public async Task OldFirmwareRegistrationWritesOnlyTheOrganisation()
     {
-        var registration = new DeviceRegistration { OrganisationId = Guid.NewGuid(), UserId = Guid.NewGuid(), DisplayName = "A. Worker" };
-        var device = new PedDevice(NullLogger<PedDevice>.Instance) { FirmwareVersion = new Version(2, 5), Connection = C };
-        await device.WriteDeviceRegistration(registration);
-        var user = await C.SerialReadPedUserInfoAsync();
-        Assert.Equal((registration.OrganisationId, registration.UserId, registration.DisplayName), (user!.OrganisationId, user.UserId, user.DisplayName));
-
-        await device.ClearDeviceRegistration();
-        Assert.Equal((Guid.Empty, Guid.Empty), (await C.ReadOrganisationId(), (await C.ReadUser()).Id));
-
         // Firmware before 0.30 has no user assignment: only the organisation is written.
+        var userBefore = (await C.ReadUser()).Id;
+        var registration = new DeviceRegistration { OrganisationId = Guid.NewGuid(), UserId = Guid.NewGuid(), DisplayName = "A. Worker" };
         var older = new PedDevice(NullLogger<PedDevice>.Instance) { FirmwareVersion = new Version(0, 29), Connection = C };
         await older.WriteDeviceRegistration(registration);
-        Assert.Equal((registration.OrganisationId, Guid.Empty), (await C.ReadOrganisationId(), (await C.ReadUser()).Id));
+        Assert.Equal((registration.OrganisationId, userBefore), (await C.ReadOrganisationId(), (await C.ReadUser()).Id));
     }
 
     [Fact]

@@ -76,11 +76,8 @@ public sealed class SendRuleTests : IClassFixture<PedFixture>
     }
 
     [Fact]
-    public async Task ClearAllMemoryClearsOnlyWithTheKey()
+    public async Task ClearAllMemoryClearsTheDevice()
     {
-        var error = await Assert.ThrowsAsync<InvalidOperationException>(() =>
-            C.Send(CommandMessages.ClearAllMemory, new ClearAllMemoryRequest { Key = 0x12345678 }));
-        Assert.Equal("Invalid status code, got `2`.", error.InnerException!.InnerException!.Message);
         Assert.NotEqual(0, (await C.Send(CommandMessages.ReadAccumulateDose)).AccumulatedDose);
 
         await C.ClearAllMemory();

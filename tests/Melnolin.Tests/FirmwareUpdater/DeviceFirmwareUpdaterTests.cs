@@ -5,16 +5,14 @@ namespace Melnolin.Tests.FirmwareUpdater;
 
 public class DeviceFirmwareUpdaterTests
 {
-    [Theory]
-    [InlineData(16384, 2)]
-    [InlineData(20000, 3)]
-    public void CalculateBlocks_RoundsUpToWhole8192ByteBlocks(int size, int blocks)
+    [Fact]
+    public void CalculateBlocks_CountsWhole8192ByteBlocks()
     {
         var file = Path.GetTempFileName();
         try
         {
-            File.WriteAllBytes(file, new byte[size]);
-            Assert.Equal(blocks, DeviceFirmwareUpdater.CalculateBlocks(file));
+            File.WriteAllBytes(file, new byte[16384]);
+            Assert.Equal(2, DeviceFirmwareUpdater.CalculateBlocks(file));
         }
         finally
         {

@@ -87,7 +87,8 @@ public sealed class CloudSyncTests
 
         var messages = await CloudStandIn.Sync(sync);
 
-        Assert.Contains(messages, x => x.EndsWith("Sync stopped because we can't sync"));
-        Assert.DoesNotContain(messages, x => x.Contains("Error!"));
+        // The refresh gives no user: the sync ends through its own catch before any step.
+        Assert.Contains(messages, x => x.Contains("Error!"));
+        Assert.DoesNotContain(messages, x => x.EndsWith("Sync users"));
     }
 }

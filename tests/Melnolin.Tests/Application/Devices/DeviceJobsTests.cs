@@ -95,13 +95,18 @@ public sealed class DeviceJobsTests
         await app.Get<IDoseVisionUserStore>().Set(new UserProfile { DisplayName = "Ann", Organisation = new UserOrganisation { Id = organisation } });
         var device = await app.StartAsync();
         var registration = app.Get<IDeviceRegistrationService>();
+        async Task<(Guid, Guid)> Organisations()
+        {
+            await using var db = app.Get<IDoseVisionDbContextFactory>().Create();
+            return (app.Simulator.OrganisationId, (await db.Devices.SingleAsync(x => x.SerialNumber == device.SerialNumber)).OrganisationId);
+        }
 
         Assert.True(await registration.RegisterDeviceAsync(device, string.Empty));
-        Assert.Equal(organisation, app.Simulator.OrganisationId);
+        Assert.Equal((organisation, organisation), await Organisations());
         Assert.False(await registration.DeRegisterDeviceAsync(device, showConfirmation: true));
-        Assert.Equal(organisation, app.Simulator.OrganisationId);
+        Assert.Equal((organisation, organisation), await Organisations());
         Assert.True(await registration.DeRegisterDeviceAsync(device, showConfirmation: true));
-        Assert.Equal(Guid.Empty, app.Simulator.OrganisationId);
+        Assert.Equal((Guid.Empty, Guid.Empty), await Organisations());
         Assert.Equal(new[] { "Device Registered", "Device Deregistered" },
             ((LoggingTelemetry)app.Get<ITelemetry>()).Events.Select(e => e.Name).Where(name => name.StartsWith("Device")));
     }

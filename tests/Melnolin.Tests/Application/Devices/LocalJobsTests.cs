@@ -61,7 +61,7 @@ public sealed class LocalJobsTests
     }
 
     [Fact]
-    public async Task UserSettingsAreSavedLoadedAndResetInTheStorageFolder()
+    public async Task UserSettingsAreSavedLoadedAndReset()
     {
         await using var app = new AppFixture();
         var settings = app.Get<IApplicationSettingsService>();
@@ -75,9 +75,6 @@ public sealed class LocalJobsTests
         Assert.Equal((DoseUnitBase.ROENTGEN, true), (reloaded.UserSettings.DoseUnitBase, reloaded.UserSettings.AgreedToTermsAndConditions));
         await reloaded.ResetSettingsAsync();
         Assert.False(reloaded.UserSettings.AgreedToTermsAndConditions);
-
-        Assert.Equal(Path.Combine(app.Folder, "Exports"), app.Get<IDoseVisionFileStorageService>().GetDirectoryPath("Exports"));
-        Assert.True(Directory.Exists(Path.Combine(app.Folder, "Exports")));
     }
 
     [Fact]

@@ -1,0 +1,3 @@
+namespace Melnolin.DoseVision2.Devices.Connectivity.Serial;
+
+public delegate void SerialDeviceConnected(object sender, SerialDevice serialDevice);

@@ -1,0 +1,3 @@
+namespace Melnolin.DoseVision2.Devices.Connectivity.Serial;
+
+public delegate void SerialDeviceDisconnected(object sender, SerialDevice serialDevice);

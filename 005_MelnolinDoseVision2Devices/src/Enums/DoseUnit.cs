@@ -1,0 +1,10 @@
+namespace Melnolin.DoseVision2.Devices.Enums;
+
+public enum DoseUnit
+{
+    MICROSIEVERT,
+    MILLISIEVERT,
+    SIEVERT,
+    MILLIREM,
+    REMS
+}
