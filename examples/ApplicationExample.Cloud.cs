@@ -55,7 +55,8 @@ public static partial class ApplicationExample
     }
 
     /// <summary>
-    /// Signs in through the browser unless the session was restored and can be refreshed; "out" signs out at the end.
+    /// Signs in through the browser unless the session was restored and can be refreshed; "out" signs out at the end,
+    /// once no sync runs.
     /// </summary>
     private static async Task<int> SignInJob(IServiceProvider services, string[] args)
     {
@@ -78,7 +79,14 @@ public static partial class ApplicationExample
         Console.WriteLine($"Single sign-on: {await ((MelnolinSingleSignOnConnectivityService)services.GetRequiredService<IMelnolinSingleSignOnConnectivityService>()).CheckIfMelnolinSingleSignOnIsAvailable()}");
         if (args.Contains("out"))
         {
-            await userManager.SignOut();
+            // The sync that sign-in requested refreshes the user and sets it again if it ends after the sign-out:
+            // sign out once no sync runs, and again if one ran meanwhile.
+            var cloudSync = services.GetRequiredService<ICloudSyncService>();
+            do
+            {
+                while (cloudSync.Running) await Task.Delay(100);
+                await userManager.SignOut();
+            } while (cloudSync.Running || userManager.CurrentUser is not null);
             Console.WriteLine($"Signed out; user {userManager.CurrentUser?.DisplayName ?? "none"}");
         }
 

@@ -126,26 +126,24 @@ public static partial class ApplicationExample
         return synchronised.Task.WaitAsync(TimeSpan.FromSeconds(30));
     }
 
-    /// <summary>Selects the device and waits for its data blocks.</summary>
+    /// <summary>
+    /// Selects the device and returns the data blocks that a load for it sets. A refresh for no device, or a load
+    /// that fails or is cancelled, sets Array.Empty however late it runs: such a list is not taken.
+    /// </summary>
     public static async Task<IReadOnlyCollection<DataBlockModel>> SelectDevice(IServiceProvider services, uint serialNumber)
     {
         var dataBlockService = services.GetRequiredService<ISelectedDeviceDataBlockService>();
-        using var changed = new SemaphoreSlim(0);
-        EventHandler onChanged = (_, _) => changed.Release();
+        var loaded = new TaskCompletionSource<IReadOnlyCollection<DataBlockModel>>(TaskCreationOptions.RunContinuationsAsynchronously);
+        EventHandler onChanged = (_, _) =>
+        {
+            if (dataBlockService.DataBlocks is { } dataBlocks && dataBlocks != Array.Empty<DataBlockModel>() && dataBlocks.All(x => x.DeviceSerialNumber == serialNumber))
+                loaded.TrySetResult(dataBlocks);
+        };
         dataBlockService.DataBlocksChanged += onChanged;
         try
         {
             services.GetRequiredService<IDeviceService>().SelectDevice((int)serialNumber);
-            if (!await changed.WaitAsync(TimeSpan.FromSeconds(10)))
-                throw new TimeoutException("The data blocks did not load.");
-            // A load that a newer one cancels shows an empty list: wait until the loads settle.
-            var waited = System.Diagnostics.Stopwatch.StartNew();
-            while (await changed.WaitAsync(TimeSpan.FromMilliseconds(500)) || dataBlockService.DataBlocks is null)
-            {
-                if (waited.Elapsed > TimeSpan.FromSeconds(10))
-                    throw new TimeoutException("The data blocks did not settle.");
-            }
-            return dataBlockService.DataBlocks;
+            return await loaded.Task.WaitAsync(TimeSpan.FromSeconds(10));
         }
         finally
         {
