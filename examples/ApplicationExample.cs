@@ -106,7 +106,7 @@ public static partial class ApplicationExample
     /// </summary>
     public static async Task InitialiseAsync(IServiceProvider services, string apiUrl)
     {
-        // First: the environment manager and the API read the active environment once, when they are made.
+        // First: the environment manager reads the active environment when it is made.
         new DoseVisionEnvironmentManager(services.GetRequiredService<IDoseVisionDbContextFactory>()).SetCustomEnvironment(apiUrl);
         await services.GetRequiredService<IApplicationSettingsService>().LoadSettingsAsync();
         foreach (var type in new[] { typeof(IOpenIdConnectAuthenticationManager), typeof(IDoseVisionUserManager), typeof(IDeviceService), typeof(ICloudSyncService) })

@@ -2,12 +2,13 @@ namespace Melnolin.DoseVision2.Application.OpenApi;
 
 public sealed class DoseVisionApi : IDoseVisionApi
 {
+    private readonly IDoseVisionEnvironmentManager _openApiClientOptions;
+
     public DoseVisionApi(IDoseVisionEnvironmentManager openApiClientOptions)
     {
-        // Reads the address once at construction, so later environment switches do not change this
-        // instance's Url.
-        this.Url = openApiClientOptions.BaseUrl;
+        // The address is read on every use, so an environment switch takes effect at once.
+        _openApiClientOptions = openApiClientOptions;
     }
 
-    public string Url { get; }
+    public string Url => _openApiClientOptions.BaseUrl;
 }

@@ -13,13 +13,12 @@ public sealed class DoseVisionEnvironmentManager : IDoseVisionEnvironmentManager
         // Falls back to the first stored environment when none is flagged active; BaseUrl stays
         // null only when the table is empty.
         EnvironmentEntity? activeEnv = context.Environments.FirstOrDefault(x => x.Active) ?? context.Environments.FirstOrDefault();
-        // Set only here, so BaseUrl keeps the startup address even after SetActiveEnvironment or
-        // SetCustomEnvironment.
+        // Set here at startup and updated by SetActiveEnvironment and SetCustomEnvironment.
         BaseUrl = activeEnv?.Url;
     }
     public string? BaseUrl { get; private set; }
     public DoseVisionEnvironment[] GetEnvironments() =>
-        _doseVisionDbContextFactory.Create().Environments.Select(x => new DoseVisionEnvironment { Name = x.Name, Url = x.Url }).ToArray();
+        _doseVisionDbContextFactory.Create().Environments.Select(x => new DoseVisionEnvironment { Name = x.Name, Url = x.Url, Colour = x.Colour }).ToArray();
 
     public DoseVisionEnvironment? GetActiveEnvironment()
     {
@@ -45,6 +44,7 @@ public sealed class DoseVisionEnvironmentManager : IDoseVisionEnvironmentManager
         if (newActiveEnvironment is not null) 
         {
             newActiveEnvironment.Active = true;
+            BaseUrl = newActiveEnvironment.Url;
             // One SaveChanges persists both the cleared and the new flag, so only one entry is
             // left active.
             context.SaveChanges();
@@ -67,6 +67,7 @@ public sealed class DoseVisionEnvironmentManager : IDoseVisionEnvironmentManager
         {
             customEnvironment.Active = true;
             customEnvironment.Url = url;
+            BaseUrl = url;
             context.SaveChanges();
         }
 

@@ -9,10 +9,11 @@ namespace Melnolin.Tests.Application.Cloud;
 public sealed class EnvironmentAndFeedbackTests
 {
     [Fact]
-    public async Task EnvironmentsAreListedSwitchedAndTheCustomAddressIsUsedFromTheNextStart()
+    public async Task EnvironmentsAreListedSwitchedAndTheCustomAddressIsUsedAtOnceAndAfterARestart()
     {
         await using var cloud = await CloudStandIn.Start();
-        var manager = (await cloud.StartApplication()).GetRequiredService<IDoseVisionEnvironmentManager>();
+        var application = await cloud.StartApplication();
+        var manager = application.GetRequiredService<IDoseVisionEnvironmentManager>();
         var changes = 0;
         manager.ActiveEnvironmentChanged += (_, _) => changes++;
         Assert.Equal(new[] { "Production", "UAT", "Development", "Docker", "Custom" }, manager.GetEnvironments().Select(x => x.Name));
@@ -23,7 +24,7 @@ public sealed class EnvironmentAndFeedbackTests
         Assert.Equal(("Custom", "http://127.0.0.1:1/"), (manager.GetActiveEnvironment()?.Name, manager.GetActiveEnvironment()?.Url));
 
         Assert.Equal(2, changes);
-        Assert.Equal(cloud.ApiUrl, manager.BaseUrl);
+        Assert.Equal("http://127.0.0.1:1/", application.GetRequiredService<IDoseVisionApi>().Url);
         await using var restarted = Examples.ApplicationExample.BuildServices(cloud.ApiUrl, "none", cloud.DataFolder);
         Assert.Equal("http://127.0.0.1:1/", restarted.GetRequiredService<IDoseVisionApi>().Url);
     }
