@@ -84,8 +84,8 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
 			{
 				ExpiresOn = requestTime.AddSeconds(expiresIn),
 				AccessToken = rootElement.GetProperty("access_token").GetString(),
-				RefreshToken = rootElement.GetProperty("refresh_token").GetString(),
-				IdToken = rootElement.GetProperty("id_token").GetString(),
+				RefreshToken = rootElement.TryGetProperty("refresh_token", out var refreshTokenElement) ? refreshTokenElement.GetString() : request.RefreshToken,
+				IdToken = rootElement.TryGetProperty("id_token", out var idTokenElement) ? idTokenElement.GetString() : null,
 				TokenType = rootElement.GetProperty("token_type").GetString(),
 				ExpiresIn = expiresIn
 			};

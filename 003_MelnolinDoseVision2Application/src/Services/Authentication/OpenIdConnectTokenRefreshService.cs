@@ -143,6 +143,8 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
                 // The refreshed token is not written to the token store here; it only reaches
                 // subscribers through TokenRefreshComplete.
                 var token = await _openIdConnectRefreshTokenFlow.Refresh(request, cancellationToken);
+                // A refresh answer may leave out the id token; the one of the session stays.
+                token = token with { IdToken = token.IdToken ?? openIDToken.IdToken };
 
                 // Handlers run while the semaphore is still held, so a handler that calls Refresh
                 // on the same path would wait on itself.
