@@ -21,6 +21,8 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
             var httpResponseMessage = await _httpClient.SendAsync(httpRequestMessage, cancellationToken)
                 .ConfigureAwait(false);
 
+            httpResponseMessage.EnsureSuccessStatusCode();
+
             var content = await httpResponseMessage.ReadContentAsString(cancellationToken).ConfigureAwait(false);
 
             return new UserInfoEndpointResponse
