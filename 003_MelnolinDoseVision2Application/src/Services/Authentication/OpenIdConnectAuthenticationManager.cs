@@ -62,6 +62,12 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
                     Scopes = clientConfiguration.Scopes
                 },cancellationToken).ConfigureAwait(false);
 
+            if (token is null)
+            {
+                _logger.LogWarning($"Sign-In returned a null token.");
+                return null!;
+            }
+
             await EnsureUserIsOnboarded(token, cancellationToken).ConfigureAwait(false);
 
             return await HandleToken(token, cancellationToken).ConfigureAwait(false);
