@@ -58,9 +58,10 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         /// </summary>
         public async Task<OpenIdConnectAuthenticationState?> Get(CancellationToken cancellationToken = default)
         {
+            // Waited outside the try, so a cancelled wait does not reach the release.
+            await _stateStoreLock.WaitAsync(cancellationToken);
             try
             {
-                await _stateStoreLock.WaitAsync(cancellationToken);
                 // The address is read on every call, so a change of service address switches to a
                 // different entry.
                 if (_cache.TryGetValue(_doseVisionApi.Url, out var state))
@@ -123,9 +124,9 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         /// </summary>
         public async Task Set(OpenIdConnectAuthenticationState state, CancellationToken cancellationToken = default)
         {
+            await _stateStoreLock.WaitAsync(cancellationToken);
             try
             {
-                await _stateStoreLock.WaitAsync(cancellationToken);
                 // The cache is updated before the database. If persisting fails, this session
                 // still uses the new state, and only the stored copy is stale.
                 _cache.AddOrUpdate(_doseVisionApi.Url, _ => state, (_, _) => state);
@@ -175,9 +176,9 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         /// </summary>
         public async Task Clear(CancellationToken cancellationToken = default)
         {
+            await _stateStoreLock.WaitAsync(cancellationToken);
             try
             {
-                await _stateStoreLock.WaitAsync(cancellationToken);
                 // Removed from the cache first, so even if the database delete fails, this session
                 // no longer sees the old state.
                 _cache.TryRemove(_doseVisionApi.Url, out _);

@@ -112,11 +112,13 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         /// <inheritdoc cref="IOpenIdConnectTokenRefreshService.Refresh(CancellationToken)"/>
         public async Task<OpenIdConnectToken> Refresh(CancellationToken cancellationToken)
         {
+            var semaphoreAcquired = false;
             try
             {
                 // Only one refresh runs at a time; a second caller waits here until the first
                 // releases the semaphore.
                 await _tokenRefreshServiceSemaphore.WaitAsync(cancellationToken).ConfigureAwait(false);
+                semaphoreAcquired = true;
 
                 var clientConfiguration = await _openIdConnectClientConfigurationProvider.Get(cancellationToken)
                     .ConfigureAwait(false);
@@ -160,9 +162,10 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
             }
             finally
             {
-                // Release runs on every exit. If the wait was cancelled before the semaphore was
-                // acquired, this still releases, which raises the count above one.
-                _tokenRefreshServiceSemaphore.Release();
+                // Release runs on every exit where the semaphore was acquired. If the wait was
+                // cancelled before the semaphore was acquired, nothing is released.
+                if (semaphoreAcquired)
+                    _tokenRefreshServiceSemaphore.Release();
             }
 
             return null;
