@@ -77,12 +77,17 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         /// <inheritdoc cref="IAuthenticationCallbackHandler.WaitForCallback(TokenExchangeCallback, CancellationToken)"/>
         public async Task<OpenIdConnectToken> WaitForCallback(TokenExchangeCallback tokenExchangeCallback, CancellationToken cancellationToken = default)
         {
-            // Only the first connection is accepted; the listener is stopped afterwards, so the
-            // handler serves one sign-in reply.
+            // Only the first connection that sends a request is served; the listener is stopped
+            // afterwards, so the handler serves one sign-in reply.
             using var tcpClient = await _tcpListener.AcceptTcpClientAsync(cancellationToken).ConfigureAwait(false);
             
             await using var stream = tcpClient.GetStream();
             var htmlRequest = await GetHtmlRequest(stream, cancellationToken).ConfigureAwait(false);
+            if (string.IsNullOrWhiteSpace(htmlRequest))
+            {
+                tcpClient.Dispose();
+                return await WaitForCallback(tokenExchangeCallback, cancellationToken).ConfigureAwait(false);
+            }
             var authenticationCodeResult = GetAuthenticationCodeResult(htmlRequest);
             var token = await tokenExchangeCallback.Invoke(authenticationCodeResult, cancellationToken).ConfigureAwait(false);
             // The browser gets its response only after the code exchange finishes, so the page can
