@@ -49,7 +49,9 @@ public sealed class AsyncRefresh<TParameter> : IDisposable
             _refreshTaskCompletionSource = new TaskCompletionSource();
             // We do not await this task, as we want this method call to return to the caller immediately.
             // The task we return is the refresh task completion which will be cancelled once a new refresh is called after this call.
-            _ = Task.Run(() => Action(parameter, _refreshTaskCompletionSource, _refreshCancellationTokenSource.Token).ConfigureAwait(false), CancellationToken.None).ConfigureAwait(false);
+            var refreshTcs = _refreshTaskCompletionSource;
+            var refreshToken = _refreshCancellationTokenSource.Token;
+            _ = Task.Run(() => Action(parameter, refreshTcs, refreshToken).ConfigureAwait(false), CancellationToken.None).ConfigureAwait(false);
             // The old source is disposed only after its token has been captured and passed to the
             // old completion.
             cts?.Dispose();
