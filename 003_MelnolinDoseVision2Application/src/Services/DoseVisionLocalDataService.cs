@@ -78,7 +78,7 @@ namespace Melnolin.DoseVision2.Application.Services
                         (
                             UserName: string.Empty,
                             PedSerialNumber: item.DoseSession.SerialNumber,
-                            DataBlockType: DataBlockType.Ring,
+                            DataBlockType: dataBlockExportReference.DataBlockType,
                             TaskName: null,
                             TimeStampUtc: new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(item.Timestamp),
                             UtcOffset: Melnolin.DoseVision2.Devices.Enums.UtcOffset.UTC,

@@ -149,7 +149,7 @@ public sealed class DeviceJobsTests
         var lines = File.ReadAllLines(Assert.Single(Directory.GetFiles(Path.Combine(app.Folder, "Exports"))));
         Assert.Equal(11, lines.Length);
         Assert.StartsWith("UserName,PedSerialNumber,DataBlockType,TaskName,TimeStampUtc", lines[0]);
-        Assert.Contains(",2400123,", lines[10]);
+        Assert.Contains(",2400123,PED,", lines[10]);
         Assert.Contains(("Dose Data Exported", "1"), ((LoggingTelemetry)app.Get<ITelemetry>()).Events.Select(e => (e.Name, e.Properties!["Data Blocks"])));
     }
 }
