@@ -33,7 +33,7 @@ public class DeviceSettingsService : IDeviceSettingsService
     }
 
     /// <summary>
-    /// Writes groups in a fixed order: dose alarms, dose-rate alarms, units, operating mode, clock
+    /// Writes groups in a fixed order: dose alarms, dose-rate alarms, units, operating features, operating mode, clock
     /// offset, then peak dose rate settings. The first failure stops the sequence, so later groups
     /// are never sent. Unlike ReadSettings, this reports failure through the result instead of
     /// throwing.
@@ -50,6 +50,7 @@ public class DeviceSettingsService : IDeviceSettingsService
             await WriteDoseAlarms(device, settings, cancellationToken);
             await WriteDoseRateAlarms(device, settings, cancellationToken);
             await WriteDoseUnitsAsync(device, settings, cancellationToken);
+            await WriteOperatingFeaturesAsync(device, settings, cancellationToken);
 
             // Workaround: Not all variants support all operation modes, so we are skipping these settings for now
             if (device.Variant == PedDeviceVariant.PED2_PLUS)

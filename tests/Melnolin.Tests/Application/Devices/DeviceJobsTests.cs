@@ -129,6 +129,7 @@ public sealed class DeviceJobsTests
         settings.DoseUnitBase = DoseUnitBase.ROENTGEN;
         settings.VerboseDisplayUnits = true;
         settings.OperatingMode = OperatingModes.SurveyMode;
+        settings.OperatingFeatures ^= OperatingFeatures.AllowDiscreteMode;
         settings.UtcOffset = UtcOffset.UTC_P0530;
         settings.PeakDoseRateResetBehavior = DevicePeakDoseRateResetBehavior.MANUAL_RESET_TO_ZERO;
         settings.CanResetPeakDoseRateOnDevice = true;
