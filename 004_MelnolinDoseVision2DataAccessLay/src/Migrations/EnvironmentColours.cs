@@ -44,7 +44,7 @@ namespace Melnolin.DoseVision2.DataAccessLayer.Migrations
                 keyColumn: "Id",
                 keyValue: new Guid("55420e4c-a283-4bfe-8f5a-81e65696c555"),
                 column: "Colour",
-                value: "#E6007E");
+                value: "#0060A6");
 
             migrationBuilder.UpdateData(
                 table: "Environments",
@@ -58,7 +58,7 @@ namespace Melnolin.DoseVision2.DataAccessLayer.Migrations
                 keyColumn: "Id",
                 keyValue: new Guid("9e6c4665-69c6-4583-93d8-ab6e53154408"),
                 column: "Colour",
-                value: "#87C3EB");
+                value: "#E6007E");
 
             // This sets the same value the column default has just given, so this row ends up
             // "#FFFFFF" either way.
