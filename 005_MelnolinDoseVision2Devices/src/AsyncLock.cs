@@ -54,8 +54,8 @@ namespace Melnolin.DoseVision2.Devices
             }
             else
             {
-                // Only reached when the depth is already non-zero; nothing shown here raises it
-                // from zero.
+                // Only reached when the depth is already non-zero; ExecuteTaskExclusivelyAsync
+                // raises it from zero.
                 _taskDepth.Value++;
             }
         }
@@ -73,6 +73,7 @@ namespace Melnolin.DoseVision2.Devices
             try
             {
                 await WaitAsync();
+                _taskDepth.Value++;
 
                 // The action is awaited inside the try so the lock is released even when it
                 // throws.
@@ -80,6 +81,7 @@ namespace Melnolin.DoseVision2.Devices
             }
             finally
             {
+                _taskDepth.Value--;
                 Release();
             }
         }
