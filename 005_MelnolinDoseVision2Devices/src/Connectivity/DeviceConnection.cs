@@ -275,7 +275,8 @@ namespace Melnolin.DoseVision2.Devices.Connectivity
 
                             return result;
                         }
-                        catch (Exception ex)
+                        catch (Exception ex) when (!(ex is OperationCanceledException &&
+                                                     cancellationToken.IsCancellationRequested))
                         {
                             // Each failure is kept, so the final exception reports every attempt
                             // and not just the last one.
