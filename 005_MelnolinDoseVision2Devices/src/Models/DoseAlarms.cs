@@ -15,7 +15,28 @@ public sealed class DoseAlarms : IEquatable<DoseAlarms>, System.ComponentModel.I
     /// Serialized as an array under "Alarms". The level properties are JsonIgnore, so each alarm
     /// appears once.
     /// </summary>
-    [JsonProperty("Alarms")] private readonly DoseAlarm[] _alarms = new DoseAlarm[NUMBER_OF_ALARM_LEVELS];
+    private readonly DoseAlarm[] _alarms = new DoseAlarm[NUMBER_OF_ALARM_LEVELS];
+
+    /// <summary>
+    /// Reads copy the deserialized alarms into the fixed slots, so the array keeps its length and
+    /// each new alarm is subscribed under its level's property name.
+    /// </summary>
+    [JsonProperty("Alarms")]
+    private DoseAlarm[] SerializedAlarms
+    {
+        get => _alarms;
+        set
+        {
+            if (value is null) return;
+            for (int x = 0; x < NUMBER_OF_ALARM_LEVELS && x < value.Length; x++)
+            {
+                if (value[x] is null) continue;
+                _alarms[x] = value[x];
+                string name = "AlarmLevel" + (x + 1);
+                value[x].PropertyChanged += (_, _) => OnPropertyChanged(name);
+            }
+        }
+    }
 
     private bool _canResetOnDevice;
 

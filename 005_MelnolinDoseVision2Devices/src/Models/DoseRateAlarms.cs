@@ -11,7 +11,27 @@ public sealed class DoseRateAlarms : IEquatable<DoseRateAlarms>, System.Componen
 {
     private const int NUMBER_OF_ALARM_LEVELS = 4;
 
-    [JsonProperty("Alarms")] private readonly DoseRateAlarm[] _alarms = new DoseRateAlarm[NUMBER_OF_ALARM_LEVELS];
+    private readonly DoseRateAlarm[] _alarms = new DoseRateAlarm[NUMBER_OF_ALARM_LEVELS];
+
+    /// <summary>
+    /// As in DoseAlarms: reads copy the deserialized alarms into the fixed slots and subscribe them.
+    /// </summary>
+    [JsonProperty("Alarms")]
+    private DoseRateAlarm[] SerializedAlarms
+    {
+        get => _alarms;
+        set
+        {
+            if (value is null) return;
+            for (int x = 0; x < NUMBER_OF_ALARM_LEVELS && x < value.Length; x++)
+            {
+                if (value[x] is null) continue;
+                _alarms[x] = value[x];
+                string name = "AlarmLevel" + (x + 1);
+                value[x].PropertyChanged += (_, _) => OnPropertyChanged(name);
+            }
+        }
+    }
 
     private bool _canResetOnDevice;
 
