@@ -40,28 +40,28 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Enums
         /// The four dose rate alarm levels take 0x05 to 0x08, directly after the accumulated dose
         /// levels.
         /// </summary>
-        [Display(Name = "Accumulated Dose Alarm Level 1 (Low Low)",
+        [Display(Name = "Dose Rate Alarm Level 1 (Low Low)",
             Description = "Set the level at which this alarm will be triggered.")]
         DoseRateAlarmLevel1 = 0x05,
 
         /// <summary>
         /// Level 2 of 4 for dose rate.
         /// </summary>
-        [Display(Name = "Accumulated Dose Alarm Level 2 (Low)",
+        [Display(Name = "Dose Rate Alarm Level 2 (Low)",
             Description = "Set the level at which this alarm will be triggered.")]
         DoseRateAlarmLevel2 = 0x06,
 
         /// <summary>
         /// Level 3 of 4 for dose rate.
         /// </summary>
-        [Display(Name = "Accumulated Dose Alarm Level 3 (High)",
+        [Display(Name = "Dose Rate Alarm Level 3 (High)",
             Description = "Set the level at which this alarm will be triggered.")]
         DoseRateAlarmLevel3 = 0x07,
 
         /// <summary>
         /// Level 4 of 4 for dose rate.
         /// </summary>
-        [Display(Name = "Accumulated Dose Alarm Level 4 (High High)",
+        [Display(Name = "Dose Rate Alarm Level 4 (High High)",
             Description = "Set the level at which this alarm will be triggered.")]
         DoseRateAlarmLevel4 = 0x08,
 
