@@ -132,10 +132,9 @@ namespace Melnolin.DoseVision2.Devices.Protocol.TypeSerializers
 
         public static void Serialize<TType>(TType value, Stream stream)
         {
-            // Unlike Deserialize, this branch does not exclude DeviceEventLogEntryType, so that
-            // enum is written with its underlying integer serializer rather than its registered
-            // one.
-            if (typeof(TType).IsEnum == true)
+            // As in Deserialize, event log entry types use their own registered serializer
+            // rather than the underlying integer serializer.
+            if (typeof(TType).IsEnum == true && typeof(TType) != typeof(DeviceEventLogEntryType))
             {
                 var enumType = typeof(TType).GetEnumUnderlyingType();
 

@@ -43,8 +43,8 @@ namespace Melnolin.DoseVision2.Devices.Protocol.TypeSerializers
         }
 
         /// <summary>
-        /// Writes the enum through its underlying integer serializer, even for
-        /// DeviceEventLogEntryType.
+        /// Writes the enum through its underlying integer serializer, except for
+        /// DeviceEventLogEntryType, as ReadEnum reads it.
         /// </summary>
         public static void WriteEnum<T>(this Stream stream, T value)
             where T : Enum
