@@ -31,14 +31,16 @@ namespace Melnolin.DoseVision2.Devices.Protocol.TypeSerializers
                 return;
             }
 
-            // The prefix is the character count cut to one byte, so 300 characters write 44 but
-            // send all 300 bytes. ASCII gives one byte per character, with non-ASCII turned into
+            // The prefix is one byte, so at most 255 bytes are sent and longer strings are cut
+            // to that length. ASCII gives one byte per character, with non-ASCII turned into
             // '?'.
-            stream.WriteByte((byte)value.Length);
-
             byte[] data = Encoding.ASCII.GetBytes(value);
 
-            stream.Write(data, 0, data.Length);
+            int count = Math.Min(data.Length, byte.MaxValue);
+
+            stream.WriteByte((byte)count);
+
+            stream.Write(data, 0, count);
         }
 
         public string DeserializeValue(Stream stream)
