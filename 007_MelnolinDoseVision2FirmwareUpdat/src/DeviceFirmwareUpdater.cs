@@ -246,9 +246,9 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                 byte[] fileBytes = await System.IO.File.ReadAllBytesAsync(file);
                 progress.Report(new DeviceFirmwareUpdaterProgress() { Message = $"Sending update info." });
                 await SendInfo(deviceConnection, fileBytes.Length);
-                // The result of this check is ignored; block transfer starts even if the info
-                // frame was rejected.
-                await IsInfoOk(deviceConnection);
+                // Block transfer starts only if the info frame was accepted.
+                if (!await IsInfoOk(deviceConnection))
+                    throw new IOException("Device rejected the update info.");
                 Int32 BLOCK_SIZE = 8192;
                 Int32 frames;
 
@@ -262,6 +262,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                 }
 
                 progress.Report(new DeviceFirmwareUpdaterProgress() { Message = $"Starting." });
+                int blockRetries = 0;
                 for (int i = 0; i < frames; i++)
                 {
                     progress.Report(new DeviceFirmwareUpdaterProgress() { Message = $"Programming {i + 1} of {frames}", BlockIndex = i, BlockStatus = BlockStatus.Programming });
@@ -305,13 +306,16 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                     if (err == 17 && FRAME_NUM == i)
                     {
                         progress.Report(new DeviceFirmwareUpdaterProgress() { Message = $"DONE {i + 1} of {frames}", BlockIndex = i, BlockStatus = BlockStatus.Complete });
+                        blockRetries = 0;
                     }
                     else
                     {
                         progress.Report(new DeviceFirmwareUpdaterProgress() { Message = $"ERROR!!!!!!  {i + 1} of {frames}" });
 
-                        // Stepping the index back makes the loop resend the same block; there is
-                        // no retry limit, so a block that keeps failing repeats forever.
+                        // Stepping the index back makes the loop resend the same block, up to the
+                        // connection's retry count.
+                        if (blockRetries++ >= deviceConnection.Retries)
+                            throw new IOException($"Block {i + 1} of {frames} was not acknowledged.");
                         i -= 1;
                     }
                 }
@@ -344,11 +348,12 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
 
         /// <summary>
         /// Loops until a sync succeeds: each round sends a reset, waits for the restart, then tries
-        /// to sync for up to 6 seconds. There is no overall time limit.
+        /// to sync for up to 6 seconds. The number of rounds is bounded by the connection's retry count.
         /// </summary>
         static async Task RestartIntoBootloader(IDeviceConnection connection, IProgress<DeviceFirmwareUpdaterProgress> progress)
         {
             progress.Report(new DeviceFirmwareUpdaterProgress() { Message = "Restarting into bootloader mode..." });
+            int rounds = 0;
             while (true)
             {
                 progress.Report(new DeviceFirmwareUpdaterProgress() { Message = "Sending restart command..." });
@@ -368,6 +373,11 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                     }
                 }
                 while (!(stopWatch.Elapsed > TimeSpan.FromSeconds(6)));
+                if (++rounds > connection.Retries)
+                {
+                    progress.Report(new DeviceFirmwareUpdaterProgress() { Message = "Device did not enter bootloader mode." });
+                    throw new TimeoutException("Device did not enter bootloader mode.");
+                }
 
 
 

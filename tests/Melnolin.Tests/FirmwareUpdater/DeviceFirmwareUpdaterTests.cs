@@ -50,6 +50,29 @@ public class DeviceFirmwareUpdaterTests
         }
     }
 
+    [Fact]
+    public async Task UpdateStopsWhenTheDeviceKeepsRejectingABlock()
+    {
+        await using var ped = new PedFixture();
+        await ped.InitializeAsync();
+        ped.Simulator.InBootloader = true;
+        ped.Simulator.RejectBlockOnce = 1;
+        var file = Path.GetTempFileName();
+        try
+        {
+            await File.WriteAllBytesAsync(file, new byte[20000]);
+            var progress = new SynchronousProgress(r => { if (r.Message!.StartsWith("ERROR")) ped.Simulator.RejectBlockOnce = 1; });
+
+            var error = await Assert.ThrowsAsync<IOException>(() => DeviceFirmwareUpdater.Update(ped.Connection, file, progress).WaitAsync(TimeSpan.FromSeconds(30)));
+
+            Assert.Equal("Block 2 of 3 was not acknowledged.", error.Message);
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
     private sealed class SynchronousProgress(Action<DeviceFirmwareUpdaterProgress> report) : IProgress<DeviceFirmwareUpdaterProgress>
     {
         public void Report(DeviceFirmwareUpdaterProgress value) => report(value);
