@@ -27,8 +27,10 @@ namespace Melnolin.Internationalization
                     return LocalizationManager.Instance.GetString(parameter + ":" + key, culture) ?? "";
                 }
 
-                // Non-enum values use the same key shape; a null value throws here because GetType
-                // is called on it.
+                // Non-enum values use the same key shape; a null value has no type name and
+                // shows as an empty string.
+                if (value == null)
+                    return "";
                 var valueKey = $"{value.GetType().Name}_{value}";
                 return LocalizationManager.Instance.GetString(parameter + ":" + valueKey, culture) ?? "";
             }
