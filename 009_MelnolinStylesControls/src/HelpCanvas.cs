@@ -43,6 +43,8 @@ namespace Melnolin.Styles.Controls
         private void SizeChangeRoutedEventHandler(object sender, RoutedEventArgs e)
         {
             // Update the helpmessage position on changes to the canvas so that it stays within the canvas.
+            if (_helpMessage == null)
+                return;
 
             var currentRight = Canvas.GetRight(_helpMessage);
             var currentTop = Canvas.GetTop(_helpMessage);
