@@ -21,6 +21,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
     public static class DeviceFirmwareUpdater
     {
         private const int TIME_TO_RESTART_IN_MILLISECONDS = 3000;
+        private const int BLOCK_SIZE = 8192;
 
         /// <summary>
         /// Treats any exception from the ping as "application not running", so a timeout and a
@@ -53,7 +54,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                 infobytes.Add((byte)0x00);
                 // BitConverter yields little-endian bytes on the usual platforms, so taking
                 // indices 3..0 writes the number big-endian on the wire.
-                byte[] numberBytes = BitConverter.GetBytes((Int32)1);
+                byte[] numberBytes = BitConverter.GetBytes(1);
                 infobytes.Add(numberBytes[3]);
                 infobytes.Add(numberBytes[2]);
                 infobytes.Add(numberBytes[1]);
@@ -71,25 +72,24 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                     crc += (ushort)(infobytes[i]);
                 }
 
-                byte[] crcBytes = BitConverter.GetBytes((ushort)(crc));
+                byte[] crcBytes = BitConverter.GetBytes(crc);
                 infobytes.Add(crcBytes[1]);
                 infobytes.Add(crcBytes[0]);
 
                 deviceConnection.OutputStream.Write(infobytes.ToArray());
                 var output = deviceConnection.InputStream.Read(6);
-                var cmdOutput = output[0];
                 // Reply layout: command byte, then a big-endian 32-bit frame number, then a status
                 // byte.
                 uint frameNumber = (uint)output[1] << 24 | (uint)output[2] << 16 | (uint)output[3] << 8 | (uint)output[4];
-                var err = output[5];
+                var status = output[5];
                 // Status 17 with frame 0 is the only reply taken as an accepted info frame.
-                if (err == 17 && frameNumber == 0)
+                if (status == 17 && frameNumber == 0)
                 {
                    return true;
                 }
                 else
                 {
-                    Console.WriteLine("OH NO ERROR " + err.ToString() + " FRAME NUMBER " + frameNumber.ToString());
+                    Console.WriteLine("OH NO ERROR " + status.ToString() + " FRAME NUMBER " + frameNumber.ToString());
                     return false;
                 }
             }
@@ -170,7 +170,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
             infobytes.Add((byte)0xFD);
             infobytes.Add((byte)0x01);
             infobytes.Add((byte)0x00);
-            byte[] numberBytes = BitConverter.GetBytes((Int32)size);
+            byte[] numberBytes = BitConverter.GetBytes(size);
             infobytes.Add(numberBytes[3]);
             infobytes.Add(numberBytes[2]);
             infobytes.Add(numberBytes[1]);
@@ -185,7 +185,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                 crc += (ushort)(infobytes[i]);
             }
 
-            byte[] crcBytes = BitConverter.GetBytes((ushort)(crc));
+            byte[] crcBytes = BitConverter.GetBytes(crc);
             infobytes.Add(crcBytes[1]);
             infobytes.Add(crcBytes[0]);
 
@@ -214,21 +214,20 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
 
         static async Task<bool> IsInfoOk(IDeviceConnection connection)
         {
-            uint FRAME_NUM;
+            uint frameNumber;
             try
             {
                 var output = connection.InputStream.Read(6);
-                var cmdOutput = output[0];
-                FRAME_NUM = (uint)output[1] << 24 | (uint)output[2] << 16 | (uint)output[3] << 8 | (uint)output[4];
-                byte err = output[5];
-                if (err == 17 && FRAME_NUM == 0)
+                frameNumber = (uint)output[1] << 24 | (uint)output[2] << 16 | (uint)output[3] << 8 | (uint)output[4];
+                byte status = output[5];
+                if (status == 17 && frameNumber == 0)
                 {
                     return true;
                 }
                 else
                 {
 
-                    Console.WriteLine("OH NO ERROR " + err.ToString() + " FRAME NUMBER " + FRAME_NUM.ToString());
+                    Console.WriteLine("OH NO ERROR " + status.ToString() + " FRAME NUMBER " + frameNumber.ToString());
                     return false;
                 }
             }
@@ -249,7 +248,6 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                 // Block transfer starts only if the info frame was accepted.
                 if (!await IsInfoOk(deviceConnection))
                     throw new IOException("Device rejected the update info.");
-                Int32 BLOCK_SIZE = 8192;
                 Int32 frames;
 
                 // Block count rounds up; e.g. 20000 bytes gives 2 full blocks plus one of 3616
@@ -272,38 +270,37 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                     leftOverBytes = fileBytes.Length - bytePos;
                     if (leftOverBytes > BLOCK_SIZE)
                         leftOverBytes = BLOCK_SIZE;
-                    List<byte> infobytes = new List<byte>();
+                    List<byte> blockFrame = new List<byte>();
                     byte[] frameBytes = BitConverter.GetBytes(i);
                     byte[] lengthBytes = BitConverter.GetBytes(leftOverBytes);
                     // Block frame: 0xDF, big-endian block index, big-endian payload length,
                     // payload, then the 16-bit sum of the payload bytes only.
-                    byte[] bTemp0 = new byte[] { 0xDF, frameBytes[3], frameBytes[2], frameBytes[1], frameBytes[0], lengthBytes[3], lengthBytes[2], lengthBytes[1], lengthBytes[0] };
-                    if (bTemp0 != null)
-                        infobytes.AddRange(bTemp0);
+                    byte[] blockHeader = new byte[] { 0xDF, frameBytes[3], frameBytes[2], frameBytes[1], frameBytes[0], lengthBytes[3], lengthBytes[2], lengthBytes[1], lengthBytes[0] };
+                    if (blockHeader != null)
+                        blockFrame.AddRange(blockHeader);
                     ushort crc = 0;
                     for (int j = 0; j < leftOverBytes; j++)
                     {
-                        infobytes.Add(fileBytes[bytePos + j]);
+                        blockFrame.Add(fileBytes[bytePos + j]);
                         crc += (ushort)(fileBytes[bytePos + j]);
                     }
 
-                    byte[] crcBytes = BitConverter.GetBytes((ushort)(crc));
-                    infobytes.Add(crcBytes[1]);
-                    infobytes.Add(crcBytes[0]);
+                    byte[] crcBytes = BitConverter.GetBytes(crc);
+                    blockFrame.Add(crcBytes[1]);
+                    blockFrame.Add(crcBytes[0]);
 
-                    await WriteBytes(deviceConnection, infobytes);
+                    await WriteBytes(deviceConnection, blockFrame);
 
                     // Short pause gives the device time to program the block before its
                     // acknowledgement is read.
                     await Task.Delay(100);
                     var output = deviceConnection.InputStream.Read(6);
-                    var cmdOutput = output[0];
-                    uint FRAME_NUM = (uint)output[1] << 24 | (uint)output[2] << 16 | (uint)output[3] << 8 | (uint)output[4];
-                    var err = output[5];
+                    uint frameNumber = (uint)output[1] << 24 | (uint)output[2] << 16 | (uint)output[3] << 8 | (uint)output[4];
+                    var status = output[5];
 
                     // A block counts as written only when the device acknowledges with status 17
                     // and echoes this block's index.
-                    if (err == 17 && FRAME_NUM == i)
+                    if (status == 17 && frameNumber == i)
                     {
                         progress.Report(new DeviceFirmwareUpdaterProgress() { Message = $"DONE {i + 1} of {frames}", BlockIndex = i, BlockStatus = BlockStatus.Complete });
                         blockRetries = 0;
@@ -393,11 +390,11 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
         /// Uses the same 8192-byte block size and rounding as Bootload, so the count matches the
         /// number of progress blocks.
         /// </summary>
-        public static int CalculateBlocks(string ofdFileName)
+        public static int CalculateBlocks(string file)
         {
-            byte[] fileBytes = File.ReadAllBytes(ofdFileName);
-            int blocks = fileBytes.Length / 8192;
-            if (fileBytes.Length % 8192 != 0)
+            byte[] fileBytes = File.ReadAllBytes(file);
+            int blocks = fileBytes.Length / BLOCK_SIZE;
+            if (fileBytes.Length % BLOCK_SIZE != 0)
             {
                 blocks++;
             }

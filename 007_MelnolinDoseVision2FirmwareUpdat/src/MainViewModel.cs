@@ -20,7 +20,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
 {
     public sealed class MainViewModel : INotifyPropertyChanged
     {
-        private SerialDeviceDescriptor _serialPortName;
+        private SerialDeviceDescriptor _serialDeviceDescriptor;
         private IDeviceConnection? _deviceConnection;
         private bool _isConnected;
         private bool _isExecuting;
@@ -86,7 +86,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
         {
             Connect = new RelayCommand(ExecuteConnect, CanExecuteConnect);
             Disconnect = new RelayCommand(ExecuteDisconnect, CanExecuteDisconnect);
-            Browse = new RelayCommand(Execute);
+            Browse = new RelayCommand(ExecuteBrowse);
             Update = new AsyncRelayCommand(ExecuteUpdate)
             {
                 ExecuteOnThreadPool = true
@@ -192,7 +192,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
         {
             // At least one ping is always sent, since the elapsed time is checked after each
             // attempt. A slow failing ping can push the total wait past 10000 ms.
-            var s = Stopwatch.StartNew();
+            var stopwatch = Stopwatch.StartNew();
             do
             {
                 try
@@ -204,7 +204,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
                 {
                     // ignored
                 }
-            } while (s.ElapsedMilliseconds <= 10000);
+            } while (stopwatch.ElapsedMilliseconds <= 10000);
         }
 
         public string? Message
@@ -229,7 +229,7 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
             }
         }
 
-        private void Execute(object? obj)
+        private void ExecuteBrowse(object? obj)
         {
             var dlg = new OpenFileDialog()
             {
@@ -335,12 +335,12 @@ namespace Melnolin.DoseVision2.FirmwareUpdater
 
         public SerialDeviceDescriptor SerialDeviceDescriptor
         {
-            get => _serialPortName;
+            get => _serialDeviceDescriptor;
             // This setter raises a change notification every time, even for the same value. A
             // plain Usb device leaves UseNFC as it was.
             set
             {
-                _serialPortName = value;
+                _serialDeviceDescriptor = value;
                 OnPropertyChanged();
                 if (value is not null)
                 {
