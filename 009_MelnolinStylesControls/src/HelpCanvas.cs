@@ -30,9 +30,9 @@ namespace Melnolin.Styles.Controls
 
         public HelpCanvas()
         {
-            AddHandler(Thumb.DragDeltaEvent, new RoutedEventHandler(RoutedEventHandler));
-            AddHandler(HelpButton.TapEvent, new RoutedEventHandler(RoutedEventHandler2));
-            AddHandler(HelpMessage.CloseEvent, new RoutedEventHandler(RoutedEventHandler3));
+            AddHandler(Thumb.DragDeltaEvent, new RoutedEventHandler(DragDeltaRoutedEventHandler));
+            AddHandler(HelpButton.TapEvent, new RoutedEventHandler(HelpButtonTapRoutedEventHandler));
+            AddHandler(HelpMessage.CloseEvent, new RoutedEventHandler(HelpMessageCloseRoutedEventHandler));
             AddHandler(SizeChangedEvent, new RoutedEventHandler(SizeChangeRoutedEventHandler));
         }
 
@@ -60,7 +60,7 @@ namespace Melnolin.Styles.Controls
 
         }
 
-        private void RoutedEventHandler3(object sender, RoutedEventArgs e)
+        private void HelpMessageCloseRoutedEventHandler(object sender, RoutedEventArgs e)
         {
             HelpMessageVisibility = Visibility.Collapsed;
         }
@@ -96,7 +96,7 @@ namespace Melnolin.Styles.Controls
             set { SetValue(HelpCommandTitleProperty, value); }
         }
 
-        private void RoutedEventHandler2(object sender, RoutedEventArgs e)
+        private void HelpButtonTapRoutedEventHandler(object sender, RoutedEventArgs e)
         {
             var args = e as HelpEventArgs;
 
@@ -112,14 +112,14 @@ namespace Melnolin.Styles.Controls
             HelpMessageVisibility = Visibility.Visible;
         }
 
-        private void RoutedEventHandler(object sender, RoutedEventArgs e)
+        private void DragDeltaRoutedEventHandler(object sender, RoutedEventArgs e)
         {
-            var originalSrouce = e.OriginalSource as FrameworkElement;
+            var originalSource = e.OriginalSource as FrameworkElement;
 
             // Only drags whose source element is named "Thumb" move the panel, so other thumbs
             // inside the content (such as scrollbars) leave it in place. A source that is not a
             // FrameworkElement still gets through.
-            if (originalSrouce != null && originalSrouce.Name != "Thumb") return;
+            if (originalSource != null && originalSource.Name != "Thumb") return;
 
             var args = e as DragDeltaEventArgs;
             if (args != null)
@@ -144,29 +144,29 @@ namespace Melnolin.Styles.Controls
             }
         }
 
-        private double CoerceTop(double verticalChange)
+        private double CoerceTop(double top)
         {
             // Same rule for Top. If the panel is taller than the canvas, the negative maximum is
             // returned.
             var maxHeight = ActualHeight - _helpMessage.ActualHeight;
-            if (verticalChange < 0)
+            if (top < 0)
                 return 0;
-            if (verticalChange > maxHeight)
+            if (top > maxHeight)
                 return maxHeight;
-            return verticalChange;
+            return top;
         }
 
-        private double CoerceRight(double horizontalChange)
+        private double CoerceRight(double right)
         {
             // Keeps Right between 0 and the free width. Example: canvas 500, panel 200 gives
             // 0..300. If the panel is wider than the canvas, the maximum is negative and that
             // negative value is returned.
             var maxWidth = ActualWidth - _helpMessage.ActualWidth;
-            if (horizontalChange < 0)
+            if (right < 0)
                 return 0;
-            if (horizontalChange > maxWidth)
+            if (right > maxWidth)
                 return maxWidth;
-            return horizontalChange;
+            return right;
         }
 
         public override void OnApplyTemplate()
