@@ -18,10 +18,9 @@ namespace Melnolin.Internationalization
             {
                 if (value is Enum enumValue)
                 {
-                    var enumType = enumValue.GetType();
                     // For a Color.Red value this gives "Color_Red", and with Key "App:Strings" the
                     // lookup is "App:Strings:Color_Red".
-                    var key = $"{enumType.Name}_{value}";
+                    var key = $"{enumValue.GetType().Name}_{value}";
                     // A null lookup result, as under ReturnNull, becomes an empty string so the
                     // target never receives null.
                     return LocalizationManager.Instance.GetString(parameter + ":" + key, culture) ?? "";
