@@ -160,7 +160,7 @@ public sealed partial class PedSimulator : IDisposable
     private void Serve(Stream stream)
     {
         var checksumStream = new ChecksumStream(stream);
-        var commandNumber = (byte)checksumStream.ReadUInt8();
+        var commandNumber = checksumStream.ReadUInt8();
 
         if (ServeBootloader(stream, commandNumber))
             return;
