@@ -115,7 +115,7 @@ namespace Melnolin.DoseVision2.Application.OpenApi
         {
             // The periodic loop is started without being awaited, and its first pass comes ten
             // minutes from now. The task returned here is the immediate first sync.
-            _ = Task.Run(SynchronisationTime);
+            _ = Task.Run(SynchronisePeriodically);
             return Task.Run(() => Synchronise(cancellationToken), cancellationToken);
         }
 
@@ -165,7 +165,7 @@ namespace Melnolin.DoseVision2.Application.OpenApi
 
         public event EventHandler? RunningChanged;
 
-        private async Task SynchronisationTime()
+        private async Task SynchronisePeriodically()
         {
             while (true)
             {

@@ -2,13 +2,13 @@ namespace Melnolin.DoseVision2.Application.OpenApi;
 
 public sealed class DoseVisionApi : IDoseVisionApi
 {
-    private readonly IDoseVisionEnvironmentManager _openApiClientOptions;
+    private readonly IDoseVisionEnvironmentManager _environmentManager;
 
-    public DoseVisionApi(IDoseVisionEnvironmentManager openApiClientOptions)
+    public DoseVisionApi(IDoseVisionEnvironmentManager environmentManager)
     {
         // The address is read on every use, so an environment switch takes effect at once.
-        _openApiClientOptions = openApiClientOptions;
+        _environmentManager = environmentManager;
     }
 
-    public string Url => _openApiClientOptions.BaseUrl;
+    public string Url => _environmentManager.BaseUrl;
 }

@@ -23,7 +23,7 @@ namespace Melnolin.DoseVision2.Application.Services
             {
                 // A fresh buffer per reference keeps the records of one block separate from the
                 // next.
-                List<DoseBlockRecordExportDetails> doseBlockRecordsExportDetailsAsync = new();
+                List<DoseBlockRecordExportDetails> doseBlockRecordsExportDetails = new();
                 switch (dataBlockExportReference.DataBlockType)
                 {
                     case DataBlockType.Ring:
@@ -31,11 +31,11 @@ namespace Melnolin.DoseVision2.Application.Services
                         // Each block is read fully into a list before any record is yielded. This
                         // means the database context is disposed before the caller sees the
                         // records, and the token is only checked while the list is filled.
-                        doseBlockRecordsExportDetailsAsync.AddRange(await FetchPersonalDoseBlockRecordsForDataExportAsync(dataBlockExportReference).ToListAsync(cancellationToken));
+                        doseBlockRecordsExportDetails.AddRange(await FetchPersonalDoseBlockRecordsForDataExportAsync(dataBlockExportReference).ToListAsync(cancellationToken));
                         break;
                     case DataBlockType.Survey:
                         // Survey blocks currently yield no records.
-                        doseBlockRecordsExportDetailsAsync.AddRange(await FetchSurveyDoseBlockRecordsExportDetailsAsync(dataBlockExportReference).ToListAsync(cancellationToken));
+                        doseBlockRecordsExportDetails.AddRange(await FetchSurveyDoseBlockRecordsExportDetailsAsync(dataBlockExportReference).ToListAsync(cancellationToken));
                         break;
                     // Block types that are not listed contribute nothing and raise no error.
                     default:
@@ -43,7 +43,7 @@ namespace Melnolin.DoseVision2.Application.Services
                 }
 
 
-                foreach (DoseBlockRecordExportDetails doseBlockRecordsExportDetail in doseBlockRecordsExportDetailsAsync)
+                foreach (DoseBlockRecordExportDetails doseBlockRecordsExportDetail in doseBlockRecordsExportDetails)
                 {
                     yield return doseBlockRecordsExportDetail;
                 }

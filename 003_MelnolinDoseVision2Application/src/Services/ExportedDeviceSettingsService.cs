@@ -73,11 +73,11 @@ namespace Melnolin.DoseVision2.Application.Services
                 // The query streams from the database while the caller iterates; the context stays
                 // open until the caller finishes or disposes the enumerator, so a caller that
                 // stops early should still dispose it.
-                foreach (var device in dbContext.PedDeviceSettingsStore)
+                foreach (var storedSettings in dbContext.PedDeviceSettingsStore)
                 {
                     // Each entity is copied into a model, so callers never hold tracked entities
                     // from a context that is disposed after iteration.
-                    yield return new ExportedDeviceSettings(device.Id, device.Name, device.Description, device.Settings);
+                    yield return new ExportedDeviceSettings(storedSettings.Id, storedSettings.Name, storedSettings.Description, storedSettings.Settings);
                 }
             }
         }

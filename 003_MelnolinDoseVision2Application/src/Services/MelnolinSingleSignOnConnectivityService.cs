@@ -15,7 +15,7 @@ public sealed class MelnolinSingleSignOnConnectivityService : IMelnolinSingleSig
 
     private readonly IHttpClientAbstraction _httpClient;
     private readonly IDoseVisionUserManager _userManager;
-    private readonly IDoseVisionEnvironmentManager _options;
+    private readonly IDoseVisionEnvironmentManager _environmentManager;
 
     private CloudConnectivityStatus _lastKnownStatus;
     /// <summary>
@@ -30,12 +30,12 @@ public sealed class MelnolinSingleSignOnConnectivityService : IMelnolinSingleSig
     private readonly SemaphoreSlim
         semaphore = new(1);
     public MelnolinSingleSignOnConnectivityService(IHttpClientAbstraction httpClient,
-        IDoseVisionEnvironmentManager openApiClientOptions,
+        IDoseVisionEnvironmentManager environmentManager,
         IDoseVisionUserManager userManager)
     {
         _httpClient = httpClient;
         _userManager = userManager;
-        _options = openApiClientOptions;
+        _environmentManager = environmentManager;
     }
 
     /// <summary>
@@ -54,7 +54,7 @@ public sealed class MelnolinSingleSignOnConnectivityService : IMelnolinSingleSig
         {
             try
             {
-                LastKnownStatus = (await _httpClient.GetAsync(_options.BaseUrl).ConfigureAwait(false)).IsSuccessStatusCode
+                LastKnownStatus = (await _httpClient.GetAsync(_environmentManager.BaseUrl).ConfigureAwait(false)).IsSuccessStatusCode
                     ? CloudConnectivityStatus.Available
                     : CloudConnectivityStatus.Unauthorized;
             }

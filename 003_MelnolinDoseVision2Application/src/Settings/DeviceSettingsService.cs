@@ -499,16 +499,16 @@ public class DeviceSettingsService : IDeviceSettingsService
         var deviceDoseUnit = settings.DoseUnitBase;
         // Any nonzero DoseUnitBase is sent as 1 and zero as 0. For example, a value of 2 goes out
         // as 1 while device.Settings keeps 2.
-        var de = (uint)(deviceDoseUnit != 0 ? 1 : 0);
-        await pedDevice.Connection.WriteDeviceSetting(DeviceSetting.DoseDisplayUnit, de, cancellationToken);
+        var doseDisplayUnit = (uint)(deviceDoseUnit != 0 ? 1 : 0);
+        await pedDevice.Connection.WriteDeviceSetting(DeviceSetting.DoseDisplayUnit, doseDisplayUnit, cancellationToken);
         // Recorded before the verbose flag is written, so a failure on that write leaves the unit
         // updated but the flag at its old value.
         pedDevice.Settings.DoseUnitBase = deviceDoseUnit;
 
         var verboseUnits = settings.VerboseDisplayUnits;
-        var vu = (uint)(verboseUnits ? 1 : 0);
+        var verboseUnitsValue = (uint)(verboseUnits ? 1 : 0);
         await pedDevice.Connection
-            .WriteDeviceSetting(DeviceSetting.VerboseUnits, vu, cancellationToken)
+            .WriteDeviceSetting(DeviceSetting.VerboseUnits, verboseUnitsValue, cancellationToken)
             .ConfigureAwait(false);
         pedDevice.Settings.VerboseDisplayUnits = verboseUnits;
     }
@@ -526,8 +526,8 @@ public class DeviceSettingsService : IDeviceSettingsService
     {
         // The flags value is cast directly, so every bit set in OperatingFeatures goes to the
         // device.
-        var ot = (uint)settings.OperatingFeatures;
-        await pedDevice.Connection.WriteDeviceSetting(DeviceSetting.OperatingFeatures, ot, cancellationToken);
+        var operatingFeatures = (uint)settings.OperatingFeatures;
+        await pedDevice.Connection.WriteDeviceSetting(DeviceSetting.OperatingFeatures, operatingFeatures, cancellationToken);
         pedDevice.Settings.OperatingFeatures = settings.OperatingFeatures;
     }
 
@@ -604,11 +604,11 @@ public class DeviceSettingsService : IDeviceSettingsService
         pedDevice.Settings.DoseUnitBase = await pedDevice.Connection
             .ReadDoseUnitBase(cancellationToken).ConfigureAwait(false);
 
-        var du = await pedDevice.Connection
+        var verboseUnits = await pedDevice.Connection
             .ReadDeviceSetting(DeviceSetting.VerboseUnits, cancellationToken);
 
         // Any nonzero value means verbose units.
-        pedDevice.Settings.VerboseDisplayUnits = (du != 0);
+        pedDevice.Settings.VerboseDisplayUnits = (verboseUnits != 0);
     }
 
     private static async Task ReadOperatingModeAsync(PedDevice pedDevice, CancellationToken cancellationToken = default)

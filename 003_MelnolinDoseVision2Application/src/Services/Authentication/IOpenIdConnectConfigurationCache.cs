@@ -13,7 +13,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         /// <summary>
         /// Stores the discovery document so that startup can skip the discovery request.
         /// </summary>
-        Task Cache(OpenIdConnectConfiguration openIdConnectClientConfiguration, CancellationToken cancellationToken = default);
+        Task Cache(OpenIdConnectConfiguration openIdConnectConfiguration, CancellationToken cancellationToken = default);
 
         Task Clear(CancellationToken cancellationToken = default);
 

@@ -100,14 +100,14 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
 
         private async Task EnsureUserIsOnboarded(OpenIdConnectToken token, CancellationToken cancellationToken)
         {
-            IOpenApiClient _openApiClient = _openApiClientFactory.Create(true, token.AccessToken);
+            IOpenApiClient openApiClient = _openApiClientFactory.Create(true, token.AccessToken);
 
             while (true)
             {
                 try
                 {
-                    var dvUser = await _openApiClient.GetCurrentUserProfileAsync(cancellationToken).ConfigureAwait(false);
-                    if (dvUser.IsActive)
+                    var userProfile = await openApiClient.GetCurrentUserProfileAsync(cancellationToken).ConfigureAwait(false);
+                    if (userProfile.IsActive)
                     {
                         break;
                     }

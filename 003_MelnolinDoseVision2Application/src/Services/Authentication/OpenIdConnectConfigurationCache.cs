@@ -32,7 +32,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         /// Same read, modify, write as the settings cache. Only the metadata part and its CachedOn
         /// are replaced.
         /// </summary>
-        public async Task Cache(OpenIdConnectConfiguration openIdConnectClientConfiguration,
+        public async Task Cache(OpenIdConnectConfiguration openIdConnectConfiguration,
             CancellationToken cancellationToken = default)
         {
             var state = await _authenticationStateStore
@@ -40,7 +40,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
                 .ConfigureAwait(false) ?? new OpenIdConnectAuthenticationState();
             state.OpenIdConnectConfiguration = new CachedAuthenticationData<OpenIdConnectConfiguration>
             {
-                Data = openIdConnectClientConfiguration,
+                Data = openIdConnectConfiguration,
                 CachedOn = _openIdConnectClock.Now
             };
             await _authenticationStateStore.Set(state, cancellationToken).ConfigureAwait(false);

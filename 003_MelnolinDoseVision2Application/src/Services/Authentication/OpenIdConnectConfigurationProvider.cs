@@ -35,12 +35,12 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         /// </summary>
         public async Task<OpenIdConnectConfiguration> Get(CancellationToken cancellationToken = default)
         {
-            var cachedOpenIdClientConfiguration = await _openIdConnectConfigurationCache
+            var cachedOpenIdConnectConfiguration = await _openIdConnectConfigurationCache
                 .Restore(cancellationToken)
                 .ConfigureAwait(false);
-            if (cachedOpenIdClientConfiguration is not null)
+            if (cachedOpenIdConnectConfiguration is not null)
             {
-                return cachedOpenIdClientConfiguration;
+                return cachedOpenIdConnectConfiguration;
             }
 
             var openIdClientConfiguration = await _openIdConnectClientConfigurationProvider

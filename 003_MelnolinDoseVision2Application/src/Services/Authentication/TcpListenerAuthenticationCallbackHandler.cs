@@ -34,12 +34,12 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         /// <inheritdoc cref="IAuthenticationCallbackHandler.CallbackAddress"/>
         public string CallbackAddress { get; }
 
-        private string GetQueryString(string htmlRequest)
+        private string GetQueryString(string httpRequest)
         {
             // This takes the request target from the first request line. For example, "GET
             // /?code=a&state=b HTTP/1.1" gives "?code=a&state=b". It assumes lines end in
             // Environment.NewLine and that a second space-separated part exists.
-            var queryString = htmlRequest
+            var queryString = httpRequest
                 .Split(new[] {Environment.NewLine}, StringSplitOptions.RemoveEmptyEntries)[0]
                 .Split(' ')[1]
                 .TrimStart('/');
@@ -47,7 +47,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
             return queryString;
         }
         
-        private async Task<string> GetHtmlRequest(Stream stream, CancellationToken cancellationToken = default)
+        private async Task<string> GetHttpRequest(Stream stream, CancellationToken cancellationToken = default)
         {
             // Only one read is made into a 10,240-byte buffer, so a request longer than that, or
             // split across packets, is cut short.
@@ -57,9 +57,9 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
             return message;
         }
 
-        private AuthenticationCodeResult GetAuthenticationCodeResult(string htmlRequest)
+        private AuthenticationCodeResult GetAuthenticationCodeResult(string httpRequest)
         {
-            var queryString = GetQueryString(htmlRequest);
+            var queryString = GetQueryString(httpRequest);
             var query = HttpUtility.ParseQueryString(queryString);
             // A missing parameter comes back as null and is passed through as-is despite the
             // non-null assertion.
@@ -82,13 +82,13 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
             using var tcpClient = await _tcpListener.AcceptTcpClientAsync(cancellationToken).ConfigureAwait(false);
             
             await using var stream = tcpClient.GetStream();
-            var htmlRequest = await GetHtmlRequest(stream, cancellationToken).ConfigureAwait(false);
-            if (string.IsNullOrWhiteSpace(htmlRequest))
+            var httpRequest = await GetHttpRequest(stream, cancellationToken).ConfigureAwait(false);
+            if (string.IsNullOrWhiteSpace(httpRequest))
             {
                 tcpClient.Dispose();
                 return await WaitForCallback(tokenExchangeCallback, cancellationToken).ConfigureAwait(false);
             }
-            var authenticationCodeResult = GetAuthenticationCodeResult(htmlRequest);
+            var authenticationCodeResult = GetAuthenticationCodeResult(httpRequest);
             var token = await tokenExchangeCallback.Invoke(authenticationCodeResult, cancellationToken).ConfigureAwait(false);
             // The browser gets its response only after the code exchange finishes, so the page can
             // reflect the resulting token.

@@ -24,11 +24,11 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         {
             // Port 0 lets the system pick a free port. Binding to loopback keeps the listener off
             // other network interfaces.
-            var httpListener = new TcpListener(IPAddress.Loopback, 0);
+            var tcpListener = new TcpListener(IPAddress.Loopback, 0);
             // The listener must be started before the handler is constructed, since its
             // constructor reads the assigned port from LocalEndpoint.
-            httpListener.Start();
-            var callbackHandler = new TcpListenerAuthenticationCallbackHandler(httpListener, _httpResponseGenerator);
+            tcpListener.Start();
+            var callbackHandler = new TcpListenerAuthenticationCallbackHandler(tcpListener, _httpResponseGenerator);
 
             return callbackHandler;
         }

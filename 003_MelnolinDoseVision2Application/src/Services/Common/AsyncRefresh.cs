@@ -38,11 +38,11 @@ public sealed class AsyncRefresh<TParameter> : IDisposable
             // Cancel the previous run before replacing its source so its callback sees
             // cancellation.
             _refreshCancellationTokenSource?.Cancel();
-            var cts = _refreshCancellationTokenSource;
-            var ctsToken = cts?.Token ?? CancellationToken.None;
+            var previousCancellationTokenSource = _refreshCancellationTokenSource;
+            var previousToken = previousCancellationTokenSource?.Token ?? CancellationToken.None;
             // The previous caller's task ends as cancelled even if its callback would still
             // finish; the later TrySetResult then has no effect.
-            _refreshTaskCompletionSource?.TrySetCanceled(ctsToken);
+            _refreshTaskCompletionSource?.TrySetCanceled(previousToken);
             // Linked to the caller's token, so either the caller or a newer refresh can cancel
             // this run.
             _refreshCancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
@@ -51,28 +51,28 @@ public sealed class AsyncRefresh<TParameter> : IDisposable
             // The task we return is the refresh task completion which will be cancelled once a new refresh is called after this call.
             var refreshTcs = _refreshTaskCompletionSource;
             var refreshToken = _refreshCancellationTokenSource.Token;
-            _ = Task.Run(() => Action(parameter, refreshTcs, refreshToken).ConfigureAwait(false), CancellationToken.None).ConfigureAwait(false);
+            _ = Task.Run(() => RunCallback(parameter, refreshTcs, refreshToken).ConfigureAwait(false), CancellationToken.None).ConfigureAwait(false);
             // The old source is disposed only after its token has been captured and passed to the
             // old completion.
-            cts?.Dispose();
+            previousCancellationTokenSource?.Dispose();
             return _refreshTaskCompletionSource.Task;
         }
     }
 
-    private async Task Action(TParameter parameter, TaskCompletionSource tsc, CancellationToken cancellationToken = default)
+    private async Task RunCallback(TParameter parameter, TaskCompletionSource taskCompletionSource, CancellationToken cancellationToken = default)
     {
         try
         {
             await _callback.Invoke(parameter, cancellationToken);
-            tsc.TrySetResult();
+            taskCompletionSource.TrySetResult();
         }
         catch (TaskCanceledException)
         {
-            tsc.TrySetCanceled(cancellationToken);
+            taskCompletionSource.TrySetCanceled(cancellationToken);
         }
         catch (Exception ex)
         {
-            tsc.TrySetException(ex);
+            taskCompletionSource.TrySetException(ex);
             // The rethrow ends in the unobserved background task; callers see the failure through
             // the completion task.
             throw;
