@@ -16,28 +16,28 @@ namespace Melnolin.ApplicationFeedback.ClientCore
             serviceCollection.AddSingleton<IApplicationFeedbackSdk>(ClientFactory);
         }
 
-        private static IApplicationFeedbackSdk ClientFactory(IServiceProvider arg)
+        private static IApplicationFeedbackSdk ClientFactory(IServiceProvider serviceProvider)
         {
-            var factory = arg.GetService<AppliationFeedbackClientFactory>();
+            var factory = serviceProvider.GetService<AppliationFeedbackClientFactory>();
             return factory.CreateAppliationFeedbackClient();
         }
 
-        private static ApplicationFeedbackClientOptions OptionsFactory(IServiceProvider arg)
+        private static ApplicationFeedbackClientOptions OptionsFactory(IServiceProvider serviceProvider)
         {
             // Start from defaults so any key that is absent or fails to parse keeps its default:
             // the built-in endpoint, or Guid.Empty for id and secret.
             var options = new ApplicationFeedbackClientOptions();
 
-            var configuration = arg.GetService<IConfiguration>();
+            var configuration = serviceProvider.GetService<IConfiguration>();
             // With no IConfiguration registered, configuration is null and the defaults are
             // returned unchanged.
             var section = configuration?.GetSection(ApplicationFeedbackClientOptions.DEFAULT_CONFIGURATION_SECTION_NAME);
             if (section is object)
             {
-                var applicationFeedbak_apiEndPoint = section["ApiEndPoint"];
+                var apiEndPoint = section["ApiEndPoint"];
                 // RelativeOrAbsolute also accepts a relative value such as "api/v1/", which then
                 // replaces the absolute default.
-                if (Uri.TryCreate(applicationFeedbak_apiEndPoint, UriKind.RelativeOrAbsolute, out Uri endPointUri))
+                if (Uri.TryCreate(apiEndPoint, UriKind.RelativeOrAbsolute, out Uri endPointUri))
                 {
                     options.ApiEndPoint = endPointUri;
                 }
