@@ -120,7 +120,7 @@ public class DeviceRegistrationService : IDeviceRegistrationService
             {
                 response = true;
 
-                _telemetry.TrackEvent("Device Registered", new Dictionary<string, string>
+                _telemetry.TrackEvent(WellKnownTelemetryEventNames.DEVICE_REGISTERED, new Dictionary<string, string>
                 {
                     {"Device Serial Number", $"{device.SerialNumber}"},
                     {"Total Devices", $"{_deviceManager.Devices.Count}"},
@@ -172,7 +172,7 @@ public class DeviceRegistrationService : IDeviceRegistrationService
             {
                 response = true;
 
-                _telemetry.TrackEvent("Device Deregistered", new Dictionary<string, string>
+                _telemetry.TrackEvent(WellKnownTelemetryEventNames.DEVICE_DEREGISTERED, new Dictionary<string, string>
                 {
                     { "Device Serial Number", $"{device.SerialNumber}" },
                     { "Total Devices", $"{_deviceManager.Devices.Count}" },

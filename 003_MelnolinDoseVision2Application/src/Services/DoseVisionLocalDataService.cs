@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using Melnolin.DoseVision2.Application.Models;
 using Melnolin.DoseVision2.DataAccessLayer;
 using Melnolin.DoseVision2.Devices.DataBlocks;
+using Melnolin.DoseVision2.Devices.Protocol.ExtensionMethods;
 
 namespace Melnolin.DoseVision2.Application.Services
 {
@@ -80,7 +81,7 @@ namespace Melnolin.DoseVision2.Application.Services
                             PedSerialNumber: item.DoseSession.SerialNumber,
                             DataBlockType: dataBlockExportReference.DataBlockType,
                             TaskName: null,
-                            TimeStampUtc: new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(item.Timestamp),
+                            TimeStampUtc: item.Timestamp.ToDateTime(),
                             UtcOffset: Melnolin.DoseVision2.Devices.Enums.UtcOffset.UTC,
                             Dose: item.Dose,
                             DoseUnit: Melnolin.DoseVision2.Devices.Enums.DoseUnit.MICROSIEVERT,
