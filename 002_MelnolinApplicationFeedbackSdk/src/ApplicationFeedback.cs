@@ -41,8 +41,7 @@ namespace Melnolin.ApplicationFeedback.Sdk
 
             // Each call gets a new client over the shared handler, so every instance keeps its own
             // endpoint.
-            var instance = CreateSdkInstance(applicationId, applicationSecret, apiEndpointBase, DefaultHttpClient);
-            return instance;
+            return CreateSdkInstance(applicationId, applicationSecret, apiEndpointBase, DefaultHttpClient);
         }
 
         /// <summary>       
@@ -71,8 +70,7 @@ namespace Melnolin.ApplicationFeedback.Sdk
             // Request paths are relative ("./sdk/..."), so the base must end with a slash or its
             // last segment is dropped when they are resolved.
             httpClient.BaseAddress = apiEndpointBase;
-            var instance = new Internal.ApplicationFeedbackSdk(applicationId, applicationSecret, httpClient);
-            return instance;
+            return new Internal.ApplicationFeedbackSdk(applicationId, applicationSecret, httpClient);
         }
 
         /// <summary>

@@ -68,8 +68,7 @@ public sealed class DoseVisionUserManager : IDoseVisionUserManager, IAsyncInitia
     public async Task InitialiseAsync(CancellationToken cancellationToken = default)
     {
         _logger.LogTrace("User manager initialising.");
-        var current = await _doseVisionUserStore.Get(cancellationToken).ConfigureAwait(false);
-        CurrentUser = current;
+        CurrentUser = await _doseVisionUserStore.Get(cancellationToken).ConfigureAwait(false);
         _asynchronousEventManager.Raise(this, new RequestSynchronisationEventArgs());
     }
 

@@ -49,8 +49,7 @@ namespace Melnolin.DoseVision2.Application.Settings
                 // reading, including malformed JSON, is swallowed and also yields defaults.
                 // Nothing here rewrites or reports the broken file, so it stays until the next
                 // save.
-                var settings = File.Exists(_path) ? JsonObjectSerializer.DeserializeFromJsonFile(_path, CreateDefaultInstance) : CreateDefaultInstance();
-                return settings;
+                return File.Exists(_path) ? JsonObjectSerializer.DeserializeFromJsonFile(_path, CreateDefaultInstance) : CreateDefaultInstance();
             }
             catch
             {

@@ -70,8 +70,7 @@ public class DeviceService : MasterDetail<PedDevice>, IDeviceService
                 return device;
             }
 
-            var anyState = _pedDevices.FirstOrDefault(pedDevice => pedDevice.SerialNumber == serialNumber);
-            return anyState;
+            return _pedDevices.FirstOrDefault(pedDevice => pedDevice.SerialNumber == serialNumber);
         }
     }
 

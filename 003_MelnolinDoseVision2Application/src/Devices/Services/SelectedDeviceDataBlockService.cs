@@ -74,9 +74,7 @@ public sealed class SelectedDeviceDataBlockService : MasterDetailSelectedItemDat
             var enumerable = _dbContextFactory.Create()
                 .GetAllDataBlocksForDevice(selectedItem.SerialNumber, cancellationToken);
 
-            var dataBlocks = await enumerable.ToListAsync(cancellationToken).ConfigureAwait(false);
-
-            DataBlocks = dataBlocks;
+            DataBlocks = await enumerable.ToListAsync(cancellationToken).ConfigureAwait(false);
         }
         catch (Exception)
         {

@@ -19,8 +19,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
             CancellationToken cancellationToken = default)
         {
             IOpenApiClient openApiClient = _openApiClientFactory.Create(false, null);
-            UserProfile response = await openApiClient.SyncClientGetCurrentUserProfileAsync(cancellationToken).ConfigureAwait(false);
-            return response;
+            return await openApiClient.SyncClientGetCurrentUserProfileAsync(cancellationToken).ConfigureAwait(false);
         }
 
         private readonly IOpenApiClientFactory _openApiClientFactory;

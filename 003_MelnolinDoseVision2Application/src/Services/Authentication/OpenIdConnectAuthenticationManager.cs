@@ -76,8 +76,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
         private IReadOnlyCollection<Claim> GetClaimsFromJwtToken(string jwtToken)
         {
             var jwtSecurityToken = new JwtSecurityTokenHandler().ReadJwtToken(jwtToken);
-            var claims = jwtSecurityToken.Claims.ToArray();
-            return claims;
+            return jwtSecurityToken.Claims.ToArray();
         }
 
         private IReadOnlyCollection<Claim> GetClaimsFromUserInfo(string userInfo)

@@ -39,12 +39,10 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
             // This takes the request target from the first request line. For example, "GET
             // /?code=a&state=b HTTP/1.1" gives "?code=a&state=b". It assumes lines end in
             // Environment.NewLine and that a second space-separated part exists.
-            var queryString = httpRequest
+            return httpRequest
                 .Split(new[] {Environment.NewLine}, StringSplitOptions.RemoveEmptyEntries)[0]
                 .Split(' ')[1]
                 .TrimStart('/');
-            
-            return queryString;
         }
         
         private async Task<string> GetHttpRequest(Stream stream, CancellationToken cancellationToken = default)
@@ -53,8 +51,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
             // split across packets, is cut short.
             var messageBytes = new byte[8192 + 2048];
             var messageLength = await stream.ReadAsync(messageBytes, cancellationToken).ConfigureAwait(false);
-            var message = Encoding.UTF8.GetString(messageBytes, 0, messageLength);
-            return message;
+            return Encoding.UTF8.GetString(messageBytes, 0, messageLength);
         }
 
         private AuthenticationCodeResult GetAuthenticationCodeResult(string httpRequest)
@@ -66,12 +63,10 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
             string? code = query["code"];
             string? state = query["state"];
 
-            var authenticationCodeResult = new AuthenticationCodeResult
+            return new AuthenticationCodeResult
             {
                 Code = code!, State = state!
             };
-
-            return authenticationCodeResult;
         }
 
         /// <inheritdoc cref="IAuthenticationCallbackHandler.WaitForCallback(TokenExchangeCallback, CancellationToken)"/>

@@ -28,9 +28,7 @@ namespace Melnolin.DoseVision2.Application.Services.Authentication
             // The listener must be started before the handler is constructed, since its
             // constructor reads the assigned port from LocalEndpoint.
             tcpListener.Start();
-            var callbackHandler = new TcpListenerAuthenticationCallbackHandler(tcpListener, _httpResponseGenerator);
-
-            return callbackHandler;
+            return new TcpListenerAuthenticationCallbackHandler(tcpListener, _httpResponseGenerator);
         }
     }
 }
