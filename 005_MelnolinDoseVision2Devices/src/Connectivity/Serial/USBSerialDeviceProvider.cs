@@ -15,7 +15,7 @@ public class USBSerialDeviceProvider : ISerialDeviceProvider
 {
     private const          int                              EVENT_DEBOUNCE_INTERVAL = 100;
     private readonly       IWin32DeviceChangeEventManager _win32DeviceChangeEventManager;
-    private                IReadOnlyCollection<SerialDevice> _serialPortNames       = Array.Empty<SerialDevice>();
+    private                IReadOnlyCollection<SerialDevice> _knownDevices          = Array.Empty<SerialDevice>();
     private                int                              _lastEventTickCount     = 0;
     public                 event SerialDeviceConnected?     Connected;
     public                 event SerialDeviceDisconnected?  Disconnected;
@@ -50,30 +50,30 @@ public class USBSerialDeviceProvider : ISerialDeviceProvider
     {
         // The ids become four-digit upper-case hex, for example vendor 1027 and product 24577 give
         // "VID_0403\+PID_6001". The escaped "+" matches the FTDI enumerator's key naming.
-        Regex searcher = new($@"VID_{vendorId:X4}\+PID_{productId:X4}", RegexOptions.IgnoreCase);
+        Regex vidPidPattern = new($@"VID_{vendorId:X4}\+PID_{productId:X4}", RegexOptions.IgnoreCase);
 
         List<string> comPortNames = new();
-        RegistryKey? rk           = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Enum");
+        RegistryKey? enumKey      = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Enum");
 
-        foreach (string keyName in rk.GetSubKeyNames())
+        foreach (string enumeratorName in enumKey.GetSubKeyNames())
         {
-            RegistryKey rk1 = rk.OpenSubKey(keyName);
+            RegistryKey enumeratorKey = enumKey.OpenSubKey(enumeratorName);
 
-            foreach (string keyName1 in rk1.GetSubKeyNames())
+            foreach (string deviceKeyName in enumeratorKey.GetSubKeyNames())
             {
-                if (searcher.Match(keyName1).Success)
+                if (vidPidPattern.Match(deviceKeyName).Success)
                 {
-                    RegistryKey rk2 = rk1.OpenSubKey(keyName1);
-                    foreach (string keyName2 in rk2.GetSubKeyNames())
+                    RegistryKey deviceKey = enumeratorKey.OpenSubKey(deviceKeyName);
+                    foreach (string instanceKeyName in deviceKey.GetSubKeyNames())
                     {
-                        RegistryKey? rk3 = rk2.OpenSubKey(keyName2)
+                        RegistryKey? deviceParameters = deviceKey.OpenSubKey(instanceKeyName)
                                              .OpenSubKey(@"Device Parameters");
-                        if (rk3 != null)
+                        if (deviceParameters != null)
                         {
-                            object? portNames = rk3.GetValue("PortName");
-                            if (portNames != null)
+                            object? portName = deviceParameters.GetValue("PortName");
+                            if (portName != null)
                             {
-                                comPortNames.Add((string)portNames);
+                                comPortNames.Add((string)portName);
                             }
                         }
                     }
@@ -139,24 +139,24 @@ public class USBSerialDeviceProvider : ISerialDeviceProvider
 
         // Except relies on SerialDevice equality. If that is reference equality, every refresh
         // reports every device as both removed and added.
-        var disconnectedPorts = _serialPortNames.Except(serialDevices).ToArray();
-        var connectedDevices  = serialDevices.Except(_serialPortNames).ToArray();
+        var disconnectedDevices = _knownDevices.Except(serialDevices).ToArray();
+        var connectedDevices    = serialDevices.Except(_knownDevices).ToArray();
 
         // The new set is stored before events are raised, so handlers that call back into this
         // method compare against it.
-        _serialPortNames = serialDevices;
+        _knownDevices = serialDevices;
 
         foreach (var connectedDevice in connectedDevices)
         {
             Connected?.Invoke(this, connectedDevice);
         }
 
-        foreach (var disconnectedDevice in disconnectedPorts)
+        foreach (var disconnectedDevice in disconnectedDevices)
         {
             Disconnected?.Invoke(this, disconnectedDevice);
         }
 
-        return _serialPortNames;
+        return _knownDevices;
     }
 
     private void AddSerialDevice(List<SerialDevice> serialDevices, SerialDevice device)
