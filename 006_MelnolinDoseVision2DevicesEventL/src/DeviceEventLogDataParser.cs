@@ -72,20 +72,20 @@ namespace Melnolin.DoseVision2.Devices.EventLogs
                             break;
                         case DeviceEventLogEntryType.TaskEvent:
                             var taskEvent = (TaskEventLogEntryType)reader.ReadByte();
-                            var taskContext = reader.ReadUInt32();
-                            entryList.Add(new TaskEventLogEntry(pointer, timestamp, taskEvent, taskContext));
+                            var accumulatedDose = reader.ReadUInt32();
+                            entryList.Add(new TaskEventLogEntry(pointer, timestamp, taskEvent, accumulatedDose));
                             break;
                         case DeviceEventLogEntryType.StateOfCharge:
                             // The 64-bit capacity is stored as two 32-bit words, low word first.
                             // Low 0x00000001 followed by high 0x00000002 gives 0x0000000200000001.
                             // The left operand of the OR is widened to UInt64 before it meets the
                             // shifted high word.
-                            var capacity = (UInt64)(reader.ReadUInt32() | ((UInt64)reader.ReadUInt32() << 32));
-                            var damageAlertActive = reader.ReadBool();
-                            var stateOfChargeContext = reader.ReadUInt32();
+                            var capacity = reader.ReadUInt32() | ((UInt64)reader.ReadUInt32() << 32);
+                            var trusted = reader.ReadBool();
+                            var batteryVoltage = reader.ReadUInt32();
 
-                            entryList.Add(new StateOfChargeLogEntry(pointer, timestamp, capacity, damageAlertActive,
-                                stateOfChargeContext));
+                            entryList.Add(new StateOfChargeLogEntry(pointer, timestamp, capacity, trusted,
+                                batteryVoltage));
                             break;
 
                         case DeviceEventLogEntryType.DebugEvent:
@@ -109,8 +109,8 @@ namespace Melnolin.DoseVision2.Devices.EventLogs
                         case DeviceEventLogEntryType.Gps:
                             var latitude = reader.ReadInt32();
                             var longitude = reader.ReadInt32();
-                            var fix = reader.ReadByte();
-                            entryList.Add(new GpsEventLogEntry(pointer, timestamp, latitude, longitude, fix));
+                            var numberOfSatellites = reader.ReadByte();
+                            entryList.Add(new GpsEventLogEntry(pointer, timestamp, latitude, longitude, numberOfSatellites));
                             break;
                         case DeviceEventLogEntryType.OperatingMode:
                             var operatingMode = reader.ReadByte();
@@ -166,12 +166,12 @@ namespace Melnolin.DoseVision2.Devices.EventLogs
                             break;
                         case DeviceEventLogEntryType.UnexpectedShutdown:
                             var reason = reader.ReadUInt32();
-                            var programCounter = reader.ReadUInt32();
-                            var linkRegister = reader.ReadUInt32();
-                            var attributes = reader.ReadUInt32();
-                            var context = reader.ReadUInt32();
+                            var hfsr = reader.ReadUInt32();
+                            var cfsr = reader.ReadUInt32();
+                            var mmfar = reader.ReadUInt32();
+                            var bfar = reader.ReadUInt32();
                             entryList.Add(new UnexpectedShutdownLogEntry(pointer, timestamp, (UnexpectedShutdownLogEntry.Reason)reason,
-                                programCounter, linkRegister, attributes, context));
+                                hfsr, cfsr, mmfar, bfar));
                             break;
                         case DeviceEventLogEntryType.StackDump:
                             var r0 = reader.ReadUInt32();

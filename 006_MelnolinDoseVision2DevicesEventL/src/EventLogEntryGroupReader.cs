@@ -83,11 +83,10 @@ public sealed class EventLogEntryGroupReader : IEventLogEntryGroupReader
             return false;
         }
 
-        var isDoseEventLogGroup = _groupEntries.OfType<DoseRateLogEntry>().Any();
-        // Named for dose groups but true when the group holds any DoseRateLogEntry, so a dose-rate
-        // entry starts a new group only when the group has none yet, and a dose entry only when it
-        // has one.
-        return isDoseRateEventLogEntry != isDoseEventLogGroup;
+        var groupHasDoseRateEntries = _groupEntries.OfType<DoseRateLogEntry>().Any();
+        // A dose-rate entry starts a new group only when the group has none yet, and a dose entry
+        // only when it has one.
+        return isDoseRateEventLogEntry != groupHasDoseRateEntries;
     }
 
     private bool ShouldBeginNewGroupBecauseTaskHasEnded()

@@ -12,20 +12,20 @@ public sealed record GpsEventLogEntry(EventLogEntryPointer Pointer, EventTimesta
     /// </summary>
     public override string ToString()
     {
-        var timestamp = new StringBuilder();
+        var builder = new StringBuilder();
         var dateTime = Timestamp.ToDateTime();
-        timestamp.Append(nameof(GpsEventLogEntry));
-        timestamp.Append(' ');
-        timestamp.AppendFormat($"{dateTime.Hour:D2}:{dateTime.Minute:D2}:{dateTime.Second:D2}");
-        timestamp.Append(' ');
+        builder.Append(nameof(GpsEventLogEntry));
+        builder.Append(' ');
+        builder.AppendFormat($"{dateTime.Hour:D2}:{dateTime.Minute:D2}:{dateTime.Second:D2}");
+        builder.Append(' ');
         // D2 only pads, so a year such as 2024 prints all four digits and year 5 prints as 05.
-        timestamp.AppendFormat($"{dateTime.Day:D2}/{dateTime.Month:D2}/{dateTime.Year:D2}");
-        timestamp.Append(' ');
-        timestamp.Append(Gpslatitude);
-        timestamp.Append(' ');
-        timestamp.Append(Gpslongitude);
-        timestamp.Append(' ');
-        timestamp.Append(GpsNumberOfSatellites);
-        return timestamp.ToString();
+        builder.AppendFormat($"{dateTime.Day:D2}/{dateTime.Month:D2}/{dateTime.Year:D2}");
+        builder.Append(' ');
+        builder.Append(Gpslatitude);
+        builder.Append(' ');
+        builder.Append(Gpslongitude);
+        builder.Append(' ');
+        builder.Append(GpsNumberOfSatellites);
+        return builder.ToString();
     }
 }

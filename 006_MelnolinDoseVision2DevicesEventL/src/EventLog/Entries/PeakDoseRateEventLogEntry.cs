@@ -10,15 +10,15 @@ public sealed record PeakDoseRateEventLogEntry(EventLogEntryPointer Pointer, Eve
     /// </summary>
     public override string ToString()
     {
-        var timestamp = new StringBuilder();
+        var builder = new StringBuilder();
         var dateTime = Timestamp.ToDateTime();
-        timestamp.Append(nameof(PeakDoseRateEventLogEntry));
-        timestamp.Append(' ');
-        timestamp.AppendFormat($"{dateTime.Hour:D2}:{dateTime.Minute:D2}:{dateTime.Second:D2}");
-        timestamp.Append(' ');
-        timestamp.AppendFormat($"{dateTime.Day:D2}/{dateTime.Month:D2}/{dateTime.Year:D2}");
-        timestamp.Append(' ');
-        timestamp.Append(PeakDoseRate);
-        return timestamp.ToString();
+        builder.Append(nameof(PeakDoseRateEventLogEntry));
+        builder.Append(' ');
+        builder.AppendFormat($"{dateTime.Hour:D2}:{dateTime.Minute:D2}:{dateTime.Second:D2}");
+        builder.Append(' ');
+        builder.AppendFormat($"{dateTime.Day:D2}/{dateTime.Month:D2}/{dateTime.Year:D2}");
+        builder.Append(' ');
+        builder.Append(PeakDoseRate);
+        return builder.ToString();
     }
 }

@@ -6,17 +6,17 @@ public sealed record PowerStateChangeLogEntry(EventLogEntryPointer Pointer, Even
 {
     public override string ToString()
     {
-        var timestamp = new StringBuilder();
+        var builder = new StringBuilder();
         var dateTime = Timestamp.ToDateTime();
-        timestamp.Append(nameof(PowerStateChangeLogEntry));
-        timestamp.Append(' ');
+        builder.Append(nameof(PowerStateChangeLogEntry));
+        builder.Append(' ');
         // Time and date use the same layout as the other kinds so that log lines read alike.
-        timestamp.AppendFormat($"{dateTime.Hour:D2}:{dateTime.Minute:D2}:{dateTime.Second:D2}");
-        timestamp.Append(' ');
-        timestamp.AppendFormat($"{dateTime.Day:D2}/{dateTime.Month:D2}/{dateTime.Year:D2}");
-        timestamp.Append(' ');
+        builder.AppendFormat($"{dateTime.Hour:D2}:{dateTime.Minute:D2}:{dateTime.Second:D2}");
+        builder.Append(' ');
+        builder.AppendFormat($"{dateTime.Day:D2}/{dateTime.Month:D2}/{dateTime.Year:D2}");
+        builder.Append(' ');
         // Prints the enum member's name, or its number when the value has no named member.
-        timestamp.Append(EventType);
-        return timestamp.ToString();
+        builder.Append(EventType);
+        return builder.ToString();
     }
 }

@@ -31,8 +31,8 @@ public sealed record StateOfChargeLogEntry(
 
         // The raw voltage is divided by 1,000,000 and printed in volts to six places, so 3700000
         // prints 3.700000 V.
-        var batteryVoltage_mV = (BatteryVoltage / 1000000D);
-        builder.Append($"{batteryVoltage_mV:F6} V");
+        var batteryVoltage_V = (BatteryVoltage / 1000000D);
+        builder.Append($"{batteryVoltage_V:F6} V");
 
         return builder.ToString();
     }
