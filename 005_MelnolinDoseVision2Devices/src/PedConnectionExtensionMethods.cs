@@ -47,18 +47,17 @@ namespace Melnolin.DoseVision2.Devices
                 CommandMessages.WriteLastCalibratedDate, new WriteLastCalibratedDateRequest { CalibrationDate = date }, cancellationToken);
         }
 
-        public static async Task<string?> SerialReadStringDataAsync(this IDeviceConnection connection, StringIdentifier writeStringType, CancellationToken cancellationToken = default)
+        public static async Task<string?> SerialReadStringDataAsync(this IDeviceConnection connection, StringIdentifier readStringType, CancellationToken cancellationToken = default)
         {
             // ConfigureAwait(false) keeps the continuation off the caller's context, so blocking
-            // on this task from a UI thread does not deadlock. The parameter is named
-            // writeStringType but it selects which field is read.
-            var res = await connection.Send<ReadStringDataRequest, ReadStringDataResponse>(
-                CommandMessages.ReadStringData, new ReadStringDataRequest { ReadStringType = writeStringType }, cancellationToken).ConfigureAwait(false);
+            // on this task from a UI thread does not deadlock.
+            var response = await connection.Send<ReadStringDataRequest, ReadStringDataResponse>(
+                CommandMessages.ReadStringData, new ReadStringDataRequest { ReadStringType = readStringType }, cancellationToken).ConfigureAwait(false);
 
             // Text fields arrive padded with NUL characters; trimming them from both ends gives
             // the text as shown on the device. A null StringValue stays null rather than becoming
             // an empty string, so callers must handle a missing field.
-            return res.StringValue?.Trim('\0');
+            return response.StringValue?.Trim('\0');
         }
 
         public static Task<ReadSensorsResponse> ReadSensorsAsync(this IDeviceConnection connection, CancellationToken cancellationToken = default)

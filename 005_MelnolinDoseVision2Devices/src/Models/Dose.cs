@@ -81,9 +81,9 @@ public readonly struct Dose : IEquatable<Dose>, IMeasurementValue, IComparable<I
         return new Dose(value);
     }
 
-    public static implicit operator ulong(Dose doseRate)
+    public static implicit operator ulong(Dose dose)
     {
-        return doseRate._value;
+        return dose._value;
     }
 
     public static bool operator ==(Dose left, Dose right)

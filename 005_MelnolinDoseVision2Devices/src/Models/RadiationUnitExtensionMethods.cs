@@ -29,7 +29,7 @@ namespace Melnolin.DoseVision2.Devices.Models
                 : unit switch
                 {
                     DoseUnit.MICROSIEVERT => DeviceUnitsToMicrosieverts(value),
-                    DoseUnit.MILLISIEVERT => DeviceUnitsToMillsieverts(value),
+                    DoseUnit.MILLISIEVERT => DeviceUnitsToMillisieverts(value),
                     DoseUnit.SIEVERT => DeviceUnitsToSieverts(value),
                     DoseUnit.MILLIREM => DeviceUnitsToMillirems(value),
                     DoseUnit.REMS => DeviceUnitsToRems(value),
@@ -42,7 +42,7 @@ namespace Melnolin.DoseVision2.Devices.Models
                 : unit switch
                 {
                     DoseRateUnit.MICROSIEVERTS_PER_HOUR => DeviceUnitsToMicrosieverts(value),
-                    DoseRateUnit.MILLISIEVERTS_PER_HOUR => DeviceUnitsToMillsieverts(value),
+                    DoseRateUnit.MILLISIEVERTS_PER_HOUR => DeviceUnitsToMillisieverts(value),
                     DoseRateUnit.SIEVERTS_PER_HOUR => DeviceUnitsToSieverts(value),
                     DoseRateUnit.MILLIREMS_PER_HOUR => DeviceUnitsToMillirems(value),
                     DoseRateUnit.REMS_PER_HOUR => DeviceUnitsToRems(value),
@@ -100,7 +100,7 @@ namespace Melnolin.DoseVision2.Devices.Models
 
         private static ulong MillisievertsToDeviceUnits(decimal millisieverts) => MicrosievertsToDeviceUnits(millisieverts * MICROSIEVERTS_PER_MILLISIEVERT);
 
-        private static decimal DeviceUnitsToMillsieverts(ulong deviceUnits) => DeviceUnitsToMicrosieverts(deviceUnits) / MICROSIEVERTS_PER_MILLISIEVERT;
+        private static decimal DeviceUnitsToMillisieverts(ulong deviceUnits) => DeviceUnitsToMicrosieverts(deviceUnits) / MICROSIEVERTS_PER_MILLISIEVERT;
 
         private static ulong MicrosievertsToDeviceUnits(decimal microsieverts)
         {

@@ -18,13 +18,13 @@ public sealed class SerialPortDeviceConnectionFactory : ISerialPortDeviceConnect
     {
         string serialPortName = serialDevice.PortName;
         var    portLogger     = _loggerFactory.CreateLogger<SerialPortDeviceConnection>();
-        var    con            = new SerialPortDeviceConnection(serialPortName, portLogger)
+        var    connection     = new SerialPortDeviceConnection(serialPortName, portLogger)
                                 {
                                     Timeout          = 1000,
                                     SerialDeviceType = serialDevice.Type
                                 };
         _logger.LogTrace(LoggingEventIds.DeviceConnectionCreated, "Serial port device connection created: {SerialPortName}", serialPortName);
 
-        return con;
+        return connection;
     }
 }

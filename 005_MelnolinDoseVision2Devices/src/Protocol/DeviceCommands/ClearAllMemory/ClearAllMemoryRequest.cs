@@ -9,12 +9,12 @@ public sealed record ClearAllMemoryRequest : Message
 {
     private const uint CLEAR_ALL_MEMORY_KEY = 0xC18C2878;
 
-    private uint ky;
+    private uint _key;
 
     public uint Key
     {
-        get => ky;
-        set => ky = value;
+        get => _key;
+        set => _key = value;
     }
 
     public override void Read(Stream stream)
@@ -31,6 +31,6 @@ public sealed record ClearAllMemoryRequest : Message
     public ClearAllMemoryRequest()
     {
         // Preset so a newly built request already carries the confirmation key.
-        ky = CLEAR_ALL_MEMORY_KEY;
+        _key = CLEAR_ALL_MEMORY_KEY;
     }
 }

@@ -33,9 +33,9 @@ public static class ReadLastSyncedTimeMessageSenderExtensionMethods
     public static async Task<(System.DateTime LastSyncedTime, UtcOffset UtcOffset)> GetLastSyncedTime(this IMessageSender connection, CancellationToken cancellationToken = default)
     {
         // Passes null so the default request is built by ReadLastSyncedTime rather than here.
-        var rsp = await connection.ReadLastSyncedTime(null, cancellationToken).ConfigureAwait(false);
+        var response = await connection.ReadLastSyncedTime(null, cancellationToken).ConfigureAwait(false);
         // The offset is returned with the stamp because the stamp alone does not say which time
         // zone it was recorded in.
-        return (rsp.LastSyncStamp, rsp.UtcOffset);
+        return (response.LastSyncStamp, response.UtcOffset);
     }
 }
