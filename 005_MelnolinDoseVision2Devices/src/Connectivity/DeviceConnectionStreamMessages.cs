@@ -66,8 +66,6 @@ public static class DeviceConnectionStreamMessages
 
         // This read is synchronous and takes no token. How long it can block depends on the
         // stream's own timeout.
-        TResponseMessage responseMessage = MessageStreamExtensionMethods.ReadResponse<TResponseMessage>(inputStream, command, false);
-
-        return responseMessage;
+        return MessageStreamExtensionMethods.ReadResponse<TResponseMessage>(inputStream, command, false);
     }
 }

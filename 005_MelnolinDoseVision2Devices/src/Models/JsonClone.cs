@@ -26,10 +26,7 @@ namespace Melnolin.DoseVision2.Devices.Models
                 return default;
             }
 
-            var serializeObject = source.ToJsonString();
-            var deserializedObject = serializeObject.FromJsonString<T>();
-
-            return deserializedObject;
+            return source.ToJsonString().FromJsonString<T>();
         }
 
         public static string ToJsonString<T>(this T source) => JsonConvert.SerializeObject(source, DefaultJsonSerializerSettings);

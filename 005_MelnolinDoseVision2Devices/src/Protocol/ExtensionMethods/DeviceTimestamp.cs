@@ -16,8 +16,6 @@ public static class DeviceTimestamp
     {
         // Local times are converted to UTC first. Fractional seconds are dropped, so ten and a
         // half seconds past the epoch gives 10.
-        var timestamp = (uint)(dateTime.ToUniversalTime() - Epoch).TotalSeconds;
-
-        return timestamp;
+        return (uint)(dateTime.ToUniversalTime() - Epoch).TotalSeconds;
     }
 }

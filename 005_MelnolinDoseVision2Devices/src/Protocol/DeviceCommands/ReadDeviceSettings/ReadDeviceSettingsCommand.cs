@@ -37,14 +37,14 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadDeviceSetting
         {
             // Reference equality short-circuits; otherwise equality is decided entirely by the
             // base record's members.
-            return (object) this == (object) other || base.Equals((CommandMessage<ReadDeviceSettingsRequest, ReadDeviceSettingsResponse>) other);
+            return (object) this == (object) other || base.Equals(other);
         }
 
         /// <summary>
         /// Copy constructor used by record "with" expressions; it adds no state of its own.
         /// </summary>
         private ReadDeviceSettingsCommand(ReadDeviceSettingsCommand original)
-          : base((CommandMessage<ReadDeviceSettingsRequest, ReadDeviceSettingsResponse>) original)
+          : base(original)
         {
         }
     }

@@ -64,10 +64,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadDeviceSetting
         public static Task WriteOperationMode(this IMessageSender connection, OperatingModes operatingMode, CancellationToken cancellationToken = default)
         {
             // The enum value is sent as its raw unsigned number.
-            var deviceSetting = (uint)operatingMode;
-            var writeDeviceSettingsRequest = new WriteDeviceSettingsRequest() { Setting = DeviceSetting.OperatingMode, Value = deviceSetting };
-
-            return connection.WriteDeviceSettings(writeDeviceSettingsRequest, cancellationToken);
+            return connection.WriteDeviceSettings(new WriteDeviceSettingsRequest() { Setting = DeviceSetting.OperatingMode, Value = (uint)operatingMode }, cancellationToken);
         }
 
         public static async Task<uint> ReadDeviceSetting(this IMessageSender connection, DeviceSetting setting, CancellationToken cancellationToken = default)

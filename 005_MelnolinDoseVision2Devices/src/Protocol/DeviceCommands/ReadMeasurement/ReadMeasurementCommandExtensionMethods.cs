@@ -21,8 +21,7 @@ public static class ReadMeasurementCommandExtensionMethods
             DoseMeasurement? doseMeasurement = null;
             try
             {
-                DoseMeasurement measurement = await ReadDoseMeasurement(messageSender, cancellationToken);
-                doseMeasurement = measurement;
+                doseMeasurement = await ReadDoseMeasurement(messageSender, cancellationToken);
             }
             catch
             {
@@ -41,7 +40,7 @@ public static class ReadMeasurementCommandExtensionMethods
     public static async Task<DoseMeasurement> ReadDoseMeasurement(this IMessageSender messageSender,
         CancellationToken cancellationToken = default)
     {
-        var m = await messageSender
+        var response = await messageSender
             .Send(CommandMessages.ReadMeasurement,
                 cancellationToken)
             .ConfigureAwait(false);
@@ -50,12 +49,12 @@ public static class ReadMeasurementCommandExtensionMethods
         // second by 1000. For example, a raw dose rate of 250 gives 2.5.
         return new DoseMeasurement
         {
-            AccumulatedDose = (float) m.AccumulatedDose / 100f,
-            DoseRate = (float) m.DoseRate / 100f,
-            CountsPerSecond = (float) m.CountsPerSecond / 1000f,
-            DR = (DoseRate) m.DoseRate,
-            AD = (Dose) m.AccumulatedDose,
-            CPS = m.CountsPerSecond / 1000m
+            AccumulatedDose = (float) response.AccumulatedDose / 100f,
+            DoseRate = (float) response.DoseRate / 100f,
+            CountsPerSecond = (float) response.CountsPerSecond / 1000f,
+            DR = (DoseRate) response.DoseRate,
+            AD = (Dose) response.AccumulatedDose,
+            CPS = response.CountsPerSecond / 1000m
         };
     }
 }

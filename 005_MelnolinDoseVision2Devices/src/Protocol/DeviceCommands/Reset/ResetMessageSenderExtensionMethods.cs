@@ -16,8 +16,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Reset
         /// </summary>
         public static Task<ResetResponse> Reset(this IMessageSender connection, byte type = 0x00, CancellationToken cancellationToken = default)
         {
-            ResetRequest request = new (type);
-            return connection.Send(CommandMessages.Reset, request, cancellationToken);
+            return connection.Send(CommandMessages.Reset, new ResetRequest(type), cancellationToken);
         }
     }
 }
