@@ -11,7 +11,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ClearAllMemory;
 /// </summary>
 public sealed record ClearAllMemoryCommand : CommandMessage<ClearAllMemoryRequest, ClearAllMemoryResponse>
 {
-    public ClearAllMemoryCommand() : base(0xD2) { }
+    public ClearAllMemoryCommand() : base((byte)DeviceCommandType.ClearAllMemory) { }
 }
 
 public static class ClearAllMemoryCommandExtensionMethods

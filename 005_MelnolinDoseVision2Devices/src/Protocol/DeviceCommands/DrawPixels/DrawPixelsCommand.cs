@@ -7,6 +7,6 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.DrawPixels
         /// <summary>
         /// Passes 0xd0 to the base as this command's protocol code.
         /// </summary>
-        public DrawPixelsCommand() : base(0xd0) {}
+        public DrawPixelsCommand() : base((byte)DeviceCommandType.DrawPixels) {}
     }
 }

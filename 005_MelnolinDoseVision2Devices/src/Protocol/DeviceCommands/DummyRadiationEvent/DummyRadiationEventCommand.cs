@@ -8,7 +8,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.DummyRadiationEve
         /// Passes 0xFF to the base as this command's protocol code; it must not collide with
         /// another command's code.
         /// </summary>
-        public DummyRadiationEventCommand() : base(0xFF)
+        public DummyRadiationEventCommand() : base((byte)DeviceCommandType.DummyRadiationEvent)
         {
         }
     }

@@ -8,7 +8,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.FillScreen
         /// Passes 0x35 to the base as this command's protocol code; it must stay unique among
         /// commands.
         /// </summary>
-        public FillScreenCommand() : base(0x35)
+        public FillScreenCommand() : base((byte)DeviceCommandType.FillScreen)
         {
         }
     }

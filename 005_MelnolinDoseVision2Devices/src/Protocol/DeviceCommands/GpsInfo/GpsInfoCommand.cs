@@ -10,7 +10,7 @@ public sealed record GpsInfoCommand : CommandMessage<GpsInfoRequest, GpsInfoResp
 {
     /// <inheritdoc cref="GpsInfoCommand"/>
     public GpsInfoCommand ()
-        : base ( 0x3b )
+        : base ( (byte)DeviceCommandType.GpsInfo )
     {
     }
 

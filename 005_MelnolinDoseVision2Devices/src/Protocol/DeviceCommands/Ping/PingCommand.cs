@@ -10,7 +10,7 @@ public sealed record PingCommand : CommandMessage<PingRequest, PingResponse>
 {
     /// <inheritdoc cref="PingCommand"/>
     public PingCommand ()
-        : base ( 0x00 )
+        : base ( (byte)DeviceCommandType.Ping )
     { }
 
     /// <summary>

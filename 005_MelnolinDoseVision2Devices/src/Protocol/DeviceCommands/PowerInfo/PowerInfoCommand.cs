@@ -8,7 +8,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.PowerInfo;
 public sealed record PowerInfoCommand
     : CommandMessage<PowerInfoRequest, PowerInfoResponse>
 {
-    public PowerInfoCommand() : base(0x3A)
+    public PowerInfoCommand() : base((byte)DeviceCommandType.PowerInfo)
     {
     }
 

@@ -8,7 +8,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadAccumulateDos
 public sealed record ReadAccumulateDoseCommand
     : CommandMessage<ReadAccumulateDoseRequest, ReadAccumulateDoseResponse>
 {
-    public ReadAccumulateDoseCommand() : base(0x25)
+    public ReadAccumulateDoseCommand() : base((byte)DeviceCommandType.ReadAccumulateDose)
     {
     }
 

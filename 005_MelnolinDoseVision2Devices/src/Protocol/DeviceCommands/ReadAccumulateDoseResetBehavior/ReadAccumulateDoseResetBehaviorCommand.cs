@@ -8,7 +8,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadAccumulateDos
 public sealed record ReadAccumulateDoseResetBehaviorCommand
     : CommandMessage<ReadAccumulateDoseResetBehaviorRequest, ReadAccumulateDoseResetBehaviorResponse>
 {
-    public ReadAccumulateDoseResetBehaviorCommand() : base(0x27)
+    public ReadAccumulateDoseResetBehaviorCommand() : base((byte)DeviceCommandType.ReadAccumulateDoseResetBehavior)
     {
     }
 

@@ -9,7 +9,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadCalibrationDa
 public sealed record ReadCalibrationDataCommand
     : CommandMessage<ReadCalibrationDataRequest, ReadCalibrationDataResponse>
 {
-    public ReadCalibrationDataCommand() : base(0x19)
+    public ReadCalibrationDataCommand() : base((byte)DeviceCommandType.ReadCalibrationData)
     {
     }
 

@@ -9,6 +9,6 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadCalibrationDu
 public sealed record ReadCalibrationDueDateCommand : CommandMessage<ReadCalibrationDueDateRequest, ReadCalibrationDueDateResponse>
 {
     public ReadCalibrationDueDateCommand()
-        : base(17)
+        : base((byte)DeviceCommandType.ReadCalibrationDueDate)
     { }
 }

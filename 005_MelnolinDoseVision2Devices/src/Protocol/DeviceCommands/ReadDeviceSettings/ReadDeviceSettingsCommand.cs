@@ -9,7 +9,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadDeviceSetting
     /// </summary>
     public sealed record ReadDeviceSettingsCommand : CommandMessage<ReadDeviceSettingsRequest, ReadDeviceSettingsResponse>
     {
-        public ReadDeviceSettingsCommand() : base(3)
+        public ReadDeviceSettingsCommand() : base((byte)DeviceCommandType.ReadDeviceSettings)
         {
         }
         

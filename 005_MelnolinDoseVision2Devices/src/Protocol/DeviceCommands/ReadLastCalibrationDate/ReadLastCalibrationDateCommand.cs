@@ -11,7 +11,7 @@ public sealed record ReadLastCalibrationDateCommand :
     /// <summary>
     /// Command code 16 identifies this request on the wire and must match what the device expects.
     /// </summary>
-    public ReadLastCalibrationDateCommand() : base(16)
+    public ReadLastCalibrationDateCommand() : base((byte)DeviceCommandType.ReadLastCalibrationDate)
     {
     }
 }

@@ -10,7 +10,7 @@ public sealed record ReadLogSyncPointCommand : CommandMessage<ReadLogSyncPointRe
     /// <summary>
     /// Command code 29 identifies this request on the wire and must match what the device expects.
     /// </summary>
-    public ReadLogSyncPointCommand() : base(29)
+    public ReadLogSyncPointCommand() : base((byte)DeviceCommandType.ReadLogSyncPoint)
     {
     }
 }

@@ -6,5 +6,5 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadOrganisationI
     /// Command code 0x3D identifies the organisation identifier read on the wire.
     /// </summary>
     public sealed record ReadOrganisationIdCommand()
-    : CommandMessage<ReadOrganisationIdRequest, ReadOrganisationIdResponse>((byte)0x3D) { }
+    : CommandMessage<ReadOrganisationIdRequest, ReadOrganisationIdResponse>((byte)DeviceCommandType.ReadOrganisationId) { }
 }

@@ -6,5 +6,5 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadPreciseBatter
     /// Binds command code 0xD6 to its request and response types; the code must match the device
     /// firmware.
     /// </summary>
-    public sealed record ReadPreciseBatterySocWithTrustednessCommand() : CommandMessage<ReadPreciseBatterySocWithTrustednessRequest, ReadPreciseBatterySocWithTrustednessResponse>((byte)0xD6);
+    public sealed record ReadPreciseBatterySocWithTrustednessCommand() : CommandMessage<ReadPreciseBatterySocWithTrustednessRequest, ReadPreciseBatterySocWithTrustednessResponse>((byte)DeviceCommandType.ReadPreciseBatterySocWithTrustedness);
 }

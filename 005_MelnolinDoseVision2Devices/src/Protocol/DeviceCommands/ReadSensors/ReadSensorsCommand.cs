@@ -6,4 +6,4 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadSensors;
 /// Command 49 pairs ReadSensorsRequest with ReadSensorsResponse for sensor readings.
 /// </summary>
 public sealed record ReadSensorsCommand() :
-  CommandMessage<ReadSensorsRequest, ReadSensorsResponse>(49);
+  CommandMessage<ReadSensorsRequest, ReadSensorsResponse>((byte)DeviceCommandType.ReadSensors);

@@ -7,4 +7,4 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadStatus;
 /// status command.
 /// </summary>
 public sealed record ReadStatusCommand()
-  : CommandMessage<ReadStatusRequest, ReadStatusResponse>(27);
+  : CommandMessage<ReadStatusRequest, ReadStatusResponse>((byte)DeviceCommandType.ReadStatus);

@@ -7,4 +7,4 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadStringData;
 /// unique among commands.
 /// </summary>
 public sealed record ReadStringDataCommand()
-  : CommandMessage<ReadStringDataRequest, ReadStringDataResponse>(5);
+  : CommandMessage<ReadStringDataRequest, ReadStringDataResponse>((byte)DeviceCommandType.ReadStringData);

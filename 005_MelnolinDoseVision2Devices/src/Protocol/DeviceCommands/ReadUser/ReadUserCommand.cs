@@ -5,4 +5,4 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadUser;
 /// <summary>
 /// defines the command for reading user information from a PED device.
 /// </summary>
-public sealed record ReadUserCommand() : CommandMessage<ReadUserRequest, ReadUserResponse>((byte)7);
+public sealed record ReadUserCommand() : CommandMessage<ReadUserRequest, ReadUserResponse>((byte)DeviceCommandType.ReadUser);

@@ -6,4 +6,4 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ReadWriteClock;
 /// defines the read/write clock command.
 /// </summary>
 /// <seealso cref="CommandMessage{ReadWriteClockRequest,ReadWriteClockResponse}" />
-public sealed record ReadWriteClockCommand() : CommandMessage<ReadWriteClockRequest, ReadWriteClockResponse>((byte)1);
+public sealed record ReadWriteClockCommand() : CommandMessage<ReadWriteClockRequest, ReadWriteClockResponse>((byte)DeviceCommandType.ReadWriteClockSettings);

@@ -8,7 +8,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Reset
         /// The protocol code 0x30 must match what the device expects for a reset request.
         /// </summary>
         public ResetCommand()
-            : base(0x30)
+            : base((byte)DeviceCommandType.Reset)
         {
         }
     }

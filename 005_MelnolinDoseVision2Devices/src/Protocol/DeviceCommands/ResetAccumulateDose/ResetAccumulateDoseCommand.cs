@@ -6,4 +6,4 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ResetAccumulateDo
 /// defines the reset accumulated dose command.
 /// </summary>
 /// <seealso cref="Common.CommandMessage{ResetAccumulateDoseRequest,ResetAccumulateDoseResponse}" />
-public sealed record ResetAccumulateDoseCommand() : CommandMessage<ResetAccumulateDoseRequest, ResetAccumulateDoseResponse>((byte)43);
+public sealed record ResetAccumulateDoseCommand() : CommandMessage<ResetAccumulateDoseRequest, ResetAccumulateDoseResponse>((byte)DeviceCommandType.ResetAccumulateDose);

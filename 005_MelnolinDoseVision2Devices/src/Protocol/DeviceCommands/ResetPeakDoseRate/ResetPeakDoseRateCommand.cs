@@ -6,4 +6,4 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.ResetPeakDoseRate
 /// defines the reset peak dose rate command.
 /// </summary>
 /// <seealso cref="Common.CommandMessage{ResetPeakDoseRateRequest,ResetPeakDoseRateResponse}" />
-public sealed record ResetPeakDoseRateCommand() : CommandMessage<ResetPeakDoseRateRequest, ResetPeakDoseRateResponse>((byte)42);
+public sealed record ResetPeakDoseRateCommand() : CommandMessage<ResetPeakDoseRateRequest, ResetPeakDoseRateResponse>((byte)DeviceCommandType.ResetPeakDoseRate);

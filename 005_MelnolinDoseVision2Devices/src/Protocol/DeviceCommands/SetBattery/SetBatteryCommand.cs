@@ -9,7 +9,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.SetBattery
         /// the battery request.
         /// </summary>
         public SetBatteryCommand()
-            : base(0x39)
+            : base((byte)DeviceCommandType.SetBattery)
         {
         }
     }

@@ -9,7 +9,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.SetBrightness
         /// command codes.
         /// </summary>
         public SetBrightnessCommand()
-            : base(0xD1)
+            : base((byte)DeviceCommandType.SetBrightness)
         {
         }
     }

@@ -9,7 +9,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.SetDeviceDetails
         /// device expects, so changing it breaks the exchange.
         /// </summary>
         public SetDeviceDetailsCommand()
-            : base(0x3C)
+            : base((byte)DeviceCommandType.SetDeviceDetails)
         {
         }
     }

@@ -5,7 +5,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.SetPowerState
         /// <summary>
         /// Message number 212 identifies the power-state request and must stay unique.
         /// </summary>
-        public SetPowerStateCommand() : base(212)
+        public SetPowerStateCommand() : base((byte)DeviceCommandType.SetPowerState)
         {
         }
     }

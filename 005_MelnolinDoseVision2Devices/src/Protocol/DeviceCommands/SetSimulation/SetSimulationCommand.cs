@@ -5,7 +5,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.SetSimulation
         /// <summary>
         /// Message number 223 identifies the simulation switch and must stay unique.
         /// </summary>
-        public SetSimulationCommand() : base(223)
+        public SetSimulationCommand() : base((byte)DeviceCommandType.SetSimulation)
         {
         }
     }

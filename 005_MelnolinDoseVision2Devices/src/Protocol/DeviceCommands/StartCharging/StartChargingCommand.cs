@@ -5,7 +5,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.StartCharging
         /// <summary>
         /// Message number 54 identifies this command on the wire and must stay unique.
         /// </summary>
-        public StartChargingCommand() : base(54)
+        public StartChargingCommand() : base((byte)DeviceCommandType.StartCharging)
         {
         }
     }

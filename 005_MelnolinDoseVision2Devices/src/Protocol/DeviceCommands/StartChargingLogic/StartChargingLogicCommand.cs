@@ -6,7 +6,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.StartChargingLogi
         /// Message number 216 marks the charging-logic request and is distinct from plain charging
         /// (54).
         /// </summary>
-        public StartChargingLogicCommand() : base(216)
+        public StartChargingLogicCommand() : base((byte)DeviceCommandType.StartChargingLogic)
         {
         }
     }

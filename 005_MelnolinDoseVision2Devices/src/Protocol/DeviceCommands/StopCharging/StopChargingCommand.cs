@@ -9,7 +9,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.StopCharging
         /// Command 0x37 stops charging; it is a separate opcode from the 0xD9 charging-logic
         /// command.
         /// </summary>
-        public StopChargingCommand() : base(0x37)
+        public StopChargingCommand() : base((byte)DeviceCommandType.StopCharging)
         {
         }
     }

@@ -9,7 +9,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.StopChargingLogic
         /// Command 0xD9 targets the charging logic, distinct from the plain stop-charging command
         /// 0x37.
         /// </summary>
-        public StopChargingLogicCommand() : base(0xD9)
+        public StopChargingLogicCommand() : base((byte)DeviceCommandType.StopChargingLogic)
         {
         }
     }

@@ -8,7 +8,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.TestAudio
         /// <summary>
         /// Command 0x32 drives the sound test; the opcode must match the firmware.
         /// </summary>
-        public TestAudioCommand() : base(0x32)
+        public TestAudioCommand() : base((byte)DeviceCommandType.TestAudio)
         {
         }
     }

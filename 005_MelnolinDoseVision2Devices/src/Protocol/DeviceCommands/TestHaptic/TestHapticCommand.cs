@@ -8,7 +8,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.TestHaptic
         /// <summary>
         /// Command 0x33 drives the vibration test; the opcode must match the device firmware.
         /// </summary>
-        public TestHapticCommand() : base(0x33)
+        public TestHapticCommand() : base((byte)DeviceCommandType.TestHaptic)
         {
         }
     }

@@ -12,7 +12,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.TestLed
     public sealed record TestLEDCommand
         : CommandMessage<TestLEDRequest, TestLEDResponse>
     {
-        public TestLEDCommand() : base(0x34)
+        public TestLEDCommand() : base((byte)DeviceCommandType.TestLED)
         {
         }
     }

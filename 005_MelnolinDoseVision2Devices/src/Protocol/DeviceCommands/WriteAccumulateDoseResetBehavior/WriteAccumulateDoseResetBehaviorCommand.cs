@@ -9,7 +9,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteAccumulateDo
 public sealed record WriteAccumulateDoseResetBehaviorCommand
     : CommandMessage<WriteAccumulateDoseResetBehaviorRequest, WriteAccumulateDoseResetBehaviorResponse>
 {
-    public WriteAccumulateDoseResetBehaviorCommand() : base(41)
+    public WriteAccumulateDoseResetBehaviorCommand() : base((byte)DeviceCommandType.WriteAccumulateDoseResetBehavior)
     {
     }
 }

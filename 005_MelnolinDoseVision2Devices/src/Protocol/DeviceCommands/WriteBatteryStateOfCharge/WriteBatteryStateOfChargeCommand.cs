@@ -8,7 +8,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteBatteryState
 /// </summary>
 public sealed record WriteBatteryStateOfChargeCommand : CommandMessage<WriteBatteryStateOfChargeRequest, WriteBatteryStateOfChargeResponse>
 {
-    public WriteBatteryStateOfChargeCommand() : base(213)
+    public WriteBatteryStateOfChargeCommand() : base((byte)DeviceCommandType.WriteBatteryStateOfCharge)
     {
     }
 }

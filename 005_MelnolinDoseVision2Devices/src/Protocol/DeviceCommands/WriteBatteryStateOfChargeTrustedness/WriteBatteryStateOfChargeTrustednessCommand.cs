@@ -9,7 +9,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteBatteryState
 public sealed record WriteBatteryStateOfChargeTrustednessCommand
     : CommandMessage<WriteBatteryStateOfChargeTrustednessRequest, WriteBatteryStateOfChargeTrustednessResponse>
 {
-    public WriteBatteryStateOfChargeTrustednessCommand() : base(215)
+    public WriteBatteryStateOfChargeTrustednessCommand() : base((byte)DeviceCommandType.WriteBatteryStateOfChargeTrustedness)
     {
     }
 }

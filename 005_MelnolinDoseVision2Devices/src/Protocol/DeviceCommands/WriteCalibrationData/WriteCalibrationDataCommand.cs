@@ -12,7 +12,7 @@ public sealed record WriteCalibrationDataCommand
 	: CommandMessage<WriteCalibrationDataRequest, WriteCalibrationDataResponse>
 {
 	public WriteCalibrationDataCommand()
-		: base((byte)26)
+		: base((byte)DeviceCommandType.WriteCalibrationData)
 	{
 	}
 

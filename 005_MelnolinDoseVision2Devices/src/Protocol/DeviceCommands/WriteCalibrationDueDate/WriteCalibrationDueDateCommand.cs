@@ -11,7 +11,7 @@ public sealed record WriteCalibrationDueDateCommand
 	: CommandMessage<WriteCalibrationDueDateRequest, WriteCalibrationDueDateResponse>
 {
 	public WriteCalibrationDueDateCommand()
-		: base((byte)22)
+		: base((byte)DeviceCommandType.WriteCalibrationDueDate)
 	{
 	}
 

@@ -12,7 +12,7 @@ public sealed record WriteDeviceSettingsCommand
 	: CommandMessage<WriteDeviceSettingsRequest, WriteDeviceSettingsResponse>
 {
 	public WriteDeviceSettingsCommand()
-		: base((byte)4)
+		: base((byte)DeviceCommandType.WriteDeviceSettings)
 	{
 	}
 

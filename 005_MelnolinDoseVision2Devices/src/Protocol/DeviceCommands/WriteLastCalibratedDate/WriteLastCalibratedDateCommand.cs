@@ -12,7 +12,7 @@ public sealed record WriteLastCalibratedDateCommand
 	: CommandMessage<WriteLastCalibratedDateRequest, WriteLastCalibratedDateResponse>
 {
 	public WriteLastCalibratedDateCommand()
-		: base((byte)21)
+		: base((byte)DeviceCommandType.WriteLastCalibratedDate)
 	{
 	}
 

@@ -8,7 +8,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteLogSyncPoint
         /// <summary>
         /// Command code 30 identifies this message on the wire and must stay unique among commands.
         /// </summary>
-        public WriteLogSyncPointCommand() : base((byte)30) { }
+        public WriteLogSyncPointCommand() : base((byte)DeviceCommandType.WriteLogSyncPoint) { }
 
         protected override bool PrintMembers(StringBuilder builder) => base.PrintMembers(builder);
     }

@@ -10,7 +10,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WriteOrganisation
         /// Command code 62 identifies this message on the wire; keep it distinct from every other
         /// command's code.
         /// </summary>
-        public WriteOrganisationIdCommand() : base((byte)62) { }
+        public WriteOrganisationIdCommand() : base((byte)DeviceCommandType.WriteOrganisationId) { }
 
         protected override bool PrintMembers(StringBuilder builder) => base.PrintMembers(builder);
     }

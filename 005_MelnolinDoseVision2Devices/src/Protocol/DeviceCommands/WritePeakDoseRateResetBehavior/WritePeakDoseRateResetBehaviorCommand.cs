@@ -10,7 +10,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.WritePeakDoseRate
         /// Command code 40 identifies this message on the wire; it must not collide with any other
         /// command's code.
         /// </summary>
-        public WritePeakDoseRateResetBehaviorCommand() : base((byte)40) { }
+        public WritePeakDoseRateResetBehaviorCommand() : base((byte)DeviceCommandType.WritePeakDoseRateResetBehavior) { }
 
         /// <summary>
         /// Overriding PrintMembers on a sealed record keeps its printed form identical to the base

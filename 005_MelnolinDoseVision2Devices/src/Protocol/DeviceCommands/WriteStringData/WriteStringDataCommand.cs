@@ -13,7 +13,7 @@ public sealed record WriteStringDataCommand : CommandMessage<WriteStringDataRequ
     /// 0x06 is the one-byte command indicator. Each message carries one string, selected by its
     /// StringIdentifier.
     /// </summary>
-    public WriteStringDataCommand() : base(0x06)
+    public WriteStringDataCommand() : base((byte)DeviceCommandType.WriteStringData)
     {
     }
 }

@@ -7,7 +7,7 @@ public sealed record WriteUserCommand : CommandMessage<WriteUserRequest, WriteUs
     /// <summary>
     /// 0x08 is the command indicator byte sent for user record writes.
     /// </summary>
-    public WriteUserCommand() : base(0x08)
+    public WriteUserCommand() : base((byte)DeviceCommandType.WriteUser)
     {
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.BeginFirmwareUpdate
 {
@@ -12,7 +13,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.BeginFir
         /// Command code 13 starts a firmware update and must differ from code 15, which ends it.
         /// </summary>
         public BeginFirmwareUpdateCommand()
-            : base(13)
+            : base((byte)DeviceCommandType.BeginFirmwareUpdate)
         {
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.EndFirmwareUpdate
 {
@@ -12,7 +13,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.EndFirmw
         /// begin-update code 13.
         /// </summary>
         public EndFirmwareUpdateCommand()
-            : base(15)
+            : base((byte)DeviceCommandType.EndFirmwareUpdate)
         {
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.ReadBatteryLevel
 {
@@ -16,7 +17,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.ReadBatt
         /// older devices rely on it.
         /// </summary>
         public ReadBatteryLevelCommand()
-            : base(18)
+            : base((byte)DeviceCommandType.ReadBatteryLevel)
         {
         }
 

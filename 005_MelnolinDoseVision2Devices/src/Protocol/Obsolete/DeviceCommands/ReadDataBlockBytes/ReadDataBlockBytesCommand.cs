@@ -2,6 +2,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.ReadData
 
 using System;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 [Obsolete]
 public sealed record ReadDataBlockBytesCommand : CommandMessage<ReadDataBlockBytesRequest, ReadDataBlockBytesResponse>
@@ -10,7 +11,7 @@ public sealed record ReadDataBlockBytesCommand : CommandMessage<ReadDataBlockByt
     /// Message type code 11 is fixed by the protocol; it must not collide with other command codes.
     /// </summary>
     public ReadDataBlockBytesCommand()
-        : base(11)
+        : base((byte)DeviceCommandType.ReadDataBlockBytes)
     {
     }
 }

@@ -2,6 +2,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.ReadData
 
 using System;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 [Obsolete]
 public sealed record ReadDataBlockCountCommand : CommandMessage<ReadDataBlockCountRequest, ReadDataBlockCountResponse>
@@ -10,7 +11,7 @@ public sealed record ReadDataBlockCountCommand : CommandMessage<ReadDataBlockCou
     /// Message type code 9 is fixed by the protocol; it must not collide with other command codes.
     /// </summary>
     public ReadDataBlockCountCommand()
-        : base(9)
+        : base((byte)DeviceCommandType.ReadDataBlockCount)
     {
     }
 }

@@ -2,6 +2,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.ReadData
 
 using System;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 [Obsolete]
 public sealed record ReadDataBlockInfoCommand : CommandMessage<ReadDataBlockInfoRequest, ReadDataBlockInfoResponse>
@@ -10,7 +11,7 @@ public sealed record ReadDataBlockInfoCommand : CommandMessage<ReadDataBlockInfo
     /// Message type code 10 is fixed by the protocol; it must not collide with other command codes.
     /// </summary>
     public ReadDataBlockInfoCommand()
-        : base(10)
+        : base((byte)DeviceCommandType.ReadDataBlockInfo)
     {
     }
 }

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Melnolin.DoseVision2.Devices.Connectivity;
 using Melnolin.DoseVision2.Devices.Enums;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.ReadLastSyncedTime;
 
@@ -13,7 +14,7 @@ public sealed record ReadLastSyncedTimeCommand : CommandMessage<ReadLastSyncedTi
     /// Command code 0x14 selects the last synced time read on the device.
     /// </summary>
     public ReadLastSyncedTimeCommand()
-        : base(0x14)
+        : base((byte)DeviceCommandType.ReadLastSyncStamp)
     {
     }
 

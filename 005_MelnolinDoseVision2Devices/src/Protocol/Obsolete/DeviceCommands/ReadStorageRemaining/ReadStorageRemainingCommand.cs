@@ -1,4 +1,5 @@
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.ReadStorageRemaining;
 
@@ -13,7 +14,7 @@ public sealed record ReadStorageRemainingCommand : CommandMessage<SerialReadStor
     /// expects.
     /// </summary>
     public ReadStorageRemainingCommand()
-        : base(0x13)
+        : base((byte)DeviceCommandType.ReadStorageRemaining)
     {
     }
 

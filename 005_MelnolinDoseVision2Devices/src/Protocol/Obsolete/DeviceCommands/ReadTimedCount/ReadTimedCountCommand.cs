@@ -1,4 +1,5 @@
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.ReadTimedCount;
 
@@ -10,7 +11,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.ReadTime
 public sealed record ReadTimedCountCommand : CommandMessage<ReadTimedCountRequest, ReadTimedCountResponse>
 {
     public ReadTimedCountCommand()
-        : base(0x18)
+        : base((byte)DeviceCommandType.ReadTimedCount)
     {
     }
 

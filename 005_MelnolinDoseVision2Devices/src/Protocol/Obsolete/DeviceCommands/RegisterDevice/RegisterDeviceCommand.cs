@@ -1,5 +1,6 @@
 using System;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.RegisterDevice
 {
@@ -10,7 +11,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.Register
     [Obsolete]
     public sealed record RegisterDeviceCommand : CommandMessage<RegisterDeviceRequest, RegisterDeviceResponse>
     {
-        public RegisterDeviceCommand() : base((byte) 0x20)
+        public RegisterDeviceCommand() : base((byte)DeviceCommandType.RegisterDevice)
         {
         }
     }

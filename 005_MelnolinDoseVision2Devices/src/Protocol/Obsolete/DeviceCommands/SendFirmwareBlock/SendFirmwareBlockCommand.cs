@@ -1,5 +1,6 @@
 using System;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.SendFirmwareBlock
 {
@@ -10,7 +11,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.SendFirm
         /// Command code 0x0E selects the firmware block message; changing it breaks the exchange
         /// with older instruments already in the field.
         /// </summary>
-        public SendFirmwareBlockCommand() : base((byte) 0x0E)
+        public SendFirmwareBlockCommand() : base((byte)DeviceCommandType.SendFirmwareBlock)
         {
         }
     }

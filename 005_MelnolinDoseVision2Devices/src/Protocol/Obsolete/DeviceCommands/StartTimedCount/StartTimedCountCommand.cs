@@ -1,5 +1,6 @@
 using System;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.StartTimedCount
 {
@@ -10,7 +11,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.StartTim
     [Obsolete]
     public sealed record StartTimedCountCommand : CommandMessage<StartTimedCountRequest, StartTimedCountResponse>
     {
-        public StartTimedCountCommand() : base((byte) 0x17)
+        public StartTimedCountCommand() : base((byte)DeviceCommandType.StartTimedCount)
         {
         }
     }

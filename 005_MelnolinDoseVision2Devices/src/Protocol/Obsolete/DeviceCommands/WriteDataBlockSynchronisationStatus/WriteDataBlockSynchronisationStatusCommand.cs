@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands.Common;
+using Melnolin.DoseVision2.Devices.Protocol.DeviceCommands;
 
 namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.WriteDataBlockSynchronisationStatus
 {
@@ -9,7 +10,7 @@ namespace Melnolin.DoseVision2.Devices.Protocol.Obsolete.DeviceCommands.WriteDat
        : CommandMessage<WriteDataBlockSynchronisationStatusRequest, WriteDataBlockSynchronisationStatusResponse>
     {
         public WriteDataBlockSynchronisationStatusCommand()
-            : base(0xC)// 0d12
+            : base((byte)DeviceCommandType.WriteDataBlockSynchronisationStatus)
         {
 
         }
