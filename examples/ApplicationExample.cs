@@ -29,9 +29,10 @@ using Microsoft.Extensions.Logging;
 namespace Melnolin.Examples;
 
 /// <summary>
-/// The start of 003, as a host program composes it: one ServiceCollection with the real 003, 004 and 005
-/// classes, console versions of the UI interfaces, the Custom environment at the given API URL, the PED on the
-/// given serial port, a data folder; then the services initialised in order and the job named on the command line.
+/// The start of the application, as a host program composes it: one ServiceCollection with the real application,
+/// database and device classes, console versions of the UI interfaces, the Custom environment at the given API
+/// URL, the PED on the given serial port, a data folder; then the services initialised in order and the job named
+/// on the command line.
 /// The cloud jobs and their services are in ApplicationExample.Cloud.cs.
 /// </summary>
 public static partial class ApplicationExample
@@ -65,19 +66,19 @@ public static partial class ApplicationExample
             .AddOptions()
             .AddSingleton<IMessenger>(new StrongReferenceMessenger())
             .AddSingleton<IAsynchronousEventManager, StrongReferenceAsynchronousEventManager>()
-            // 005: the simulator's port stands in for the list of USB serial ports.
+            // Devices: the simulator's port stands in for the list of USB serial ports.
             .AddSingleton<ISerialDeviceProvider>(new SimulatorSerialDeviceProvider(serialPort))
             .AddSingleton<ISerialPortDeviceConnectionFactory, SerialPortDeviceConnectionFactory>()
             .AddSingleton<IDeviceConnectionManager, SerialDeviceConnectionManager>()
             .AddSingleton<IDeviceFactory, DeviceFactory>()
-            // Storage and the local database (004) in the data folder.
+            // Storage and the local database in the data folder.
             .AddSingleton<IRootFileStoragePathProvider>(new DataFolder(dataFolder))
             .AddSingleton<IFileSystem, FileSystem>()
             .AddSingleton(ClockDateTime.Instance)
             .AddSingleton<IDoseVisionFileStorageService, DefaultDoseVisionFileStorageService>()
             .AddSingleton<IDoseVisionDbContextFactory, DoseVisionDbContextFactory>()
             .AddSingleton<IDoseVisionEnvironmentManager, DoseVisionEnvironmentManager>()
-            // 003
+            // Application services
             .AddSingleton<IApplicationSettingsService, ApplicationSettingsService>()
             .AddSingleton<IDeviceManager, DeviceManager>()
             .AddSingleton<ISelectedDeviceDataBlockService, SelectedDeviceDataBlockService>()

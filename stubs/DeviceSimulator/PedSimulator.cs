@@ -115,7 +115,7 @@ public sealed partial class PedSimulator : IDisposable
     public bool Charging { get; set; }
     public byte PowerState { get; set; }
 
-    // The event log: one byte array per entry, in 006's format; entry k sits at position 256 + k.
+    // The event log: one byte array per entry, in the event-log parser's format; entry k sits at position 256 + k.
     public List<byte[]> EventLog { get; } = new();
     public EventLogEntryPointer UserSyncPoint { get; set; } = EventLogEntryPointer.Default;
     public int EntriesPerPage { get; set; } = 8;
