@@ -12,7 +12,7 @@ public sealed record EventLogData
 
     public bool HasMoreData()
     {
-        // Both pointers default to index 0, sub-index 0, so a default instance reports no more
+        // Both pointers default to revision 0, index 0, so a default instance reports no more
         // data. Any difference between the next and requested pointers means another block
         // follows.
         return NextDataPointer != RequestedDataPointer;
